@@ -630,7 +630,7 @@ namespace MireRia
                 // Clicking the front thumbnail makes it the active side, drops any selection and
                 // shows the front in the main preview with a border on it.
                 cPB = pbImage;
-                selItem_back.Clear();
+                selItem.Clear();
                 _Selectedno = -1;
                 isMouseDrag = false;
                 pbMainImage.Cursor = Cursors.Default;

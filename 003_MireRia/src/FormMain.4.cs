@@ -632,7 +632,7 @@ namespace MireRia
             }
             else
             {
-                _prtbmp = ud.DrawItems(_lstDrawData_back, -1, _prtdpi, 1, true, true);
+                _prtbmp = ud.DrawItems(_lstDrawData_back, -1, _prtdpi, 1, false, true);
             }
             _prtbmp.SetResolution(_prtdpi, _prtdpi);
             e.Graphics.DrawImage(_prtbmp, marginBounds);

@@ -379,7 +379,7 @@ namespace MireRia
             pnlLineColorList.ColorList = clist;
             pnlInsideColorList.ColorList = clist;
             pnlLineColorList.SelectedColor = -1;
-            pnlLineColorList.SelectedColor = -1;
+            pnlInsideColorList.SelectedColor = -1;
             pnlInsideColorList.Refresh();
             pnlLineColorList.Refresh();
         }
@@ -454,7 +454,7 @@ namespace MireRia
                         _CopyItem[i].Layer = lstitem.Count + i;
                     }
 
-                    lstitem.AddRange(_CopyItem);
+                    lstitem.AddRange(_CopyItem.ConvertAll(CopyDrawItem));
                     // -1 leaves nothing selected after a paste.
                     SetImages(cPB, lstitem, -1);
                 }
