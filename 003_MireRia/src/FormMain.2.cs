@@ -742,7 +742,7 @@ namespace MireRia
 				}
 
 				//ソートかける
-				lstDrawData.Sort(new Comparison<pDrawItem>(this.SortDrawItem));
+				lstDrawData.Sort(new Comparison<pDrawItem>(SortDrawItem));
 
 				if (_befSelectNo > -1)
 				{

@@ -1,6 +1,6 @@
 using log4net;
 using MireRia.Common;
-using MireRia.Control;
+using MireRia.Controls;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -66,7 +66,8 @@ namespace MireRia
             LeftBottom,//左下
             CBottom,//下辺
             RightBottom,//右下
-            Round//回転
+            Round,//回転
+            UpLeft = LeftTop, up = CTop, UpRight = RightTop, left = LeftC, right = RightC, DownLeft = LeftBottom, down = CBottom, DownRight = RightBottom
         }
 
         //マウスモード
@@ -79,7 +80,10 @@ namespace MireRia
             rotate,//回転
             spuit,//スポイト
             paintBucket,//バケツ
-            Hand = 8
+            Hand = 8,
+            Add,//追加
+            Select,//選択
+            Move//移動
         }
 
         //キャンバスサイズ
@@ -165,8 +169,8 @@ namespace MireRia
         private EasyGrid.Controls.EasyPanel btnTriangle;
         private System.Windows.Forms.Panel btnRoundRect;
         private System.Windows.Forms.Panel btnTrapezoid;
-        private MireRia.Control.ExColorPanel pnlInsideColorList;
-        private MireRia.Control.ExColorPanel pnlLineColorList;
+        private MireRia.Controls.ExColorPanel pnlInsideColorList;
+        private MireRia.Controls.ExColorPanel pnlLineColorList;
         private System.Windows.Forms.Label label14;
         private System.Windows.Forms.Panel btnRotateMode;
         private System.Windows.Forms.Panel btnZoomDownMode;
