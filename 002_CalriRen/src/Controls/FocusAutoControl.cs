@@ -475,7 +475,7 @@ namespace CalriRen.Controls {
 				if (ControlTabSortTarget[p].Parent.GetType().Name == "GroupBox") {
 					string tname = ControlTabSortTarget[p].Parent.Name;
 					for (int i = p + 1; i < ControlTabSortTarget.Count; i++) {
-						if (tname != ControlTabSortTarget[i].Name) {
+						if (tname != ControlTabSortTarget[i].Parent.Name) {
 							p = i;
 							break;
 						}
@@ -532,7 +532,7 @@ namespace CalriRen.Controls {
 							p = ControlTabSortTarget.Count - 1;
 							break;
 						}
-						if (tname != ControlTabSortTarget[i].Name) {
+						if (tname != ControlTabSortTarget[i].Parent.Name) {
 							p = i;
 							break;
 						}

@@ -265,11 +265,11 @@ namespace CalriRen.Controls {
 						cond[0] = cond[0].TrimStart('(').TrimEnd(')');
 						if (this.conditionCheck(insertWord(cond[0], _macrowk)) == false) {
 							if ((_macro.Count > i + 2)) {
-								//elseを探す
+								//if節の閉じ括弧まで読み飛ばし、elseがあればelse節へ
 								int brck = int.Parse(_stringExt.csvSplit(_macro[i + 1].ToString())[1]);
 								for(int i3 = i+2; i3 < _macro.Count; i3++){
-									if (_macro[i3].ToString().IndexOf("{,"+brck.ToString()) >= 0){
-										i = i3;
+									if (_macro[i3].ToString() == "},"+brck.ToString()){
+										i = (i3 + 2 < _macro.Count && _macro[i3 + 1].ToString().IndexOf("else") >= 0) ? i3 + 2 : i3;
 										break;
 									}
 								}

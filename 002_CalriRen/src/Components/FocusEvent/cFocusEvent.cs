@@ -182,7 +182,7 @@ namespace CalriRen.Components.FocusEvent {
         /// </summary>
         private void GetControl(Control fc) {
             foreach (Control c in fc.Controls) {
-                if (c.Controls.Count > 0) GetControl(c);
+                if (c.Controls.Count > 0) { GetControl(c); continue; }
                 _lAllComponet.Add(c);
                 
                 c.GotFocus += new EventHandler(c_GotFocus);
@@ -206,6 +206,7 @@ namespace CalriRen.Components.FocusEvent {
 
         private void c_Click(object sender, EventArgs e) {
             if (!_ButtonClickFocusBack) return;
+            if (_FocusBackButtonControlName != null && !_FocusBackButtonControlName.Contains((sender as Control).Name)) return;
             // Index 1 skips the button itself, and buttons in history are passed over, so focus
             // returns to the last non-button control.
             if(this.GetBeforeFocus(1, false) != null) this.GetBeforeFocus(1, false).Focus();
@@ -229,7 +230,7 @@ namespace CalriRen.Components.FocusEvent {
             if (e.KeyCode == Keys.Return && !_ShiftPress) {
                 NextFocus((sender as Control).Name);
             }
-            if (e.KeyCode == Keys.Return && _ShiftPress) {
+            if (e.KeyCode == Keys.Return && _ShiftPress && _ShiftBack) {
                 BackFocus((sender as Control).Name);
             }
             if (e.KeyCode == Keys.ShiftKey) _ShiftPress = true;
