@@ -1,0 +1,247 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using CalriRen;
+using CalriRen.Components.FocusEvent;
+using CalriRen.Controls;
+using CalriRen.StringExtension;
+using CalriRen.cls.Component;
+using Xunit;
+
+namespace Tests {
+    // Keys are raised through the controls' own On* methods: SendKeys does not reach windows under Xvfb.
+    public class CalriRenTests {
+        static void Raise(Control c, string on, EventArgs e) {
+            typeof(Control).GetMethod(on, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { e });
+            Application.DoEvents();
+        }
+        static void Enter(Control c, bool shift = false) {
+            Raise(c, "OnKeyDown", new KeyEventArgs(Keys.Return | (shift ? Keys.Shift : Keys.None)));
+        }
+        static Form NewForm(params Control[] cs) {
+            Form f = new Form();
+            f.Controls.AddRange(cs);
+            f.Show();
+            Application.DoEvents();
+            return f;
+        }
+        static TextBox Text(string name) {
+            TextBox t = new TextBox();
+            t.Name = name;
+            return t;
+        }
+
+        [Fact]
+        public void FocusEvent_MovesInOrder_ReportsInOut_GoesBackOnClick() {
+            TextBox a = Text("txtA"), b = Text("txtB"), c = Text("txtC");
+            Button btn = new Button(); btn.Name = "btnBack";
+            Panel pnl = new Panel(); pnl.Name = "pnl"; pnl.Controls.AddRange(new Control[] { b, c });
+            Form f = NewForm(a, pnl, btn);
+            cFocusEvent fe = new cFocusEvent();
+            fe.FocusMoveDirection = new[] { "txtA", "txtB", "txtC" };
+            fe.ButtonClickFocusBack = true;
+            fe.SetParentForm += (s, e) => e.Form = f;
+            List<string> io = new List<string>();
+            fe.OnFocusChange += (s, e) => io.Add(e.FocusInOut + " " + ((Control)e.TargetControl).Name);
+            int panelEnabled = 0;
+            fe.EnableChanged += (s, e) => { if (s == pnl) panelEnabled++; };
+            for (int i = 0; i < 30; i++) { Thread.Sleep(10); Application.DoEvents(); } // wired by the 100 ms timer
+            a.Focus(); Application.DoEvents();
+            io.Clear();
+
+            Enter(a);
+            Assert.True(b.Focused);
+            Assert.Equal(new[] { "OUT txtA", "IN txtB" }, io.ToArray());
+            Enter(b);
+            Enter(c);                                           // the last entry has no successor
+            Assert.True(c.Focused);
+            Raise(c, "OnKeyDown", new KeyEventArgs(Keys.ShiftKey));
+            Enter(c); Enter(b); Enter(a);                       // Shift+Enter goes back, and stops at the first
+            Assert.True(a.Focused);
+            Raise(a, "OnKeyUp", new KeyEventArgs(Keys.ShiftKey));
+
+            Enter(a);
+            btn.Focus(); Application.DoEvents();
+            btn.PerformClick(); Application.DoEvents();
+            Assert.True(b.Focused);
+            string[] h = fe.GetFocusHistoryName();
+            Assert.Equal(new[] { "txtA", "txtB", "btnBack", "txtB" }, new ArraySegment<string>(h, h.Length - 4, 4));
+
+            pnl.Enabled = false;                                // a container is wired once
+            Assert.Equal(1, panelEnabled);
+            f.Close();
+        }
+
+        [Fact]
+        public void FocusEvent_Shiftback_And_FocusBackBtnCtrlName_AreRead() {
+            TextBox a = Text("txtA"), b = Text("txtB");
+            Button other = new Button(); other.Name = "btnOther";
+            Form f = NewForm(a, b, other);
+            cFocusEvent fe = new cFocusEvent();
+            fe.FocusMoveDirection = new[] { "txtA", "txtB" };
+            fe.Shiftback = false;
+            fe.ButtonClickFocusBack = true;
+            fe.FocusBackBtnCtrlName = new[] { "btnBack" };
+            fe.SetParentForm += (s, e) => e.Form = f;
+            for (int i = 0; i < 30; i++) { Thread.Sleep(10); Application.DoEvents(); }
+            b.Focus(); Application.DoEvents();
+
+            Raise(b, "OnKeyDown", new KeyEventArgs(Keys.ShiftKey));
+            Enter(b, true);
+            Assert.True(b.Focused);
+            other.Focus(); Application.DoEvents();
+            other.PerformClick(); Application.DoEvents();
+            Assert.True(other.Focused);
+            f.Close();
+        }
+
+        [Fact]
+        public void FocusControl_MovesByFocusMove_ColoursCaption_RunsMacro_FillsCat() {
+            TextBox code = Text("txtCode"), name = Text("txtName");
+            Label lblCode = new Label(), lblName = new Label(), cat = new Label();
+            lblCode.Name = "lblCode"; lblName.Name = "lblName"; cat.Name = "lblCustomer_cat";
+            CheckBox member = new CheckBox(); member.Name = "chkMember";
+            Form f = NewForm(code, name, member, lblCode, lblName, cat);
+            f.KeyPreview = true;
+            FocusControl fc = new FocusControl(f);
+            fc.setFocusColorChange(typeof(TextBox), Color.White, Color.Navy, "txt", "lbl");
+            List<string> cmds = new List<string>();
+            fc.commandAnalyze += (s, e) => cmds.Add(s.ToString());
+            Color before = lblCode.BackColor;
+
+            name.Focus(); code.Focus(); Application.DoEvents();   // the first control had focus before
+            Assert.Equal(Color.Navy, lblCode.BackColor);
+            Raise(f, "OnKeyDown", new KeyEventArgs(Keys.Return));       // FocusMove: txtCode,txtName,chkMember
+            Assert.True(name.Focused);
+            Assert.Equal(before, lblCode.BackColor);
+            Raise(f, "OnKeyDown", new KeyEventArgs(Keys.Return));
+            Assert.True(member.Focused);
+            Raise(f, "OnKeyDown", new KeyEventArgs(Keys.Return));       // chkMember.EnterKey{ go; }
+            Assert.Contains("go", cmds);
+            Assert.True(member.Focused);
+
+            fc.controlTextInHash(new System.Collections.Hashtable { { "Customer", "Yamada" } });
+            Assert.Equal("Yamada", cat.Text);
+            f.Close();
+        }
+
+        [Fact]
+        public void FocusControl_Macro_IfElse() {
+            TextBox m1 = Text("mcr1"), m2 = Text("mcr2"), m3 = Text("mcr3");
+            Form f = NewForm(m1, m2, m3);
+            FocusControl fc = new FocusControl(f);
+            List<string> cmds = new List<string>();
+            fc.commandAnalyze += (s, e) => cmds.Add(s.ToString());
+            Func<Control, string> run = c => {
+                cmds.Clear();
+                Raise(c, "OnEnter", EventArgs.Empty);
+                return string.Join(" ", cmds.FindAll(x => !x.Contains(",") && !x.Contains(".")));
+            };
+            Assert.Equal("no", run(m1));                // if(1==2){ yes; } else{ no; }
+            Assert.Equal("after", run(m2));             // if(1==2){ yes; } after;
+            Assert.Equal("if(2==2) yes", run(m3));      // if(2==2){ yes; } else{ no; }
+            f.Close();
+        }
+
+        [Fact]
+        public void FocusAutoControl_TabOrder_SkipsButtonsDisabledAndGroup_Colours() {
+            Panel p = new Panel(); p.Name = "pnl";
+            TextBox t1 = Text("t1"), t2 = Text("t2"), t3 = Text("t3"), t4 = Text("t4");
+            Button btn = new Button(); btn.Name = "btn";
+            GroupBox grp = new GroupBox(); grp.Name = "grp";
+            RadioButton r1 = new RadioButton(), r2 = new RadioButton();
+            r1.Name = "r1"; r2.Name = "r2";
+            grp.Controls.AddRange(new Control[] { r1, r2 });
+            p.Controls.AddRange(new Control[] { t3, btn, t1, grp, t2, t4 });
+            t1.TabIndex = 0; t2.TabIndex = 1; btn.TabIndex = 2; grp.TabIndex = 3; r1.TabIndex = 0; r2.TabIndex = 1; t3.TabIndex = 4; t4.TabIndex = 5;
+            t2.Enabled = false;
+            Form f = NewForm(p);
+            FocusAutoControl fa = new FocusAutoControl(p);
+            Color orig = t1.BackColor;
+
+            t3.Focus(); t1.Focus(); Application.DoEvents();
+            Assert.Equal(fa.TargetBackColor, t1.BackColor);
+            Enter(t1);
+            Assert.True(t3.Focused);                    // not t2 (disabled), btn, nor r1/r2 (GroupBox)
+            Assert.Equal(orig, t1.BackColor);
+            Assert.Equal(fa.TargetBackColor, t3.BackColor);
+            Enter(t3, true);
+            Assert.True(t1.Focused);                    // back over the GroupBox
+            Enter(t1, true);
+            Assert.True(t4.Focused);                    // first wraps to last
+            Enter(t4);
+            Assert.True(t1.Focused);                    // and last to first
+            t4.Tag = "ENTERMOVE(t3)";
+            t4.Focus(); Application.DoEvents();
+            Enter(t4);
+            Assert.True(t3.Focused);
+            f.Close();
+        }
+
+        [Fact]
+        public void ControlExtension_FindsNestedControls() {
+            TextBox inner = Text("inner");
+            Panel p = new Panel(); p.Controls.Add(inner);
+            Form f = NewForm(p);
+            ControlExtension ces = new ControlExtension();
+            ces.initControlAnalize(f);
+            Assert.Same(inner, ces.GetControlNameByObject("inner"));
+            Assert.Null(ces.GetControlNameByObject("none"));
+            Assert.Equal(2, ces.getControls.Length);
+            f.Close();
+        }
+
+        [Fact]
+        public void WebConfigMgr_GivesAppSettings() {
+            WebConfigMgr w = new WebConfigMgr();
+            Assert.Equal("txtCode,txtName,chkMember", w.GetKeyValue("FocusMove"));
+            Assert.Equal(1, w.GetDataSet().Tables[0].Rows.Count);
+            Assert.Equal("項目が存在しません。", Assert.Throws<Exception>(() => w.GetKeyValue("none")).Message);
+        }
+
+        [Fact]
+        public void DrawKit2_ShowsFitsZoomsDocksAndMovesLines() {
+            DrawKit2 d = new DrawKit2();
+            Form f = NewForm(d);
+            using (Bitmap bmp = new Bitmap(300, 600))
+            using (MemoryStream ms = new MemoryStream()) {
+                bmp.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
+                d.LoadStream("k", ms.ToArray());
+            }
+            Control top = d.Controls["pnlTop"], body = d.Controls["pnlBody"];
+            Control pic = body.Controls["pictureBox1"], hLine = body.Controls["pnlScaleHorizon"];
+            Assert.Equal(body.Height / 2, pic.Width);               // a tall image is fitted to the height
+            ((Button)top.Controls["btnZoomUp"]).PerformClick();
+            Assert.Equal((int)(body.Height / 2 * 1.2m), pic.Width);
+            ((Button)top.Controls["btnFit"]).PerformClick();
+            Assert.Equal(body.Height / 2, pic.Width);
+
+            d.Menu_Dock = DrawKit2.MENU_DOCK.Left;
+            Assert.Equal(DockStyle.Left, top.Dock);
+            Assert.Equal(39, top.Controls["rdoCheck"].Top);
+            int y = hLine.Top;
+            d.ScaleMove(DrawKit2.MOVE_DIREC.Down);
+            Assert.Equal(y + 10, hLine.Top);
+            f.Close();
+        }
+
+        [Fact]
+        public void StringHelpers_OnTheCallersInputs() {
+            clsStringExtension s = new clsStringExtension();
+            Assert.Null(s.csvSplit(null));
+            Assert.Equal(new[] { "txtA", "txtB" }, s.csvSplit(" txtA , txtB"));
+            Assert.Equal("2", s.csvSplit("{,2")[1]);
+            Assert.Equal(new[] { "(1==2)" }, s.getMatch("if(1==2)", "\\(([^(]*)\\)"));
+            Assert.Single(s.getMatch("12", "([+-]?[0-9][0-9]*)(\\.[0-9]*[0-9])?"));
+            Assert.Empty(s.getMatch("abc", "([+-]?[0-9][0-9]*)(\\.[0-9]*[0-9])?"));
+            Assert.False(StringExtention.CompWordInWordArgs("RadioButton", new[] { "Button", "EasyButton" }));
+            Assert.True(StringExtention.CompWordInWordArgs("EasyGrid", new[] { "PreviousEasyGrid", "EasyGrid" }));
+            Assert.Equal("TXTB", StringExtention.getFuncParam("ENTERMOVE", "ENTERMOVE(TXTB)"));
+            Assert.Equal("", StringExtention.getFuncParam("ENTERMOVE", "OTHER"));
+        }
+    }
+}
