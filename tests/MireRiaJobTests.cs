@@ -24,19 +24,22 @@ namespace Tests
         readonly PictureBox canvas;
         readonly Timer closer = new Timer { Interval = 200 };
         readonly List<string> dialogs = new List<string>();
-        string answer = null;
+        readonly Queue<string> answers = new Queue<string>();
 
         public MireRiaJobTests()
         {
-            // Every handler shows its errors in a message box: the timer closes each box (pressing `answer` when
-            // set) and notes its text, so that a failing job fails its test instead of hanging it.
+            // Every handler shows its errors in a message box: the timer closes each box (or answers a dialog: fills
+            // its text box, picks "jobtest" in its list, presses the next of `answers`) and notes its text, so that
+            // a failing job fails its test instead of hanging it.
             closer.Tick += (s, e) =>
             {
                 foreach (Form d in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList())
                 {
                     dialogs.Add(string.Join(" ", d.Controls.Cast<Control>().Select(c => c.Text)));
-                    Button b = d.Controls.OfType<Button>().FirstOrDefault(x => x.Text == answer);
-                    if (b != null) b.PerformClick(); else d.Close();
+                    foreach (TextBox t in d.Controls.OfType<TextBox>()) t.Text = "jobtest";
+                    foreach (ListBox l in d.Controls.OfType<ListBox>()) l.SelectedItem = "jobtest";
+                    Button b = d.Controls.OfType<Button>().FirstOrDefault(x => answers.Count > 0 && x.Text == answers.Peek());
+                    if (b != null) { answers.Dequeue(); b.PerformClick(); } else d.Close();
                 }
             };
             closer.Start();
@@ -321,11 +324,30 @@ namespace Tests
         {
             Add(Front, Rect(10, 10, 20, 10, Color.FromArgb(255, 0, 0)));
             Click(15, 15);                                      // the palettes mark the item's colours
-            answer = "No";
+            answers.Enqueue("No");
             Call("NewCreate_Click", null, EventArgs.Empty);
             Assert.Empty(Front);
             Assert.Equal(-1, Get<MireRia.Controls.ExColorPanel>("pnlLineColorList").SelectedColor);
             Assert.Equal(-1, Get<MireRia.Controls.ExColorPanel>("pnlInsideColorList").SelectedColor);
+        }
+
+        [Fact]
+        public void SaveAndOpenTemplate_ThroughItsDialogs()
+        {
+            string dir = Path.Combine(Application.StartupPath, "Template");
+            bool made = !Directory.Exists(dir);
+            Directory.CreateDirectory(dir);                     // the build makes it beside the program
+            Add(Front, Rect(10, 10, 20, 10, Color.White));
+            Add(Back, Rect(30, 20, 5, 5, Color.White), Rect(50, 20, 5, 5, Color.White));
+            foreach (string a in new[] { "テンプレート", "OK", "OK", "No" }) answers.Enqueue(a);
+            Call("btnSave_Click", null, EventArgs.Empty);       // SaveAs, then the template's name
+            Call("btnTmplateRead_Click", null, EventArgs.Empty);    // SelectTemplate, then "save the current one?"
+            File.Delete(Path.Combine(dir, "jobtest.prt"));
+            File.Delete(Path.Combine(dir, "jobtest.prtb"));
+            if (made) Directory.Delete(dir);
+            Assert.Equal(10, Assert.Single(Front).PosX);
+            Assert.Equal(new[] { 30f, 50f }, Back.Select(i => i.PosX).ToArray());
+            Assert.Empty(answers);
         }
 
         [Fact]
@@ -353,7 +375,7 @@ namespace Tests
         public void Close_AnsweredNo_KeepsTheWindow()
         {
             Add(Front, Rect(10, 10, 20, 10, Color.White));
-            answer = "No";
+            answers.Enqueue("No");
             FormClosingEventArgs e = new FormClosingEventArgs(CloseReason.UserClosing, false);
             Call("FormMain_FormClosing", form, e);
             Assert.True(e.Cancel);
