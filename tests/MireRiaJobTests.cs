@@ -146,6 +146,7 @@ namespace Tests
             Add(Front, Rect(10, 10, 5, 5, Color.White), Rect(30, 20, 5, 5, Color.White), Rect(70, 45, 5, 5, Color.White));
             Drag(5, 5, 40, 30);
             Assert.Equal(new[] { 0, 1 }, Get<List<int>>("selItem"));
+            Assert.True(Get<Control>("btnLock").Enabled);
             Call("btnLeft_Click", null, EventArgs.Empty);
             Assert.Equal(new[] { 10f, 10f, 70f }, Front.Select(i => i.PosX));
         }

@@ -905,6 +905,7 @@ namespace MireRia
 						btnCenter.Enabled = true;
 						btnRight.Enabled = true;
 						btnDelete.Enabled = true;
+						btnLock.Enabled = true;
 					}
 
 					// This remembers the selection, so the next release looks the item up again
