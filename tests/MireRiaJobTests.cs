@@ -289,9 +289,9 @@ namespace Tests
             Press("btnHand");
             int left = canvas.Left;
             Down(new Point(50, 50));
-            At(new Point(30, 50));                              // the window's own MouseMove pans
-            Up(new Point(30, 50));
-            Assert.True(canvas.Left < left);                    // Mono reports the moved canvas late, so not by exactly 20
+            Call("pbImage_MouseMove", canvas, new MouseEventArgs(MouseButtons.Left, 0, 30, 50, 0));
+            Call("pbImage_MouseUp", canvas, new MouseEventArgs(MouseButtons.Left, 1, 30, 50, 0));
+            Assert.Equal(left - 20, canvas.Left);
         }
 
         [Fact]
