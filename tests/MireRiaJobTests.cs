@@ -25,18 +25,19 @@ namespace Tests
         readonly Timer closer = new Timer { Interval = 200 };
         readonly List<string> dialogs = new List<string>();
         readonly Queue<string> answers = new Queue<string>();
+        string fill = "jobtest";
 
         public MireRiaJobTests()
         {
             // Every handler shows its errors in a message box: the timer closes each box (or answers a dialog: fills
-            // its text box, picks "jobtest" in its list, presses the next of `answers`) and notes its text, so that
-            // a failing job fails its test instead of hanging it.
+            // its empty text or file name box with `fill`, picks "jobtest" in its list, presses the next of `answers`)
+            // and notes its text, so that a failing job fails its test instead of hanging it.
             closer.Tick += (s, e) =>
             {
                 foreach (Form d in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList())
                 {
                     dialogs.Add(string.Join(" ", d.Controls.Cast<Control>().Select(c => c.Text)));
-                    foreach (TextBox t in d.Controls.OfType<TextBox>()) t.Text = "jobtest";
+                    foreach (Control t in d.Controls.Cast<Control>().Where(c => (c is TextBox || c is ComboBox) && c.Text == "")) t.Text = fill;
                     foreach (ListBox l in d.Controls.OfType<ListBox>()) l.SelectedItem = "jobtest";
                     Button b = d.Controls.OfType<Button>().FirstOrDefault(x => answers.Count > 0 && x.Text == answers.Peek());
                     if (b != null) { answers.Dequeue(); b.PerformClick(); } else d.Close();
@@ -330,6 +331,38 @@ namespace Tests
             Assert.Empty(Front);
             Assert.Equal(-1, Get<MireRia.Controls.ExColorPanel>("pnlLineColorList").SelectedColor);
             Assert.Equal(-1, Get<MireRia.Controls.ExColorPanel>("pnlInsideColorList").SelectedColor);
+        }
+
+        [Fact]
+        public void PlaceImage_TheChosenFileGoesOnTopSelected()
+        {
+            Add(Front, Rect(10, 10, 20, 10, Color.White));
+            fill = Path.Combine(Path.GetTempPath(), "jobtest.png");
+            new Bitmap(40, 20).Save(fill, System.Drawing.Imaging.ImageFormat.Png);
+            answers.Enqueue("Open");
+            Call("btnImage_Click", null, EventArgs.Empty);
+            File.Delete(fill);
+            Assert.Equal(new Size(40, 20), Front[1].Img.Size);
+            Assert.Equal(1, Selected);
+        }
+
+        [Fact]
+        public void SaveAndOpenDesign_PrdWithItsPrb()
+        {
+            Add(Front, Rect(10, 10, 20, 10, Color.White));
+            Add(Back, Rect(30, 20, 5, 5, Color.White), Rect(50, 20, 5, 5, Color.White));
+            string file = Path.Combine(Path.GetTempPath(), "jobtest");
+            fill = file;                                        // the dialog adds ".prd"
+            foreach (string a in new[] { "デザイン", "Save" }) answers.Enqueue(a);
+            Call("btnSave_Click", null, EventArgs.Empty);
+            fill = file + ".prd";
+            foreach (string a in new[] { "No", "Open" }) answers.Enqueue(a);
+            Call("btnRead_Click", null, EventArgs.Empty);      // "save the current one?", then the file
+            File.Delete(file + ".prd");
+            File.Delete(file + ".prb");
+            Assert.Equal(10, Assert.Single(Front).PosX);
+            Assert.Equal(new[] { 30f, 50f }, Back.Select(i => i.PosX).ToArray());
+            Assert.Empty(answers);
         }
 
         [Fact]
