@@ -174,8 +174,9 @@ namespace Tests
             Assert.True(Get<Control>("btnRotate").Enabled);
             Call("btnRotate_Click", null, EventArgs.Empty);
             Assert.Equal(5, Front[0].Angle);
-            Get<TrackBar>("tbRotate").Value = 90;
-            Assert.Equal(90, Front[0].Angle);
+            Get<TrackBar>("tbRotate").Value = 355;
+            Call("btnRotate_Click", null, EventArgs.Empty);
+            Assert.Equal(0, Front[0].Angle);                     // a full turn stays in the slider's range
         }
 
         [Fact]

@@ -679,10 +679,11 @@ namespace MireRia
                     bmp = _bmp_back;
                     isMain = false;
                 }
-                // Each click rotates by 5 degrees. Lines are never rotated.
+                // Each click rotates by 5 degrees, a full turn starting again at 0 (the slider's
+                // range). Lines are never rotated.
                 if (_Selectedno > -1) {
                     if (lstDraw[_Selectedno].dType != DrawType.line)
-                        lstDraw[_Selectedno].Angle = lstDraw[_Selectedno].Angle + 5.0f;
+                        lstDraw[_Selectedno].Angle = (lstDraw[_Selectedno].Angle + 5.0f) % 360;
 
                     SetImages(cPB, lstDraw, _Selectedno );
                 }
@@ -691,7 +692,7 @@ namespace MireRia
                 if (selItemL.Count > 0) {
                     for (int i = 0; i < selItemL.Count; i++) {
                         if (lstDraw[selItemL[i]].dType != DrawType.line) {
-                            lstDraw[selItemL[i]].Angle = lstDraw[selItemL[i]].Angle + 5.0f;
+                            lstDraw[selItemL[i]].Angle = (lstDraw[selItemL[i]].Angle + 5.0f) % 360;
                             //mainformのpictureboxだけ更新
                             bmp = (Bitmap)_draw.DrawItemsRect(lstDraw, selItemL, _dpi, _scale, isMain );
                         }
