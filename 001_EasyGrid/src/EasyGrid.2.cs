@@ -1190,6 +1190,7 @@ namespace EasyGrid
 					{
 						GraW = Graphics.FromImage(WorkBmp);
 						hdcW = GraW.GetHdc();
+						Win32API.RegisterBitmapDC(hdcW, WorkBmp);
 					}
 					else
 					{

@@ -678,6 +678,7 @@ namespace EasyGrid
             {
                 g = Graphics.FromImage(WorkBmp);
                 hdc = g.GetHdc();
+                WindowsAPI.Win32API.RegisterBitmapDC(hdc, WorkBmp);
             }
             else
             {

@@ -491,6 +491,7 @@ namespace EasyGrid
                 rgn = Win32API.CreateRectRgn(0, (headerDisplay ? 1 : 0) * (_gData.lineHeight * _gData.columnsList.Count),
                                     this.Width - (scrollBarVisible ? vscrBar.Width : 0), this.Height - (HscrollBarVisible ? hscrBar.Height : 0));
                 Win32API.SelectClipRgn(r_hdc, rgn);
+                bool copied;
                 string macroString = "";
                 for (int cx = 0; cx < _gData.controlString.Length; cx++)
                 {
@@ -502,7 +503,7 @@ namespace EasyGrid
                     // Example: header shown, lineHeight 20, two lines per row, so one row is 40
                     // px. The copy reads from y = 80 and writes to y = 120, moving the body down
                     // by one row.
-                    Win32API.BitBlt(r_hdc, 0,
+                    copied = Win32API.BitBlt(r_hdc, 0,
                                            ((headerDisplay ? 1 : 0) + 2) * (_gData.lineHeight * _gData.columnsList.Count),
                                            _gData.columnsAllWidth,
                                            (MaxLineFromScreen - 1) * _gData.columnsList.Count * _gData.lineHeight, r_hdc, 0,
@@ -511,11 +512,17 @@ namespace EasyGrid
                 else
                 {
                     //上にシフト
-                    Win32API.BitBlt(r_hdc, 0,
+                    copied = Win32API.BitBlt(r_hdc, 0,
                                            (headerDisplay ? 1 : 0) * (_gData.lineHeight * _gData.columnsList.Count) + _gData.lineHeight * _gData.columnsList.Count * (FixedRow > 0 ? 1 : 0),
                                            _gData.columnsAllWidth,
                                            (MaxLineFromScreen - 2) * _gData.columnsList.Count * _gData.lineHeight + _gData.lineHeight * (_gData.columnsList.Count + (FixedRow > 0 ? 1 : 0)), r_hdc, 0,
                                            ((headerDisplay ? 1 : 0) + 1) * (_gData.lineHeight * _gData.columnsList.Count) + _gData.lineHeight * _gData.columnsList.Count * (FixedRow > 0 ? 1 : 0), Win32API.SRCCOPY);
+                }
+                // Win32API copies only from a DC whose Bitmap it knows, and the screen's is none, so the
+                // rows are drawn again in their new places instead.
+                if (!copied)
+                {
+                    redraw();
                 }
 
                 //新しく表示される行のコントロールを表示
