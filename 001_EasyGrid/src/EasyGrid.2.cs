@@ -1128,6 +1128,7 @@ namespace EasyGrid
     {
       CheckDebugLog("");
       Drawing = true;
+      Graphics g = null, GraW = null, API_WorkGra = null;
 
       try
       {
@@ -1160,7 +1161,11 @@ namespace EasyGrid
 					return;
 				}
 
-				Graphics g;
+				if (_gData.columnsAllWidth <= 0 || this.Height < 0)
+				{
+					return;
+				}
+
 				if (e != null)
 				{
 					g = e.Graphics;
@@ -1172,16 +1177,6 @@ namespace EasyGrid
 
 				IntPtr hdc = g.GetHdc();		//出力用
         IntPtr hdcW;        // ワークのデバイスコンテキスト
-
-
-        Graphics GraW = null;
-
-				// This return comes after GetHdc and leaves the DC held; later returns in the try
-				// do the same.
-				if (_gData.columnsAllWidth <= 0 || this.Height < 0)
-				{
-					return;
-				}
 
 				//WorkBmpのDCを取得
 				try
@@ -1219,7 +1214,6 @@ namespace EasyGrid
 					}
 				}
 
-        Graphics API_WorkGra;
         IntPtr APi_Wordhdc;
         if (this.apiWorkBmp != null)
         {
@@ -1288,6 +1282,11 @@ namespace EasyGrid
 			}
 			catch
 			{
+        // A failed paint still gives its hdcs back: libgdiplus refuses to dispose a Graphics
+        // whose hdc is held.
+        if (API_WorkGra != null) API_WorkGra.ReleaseHdc();
+        if (GraW != null) GraW.ReleaseHdc();
+        if (g != null) g.ReleaseHdc();
         return;
 			}
 			finally
