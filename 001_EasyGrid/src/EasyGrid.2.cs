@@ -1141,7 +1141,7 @@ namespace EasyGrid
         {
           // Paints whose clip does not start at x = 0 are skipped, so partial invalidations do not
           // redraw.
-          if (e.Graphics.VisibleClipBounds.Left != 0)
+          if (e.ClipRectangle.Left != 0)
           {
             return;
           }
