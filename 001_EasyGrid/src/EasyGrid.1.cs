@@ -74,8 +74,9 @@ namespace EasyGrid
             {
                 // _gData.activeCell.Y counts the header line as row 0 while the header is shown,
                 // as the move and paint code places rows; this gives the data row, the one getValue
-                // and the item events use.
-                return new Point(_gData.activeCell.X, _gData.activeCell.Y - (headerDisplay ? 1 : 0));
+                // and the item events use, and -1 for none.
+                int header = headerDisplay ? 1 : 0;
+                return new Point(_gData.activeCell.X, _gData.activeCell.Y < header ? -1 : _gData.activeCell.Y - header);
             }
         }
 
