@@ -1139,10 +1139,11 @@ namespace EasyGrid
 
         if (e != null)
         {
-          // Paints whose clip does not start at x = 0 are skipped, so partial invalidations do not
-          // redraw.
+          // Paints whose clip does not start at x = 0 (a child control moved or closed) are not
+          // drawn here; the whole grid is drawn again at idle.
           if (e.ClipRectangle.Left != 0)
           {
+            gDraw = true;
             return;
           }
         }
