@@ -61,8 +61,11 @@ namespace EasyGridExample
             Label page0 = new Label { Text = "Page0: EasyMultiPanel", BackColor = Color.Honeydew, TextAlign = ContentAlignment.MiddleCenter };
             Panel page1 = new Panel { BackColor = Color.AliceBlue };
             NNullableDateTimePicker date = new NNullableDateTimePicker { Location = new Point(10, 10), Size = new Size(176, 24) };
+            Label dateText = new Label { Location = new Point(10, 44), Size = new Size(300, 20), Text = "(no date)" };
+            date.ValueChanged += (s, e) => dateText.Text = date.Value == null ? "(no date)" : ((DateTime)date.Value).ToString("yyyy/MM/dd");
             date.Value = null;
             page1.Controls.Add(date);
+            page1.Controls.Add(dateText);
 
             EasyMultiPanel pages = new EasyMultiPanel { Location = new Point(8, 300), Size = new Size(400, 120), BorderStyle = BorderStyle.FixedSingle };
             pages.Page0 = page0;

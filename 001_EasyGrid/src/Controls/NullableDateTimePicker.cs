@@ -18,7 +18,7 @@ namespace EasyGrid.Controls
         public NullableDateTimePicker()
         {
             base.Format = DateTimePickerFormat.Custom;
-            base.CustomFormat = GetDisplayFormat();
+            ApplyFormat();
         }
 
         /// <summary>
@@ -40,7 +40,7 @@ namespace EasyGrid.Controls
                     if (!_isNull)
                     {
                         _isNull = true;
-                        base.CustomFormat = GetDisplayFormat();
+                        ApplyFormat();
                         OnValueChanged(EventArgs.Empty);
                     }
                 }
@@ -48,7 +48,7 @@ namespace EasyGrid.Controls
                 {
                     bool changed = _isNull;
                     _isNull = false;
-                    base.CustomFormat = GetDisplayFormat();
+                    ApplyFormat();
                     DateTime dt = Convert.ToDateTime(value);
                     if (base.Value != dt)
                         base.Value = dt;
@@ -68,7 +68,7 @@ namespace EasyGrid.Controls
             set
             {
                 _NullValue = value;
-                base.CustomFormat = GetDisplayFormat();
+                ApplyFormat();
             }
         }
 
@@ -79,7 +79,7 @@ namespace EasyGrid.Controls
             set
             {
                 _Format = value;
-                base.CustomFormat = GetDisplayFormat();
+                ApplyFormat();
             }
         }
 
@@ -90,8 +90,17 @@ namespace EasyGrid.Controls
             set
             {
                 _CustomFormat = value;
-                base.CustomFormat = GetDisplayFormat();
+                ApplyFormat();
             }
+        }
+
+        /// <summary>
+        /// 表示用の書式を設定して描き直す
+        /// </summary>
+        private void ApplyFormat()
+        {
+            base.CustomFormat = GetDisplayFormat();
+            Invalidate();
         }
 
         /// <summary>
