@@ -1,5 +1,4 @@
 using System;
-using System.Data;
 using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
@@ -66,7 +65,7 @@ namespace Tests
 
     public class EasyGridColumnsSetEditorTests
     {
-        /// <summary>The editor service a designer hands to the UITypeEditor: shows the dialog and presses OK or Cancel.</summary>
+        /// <summary>The editor service a designer hands to the UITypeEditor: shows the dialog, types a new header and presses OK or Cancel.</summary>
         class EditorService : IServiceProvider, IWindowsFormsEditorService
         {
             public DialogResult Result;
@@ -80,6 +79,8 @@ namespace Tests
                 Application.DoEvents();
                 var preview = dialog.Controls.OfType<EasyGrid.EasyGrid>().First();
                 PreviewRows = preview.Count;
+                dialog.Controls.Find("txtHeaderString", true)[0].Text = "No,Fruit,Count";
+                ((Button)dialog.Controls.Find("btnHeaderUpdate", true)[0]).PerformClick();
                 dialog.Hide();
                 return Result;
             }
@@ -101,25 +102,22 @@ namespace Tests
             var grid = MakeGrid();
             var service = new EditorService { Result = DialogResult.OK };
 
-            var edited = (easyColumnsSet)new easyColumnsSetUI().EditValue(null, service, grid.DesignSetting);
-            var other = new EasyGrid.EasyGrid();
-            other.DesignSetting = edited;
+            grid.DesignSetting = (easyColumnsSet)new easyColumnsSetUI().EditValue(null, service, grid.DesignSetting);
 
             Assert.Equal(1, service.PreviewRows);
-            Assert.Equal("60,180,100", other.columnsString);
-            Assert.Equal("ID,Name,Qty", other.headerString);
-            Assert.Equal("M,L,R", other.textAlignString);
+            Assert.Equal("No,Fruit,Count", grid.headerString);
+            Assert.Equal("60,180,100", grid.columnsString);
+            Assert.Equal("M,L,R", grid.textAlignString);
         }
 
         [Fact]
         public void EditorCancelKeepsTheValue()
         {
             var grid = MakeGrid();
-            var value = grid.DesignSetting;
 
-            var result = new easyColumnsSetUI().EditValue(null, new EditorService { Result = DialogResult.Cancel }, value);
+            grid.DesignSetting = (easyColumnsSet)new easyColumnsSetUI().EditValue(null, new EditorService { Result = DialogResult.Cancel }, grid.DesignSetting);
 
-            Assert.Same(value, result);
+            Assert.Equal("ID,Name,Qty", grid.headerString);
         }
     }
 }
