@@ -42,6 +42,8 @@ namespace EasyGrid
                 if (headerDisplay && e.Y < _gData.lineHeight * _gData.columnsList.Count)
                 {
                     headerClick(e);
+                    // headerClick paints the sorted rows before it puts the active cell back.
+                    redraw();
                     return;
                 }
 
@@ -65,8 +67,11 @@ namespace EasyGrid
                 //複数選択（Ctrl:反転、Shift:範囲）
                 if (multiSelect)
                 {
+                    // The click has focused the grid, and tx_LostFocus has cleared KeyShift and
+                    // KeyCtrl, so the keys held are read here.
+                    bool shift = (Control.ModifierKeys & Keys.Shift) != 0;
                     int row = activeCell.Y;
-                    if (_gData.KeyCtrl)
+                    if ((Control.ModifierKeys & Keys.Control) != 0)
                     {
                         _gData.reverseRow[row] = !(bool)_gData.reverseRow[row];
                     }
@@ -74,10 +79,10 @@ namespace EasyGrid
                     {
                         for (int i = 0; i < Count; i++)
                         {
-                            _gData.reverseRow[i] = _gData.KeyShift && SelectShiftNo >= 0 && i >= Math.Min(SelectShiftNo, row) && i <= Math.Max(SelectShiftNo, row);
+                            _gData.reverseRow[i] = shift && SelectShiftNo >= 0 && i >= Math.Min(SelectShiftNo, row) && i <= Math.Max(SelectShiftNo, row);
                         }
                     }
-                    if (!_gData.KeyShift)
+                    if (!shift)
                     {
                         SelectShiftNo = row;
                     }
@@ -220,9 +225,11 @@ namespace EasyGrid
             }
         }
 
+        /// <summary>
+        /// マウスが出た時：次に入ったセルで MouseOverCellPosition を起こす
+        /// </summary>
         private void EasyGrid_MouseLeave(object sender, EventArgs e)
         {
-            ttip.Active = false;
             fx = -1;
             fy = -1;
         }
@@ -317,18 +324,11 @@ namespace EasyGrid
         {
             try
             {
-                // Shift and Ctrl are kept for the mouse (multi-select) and Shift+Tab; tx_KeyUp clears
-                // them, so only the key box sets them.
-                if (sender == tx)
+                // Shift is kept for Shift+Tab (tx_PreviewKeyDown); tx_KeyUp clears it, so only the
+                // key box sets it.
+                if (sender == tx && e.KeyCode == Keys.ShiftKey)
                 {
-                    if (e.KeyCode == Keys.ShiftKey)
-                    {
-                        _gData.KeyShift = true;
-                    }
-                    if (e.KeyCode == Keys.ControlKey)
-                    {
-                        _gData.KeyCtrl = true;
-                    }
+                    _gData.KeyShift = true;
                 }
                 if (itemKeyDown != null)
                 {
@@ -474,10 +474,6 @@ namespace EasyGrid
             if (e.KeyCode == Keys.ShiftKey)
             {
                 _gData.KeyShift = false;
-            }
-            if (e.KeyCode == Keys.ControlKey)
-            {
-                _gData.KeyCtrl = false;
             }
         }
 
