@@ -478,11 +478,11 @@ namespace EasyGrid
         }
 
         /// <summary>
-        /// グリッドに入った時、カーソルが無ければ先頭行に置く
+        /// グリッドに入った時、カーソルが無ければ先頭行に置く（クリックで入った時はクリックしたセル）
         /// </summary>
         private void tx_Enter(object sender, EventArgs e)
         {
-            if (_gData.activeCell.Y < (headerDisplay ? 1 : 0) && Count > 0 && _gData.itemPoint != null)
+            if (_gData.activeCell.Y < (headerDisplay ? 1 : 0) && Count > 0 && _gData.itemPoint != null && Control.MouseButtons == MouseButtons.None)
             {
                 _gData.activeCell = new Point(0, headerDisplay ? 1 : 0);
                 markSet(_gData.activeCell.Y);
