@@ -1390,11 +1390,11 @@ namespace EasyGrid
                         {
                         }
                       }
-                      // Restores the column alignment saved before #ALIGN changed it. align is not
-                      // cleared, so it is put back again for every later cell.
+                      // Restores the column alignment saved before #ALIGN changed it.
                       if (align != "")
                       {
                         _gData.itemPoint[c].align = align;
+                        align = "";
                       }
                       //フォントを戻す
                       if (_gData.ItemFont.Count > 0)
