@@ -348,6 +348,32 @@ namespace Tests
         }
 
         [Fact]
+        public void AnAlignMacroLeavesTheOtherCellsTheirAlignment()
+        {
+            var ds = Rows(2);
+            ds.Tables[0].Rows[0][1] = "#ALIGN(R):x";
+            var g = Grid(ds);
+            g.textAlignString = "R,L,R";
+
+            using (var bmp = new Bitmap(g.Width, g.Height))
+            {
+                g.DrawToBitmap(bmp, new Rectangle(0, 0, g.Width, g.Height));
+                // The second row's Qty "7" is still drawn at the right of its cell.
+                Assert.Equal(0, Ink(bmp, 242, 41, 300, 59));
+                Assert.True(Ink(bmp, 300, 41, 339, 59) > 0);
+            }
+        }
+
+        static int Ink(Bitmap bmp, int x0, int y0, int x1, int y1)
+        {
+            int n = 0;
+            for (int x = x0; x < x1; x++)
+                for (int y = y0; y < y1; y++)
+                    if (bmp.GetPixel(x, y).GetBrightness() < 0.4f) n++;
+            return n;
+        }
+
+        [Fact]
         public void CsvOfChosenColumnsIsShiftJis()
         {
             var ds = Rows(2);
