@@ -237,6 +237,27 @@ namespace Tests
         }
 
         [Fact]
+        public void AnEditorRefusedByControlValidatingKeepsTheCursor()
+        {
+            var g = Grid(Rows(3));
+            g.controlString = ",E,";
+            g.inputMode = INPUT_MODE.iVirtual;
+            bool refuse = true;
+            g.ControlValidating += (s, e) => e.Cancel = refuse;
+            Mouse(g, "OnMouseDown", 100, 45);
+            TextBox box = g.Controls.OfType<TextBox>().Single(t => t != Tx(g));
+
+            Raise(box, "OnValidating", new System.ComponentModel.CancelEventArgs());
+            Mouse(g, "OnMouseDown", 100, 65);
+            Assert.Equal(new Point(1, 1), g.activeCell);
+
+            refuse = false;
+            Raise(box, "OnValidating", new System.ComponentModel.CancelEventArgs());
+            Mouse(g, "OnMouseDown", 100, 65);
+            Assert.Equal(new Point(1, 2), g.activeCell);
+        }
+
+        [Fact]
         public void PlacedEditorsWriteBackInNormalControlMode()
         {
             var ds = Rows(3);
