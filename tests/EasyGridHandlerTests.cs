@@ -323,6 +323,10 @@ namespace Tests
                 Raise(g, "OnMouseWheel", new MouseEventArgs(MouseButtons.None, 0, 100, 100, -120));
             }
             Assert.Equal(29, g.scrollPos);
+            // A fixed row stays on its line whatever the scroll, and a click there selects it.
+            g.FixedRow = 1;
+            Mouse(g, "OnMouseDown", 100, 25);
+            Assert.Equal(0, g.activeCell.Y);
 
             // With the first column fixed, one step of the horizontal bar hides Name.
             g.Width = 300;
