@@ -1128,6 +1128,7 @@ namespace EasyGrid
     {
       CheckDebugLog("");
       Drawing = true;
+      Graphics g = null, GraW = null, API_WorkGra = null;
 
       try
       {
@@ -1138,10 +1139,11 @@ namespace EasyGrid
 
         if (e != null)
         {
-          // Paints whose clip does not start at x = 0 are skipped, so partial invalidations do not
-          // redraw.
-          if (e.Graphics.VisibleClipBounds.Left != 0)
+          // Paints whose clip does not start at x = 0 (a child control moved or closed) are not
+          // drawn here; the whole grid is drawn again at idle.
+          if (e.ClipRectangle.Left != 0)
           {
+            gDraw = true;
             return;
           }
         }
@@ -1160,7 +1162,11 @@ namespace EasyGrid
 					return;
 				}
 
-				Graphics g;
+				if (_gData.columnsAllWidth <= 0 || this.Height < 0)
+				{
+					return;
+				}
+
 				if (e != null)
 				{
 					g = e.Graphics;
@@ -1173,16 +1179,6 @@ namespace EasyGrid
 				IntPtr hdc = g.GetHdc();		//出力用
         IntPtr hdcW;        // ワークのデバイスコンテキスト
 
-
-        Graphics GraW = null;
-
-				// This return comes after GetHdc and leaves the DC held; later returns in the try
-				// do the same.
-				if (_gData.columnsAllWidth <= 0 || this.Height < 0)
-				{
-					return;
-				}
-
 				//WorkBmpのDCを取得
 				try
 				{
@@ -1190,6 +1186,7 @@ namespace EasyGrid
 					{
 						GraW = Graphics.FromImage(WorkBmp);
 						hdcW = GraW.GetHdc();
+						Win32API.RegisterBitmapDC(hdcW, WorkBmp);
 					}
 					else
 					{
@@ -1218,7 +1215,6 @@ namespace EasyGrid
 					}
 				}
 
-        Graphics API_WorkGra;
         IntPtr APi_Wordhdc;
         if (this.apiWorkBmp != null)
         {
@@ -1287,6 +1283,11 @@ namespace EasyGrid
 			}
 			catch
 			{
+        // A failed paint still gives its hdcs back: libgdiplus refuses to dispose a Graphics
+        // whose hdc is held.
+        if (API_WorkGra != null) API_WorkGra.ReleaseHdc();
+        if (GraW != null) GraW.ReleaseHdc();
+        if (g != null) g.ReleaseHdc();
         return;
 			}
 			finally
