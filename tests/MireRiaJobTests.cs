@@ -26,6 +26,10 @@ namespace Tests
         readonly List<string> dialogs = new List<string>();
         readonly Queue<string> answers = new Queue<string>();
         string fill = "jobtest";
+        // the image folder of tests/App.config, where the file dialogs also start: Mono's file dialog can deadlock when
+        // it is answered while it still makes the thumbnails of a large folder (the default, the last one used)
+        static readonly string folder = Directory.CreateDirectory(UtilConfig.GetPath("ImgPath")).FullName;
+        readonly HashSet<Form> seen = new HashSet<Form>();
 
         public MireRiaJobTests()
         {
@@ -36,14 +40,17 @@ namespace Tests
             {
                 foreach (Form d in Application.OpenForms.Cast<Form>().Where(f => f != form).ToList())
                 {
+                    if (seen.Add(d)) continue;                  // answered from its second tick on, once it has loaded
                     dialogs.Add(string.Join(" ", d.Controls.Cast<Control>().Select(c => c.Text)));
                     foreach (Control t in d.Controls.Cast<Control>().Where(c => (c is TextBox || c is ComboBox) && c.Text == "")) t.Text = fill;
                     foreach (ListBox l in d.Controls.OfType<ListBox>()) l.SelectedItem = "jobtest";
                     Button b = d.Controls.OfType<Button>().FirstOrDefault(x => answers.Count > 0 && x.Text == answers.Peek());
-                    if (b != null) { answers.Dequeue(); b.PerformClick(); } else d.Close();
+                    if (b != null) { answers.Dequeue(); d.BeginInvoke((Action)b.PerformClick); } else d.Close();
                 }
             };
             closer.Start();
+            Type settings = typeof(FormMain).Assembly.GetType("MireRia.Properties.Settings");
+            settings.GetProperty("SaveDataDir").SetValue(settings.GetProperty("Default").GetValue(null), folder);
             form.Show();
             Application.DoEvents();
             Call("btnFit_Click", null, EventArgs.Empty);
@@ -338,7 +345,7 @@ namespace Tests
         public void PlaceImage_TheChosenFileGoesOnTopSelected()
         {
             Add(Front, Rect(10, 10, 20, 10, Color.White));
-            fill = Path.Combine(Path.GetTempPath(), "jobtest.png");
+            fill = Path.Combine(folder, "jobtest.png");
             new Bitmap(40, 20).Save(fill, System.Drawing.Imaging.ImageFormat.Png);
             answers.Enqueue("Open");
             Call("btnImage_Click", null, EventArgs.Empty);
@@ -352,7 +359,7 @@ namespace Tests
         {
             Add(Front, Rect(10, 10, 20, 10, Color.White));
             Add(Back, Rect(30, 20, 5, 5, Color.White), Rect(50, 20, 5, 5, Color.White));
-            string file = Path.Combine(Path.GetTempPath(), "jobtest");
+            string file = Path.Combine(folder, "jobtest");
             fill = file;                                        // the dialog adds ".prd"
             foreach (string a in new[] { "デザイン", "Save" }) answers.Enqueue(a);
             Call("btnSave_Click", null, EventArgs.Empty);
