@@ -8,7 +8,7 @@ namespace Tests
     {
         const int LineHeight = 22;
 
-        static DataSet Rows(int count)
+        internal static DataSet Rows(int count)
         {
             var ds = new DataSet();
             var t = ds.Tables.Add();

@@ -17,19 +17,7 @@ namespace Tests
     /// </summary>
     public class EasyGridHandlerTests
     {
-        static DataSet Rows(int count)
-        {
-            var ds = new DataSet();
-            var t = ds.Tables.Add();
-            t.Columns.Add("ID");
-            t.Columns.Add("Name");
-            t.Columns.Add("Qty");
-            for (int i = 0; i < count; i++)
-            {
-                t.Rows.Add((i + 1).ToString(), "Item " + (i + 1), (i * 7).ToString());
-            }
-            return ds;
-        }
+        static DataSet Rows(int count) { return EasyGridCoreTests.Rows(count); }
 
         static EasyGrid.EasyGrid Grid(DataSet ds)
         {
