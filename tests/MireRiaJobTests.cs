@@ -137,6 +137,17 @@ namespace Tests
         }
 
         [Fact]
+        public void AddShapes_UpwardDragsDrawTheDraggedSize()
+        {
+            Press("btnRect");
+            Drag(40, 30, 10, 10);                               // up and left
+            Press("btnCircle");
+            Drag(10, 30, 40, 10);                               // up and right
+            Assert.Equal(2, Front.Count);
+            Assert.All(Front, i => { Assert.Equal(10, i.PosX, 0); Assert.Equal(10, i.PosY, 0); Assert.Equal(30, i.Width, 0); Assert.Equal(20, i.Height, 0); });
+        }
+
+        [Fact]
         public void Select_ClickingAgainCyclesThroughOverlappingItems()
         {
             Add(Front, Rect(10, 10, 20, 20, Color.White), Rect(15, 15, 20, 20, Color.White), Rect(60, 40, 5, 5, Color.White));
@@ -260,6 +271,17 @@ namespace Tests
         }
 
         [Fact]
+        public void Lock_ThenDeleteRemovesTheLockedItem()
+        {
+            pDrawItem a = Rect(10, 10, 5, 5, Color.White), b = Rect(20, 10, 5, 5, Color.White), c = Rect(30, 10, 5, 5, Color.White);
+            Add(Front, a, b, c);
+            Click(32, 12);
+            Call("btnLock_Click", null, EventArgs.Empty);       // locked items sort first
+            Call("btnDelete_Click", null, EventArgs.Empty);
+            Assert.Equal(new[] { a, b }, Front);
+        }
+
+        [Fact]
         public void DeleteKey_RemovesTheSelectedItem()
         {
             Add(Front, Rect(10, 10, 20, 10, Color.White), Rect(50, 10, 20, 10, Color.White));
@@ -351,6 +373,7 @@ namespace Tests
             Call("btnImage_Click", null, EventArgs.Empty);
             File.Delete(fill);
             Assert.Equal(new Size(40, 20), Front[1].Img.Size);
+            Assert.Equal(new SizeF(10, 10), new SizeF(Front[1].Width, Front[1].Height));   // mm, whatever the zoom
             Assert.Equal(1, Selected);
         }
 

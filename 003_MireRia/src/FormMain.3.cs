@@ -549,9 +549,8 @@ namespace MireRia
                     //指定したファイルを開く、　Imageｸﾗｽの様式で新規変数に入れる
                     Image img = Image.FromFile(fname);
 
-                    // The default size is 10 units converted at the current dpi and scale.
-                    SizeF size = new SizeF(Common.UtilNum.toPoint(10f, _dpi, _dpi, _scale),
-                                           Common.UtilNum.toPoint(10f, _dpi, _dpi, _scale));
+                    // The default size is 10 mm, whatever the zoom.
+                    SizeF size = new SizeF(10f, 10f);
                     // An image whose name has the configured template prefix and that sits in the
                     // configured image folder is placed at its own pixel size, capped at the paper
                     // size in mm.

@@ -240,7 +240,7 @@ namespace MireRia
                 if (_AddType != DrawType.line)
                 {
                     // サイズが小さかったら変更しない
-                    if ((_isAddItem == false && pw < UtilNum.ToFloat(UtilConfig.GetAppConfig("MinSize"))) || ph < UtilNum.ToFloat(UtilConfig.GetAppConfig("MinSize"))) return;
+                    if (_isAddItem == false && (pw < UtilNum.ToFloat(UtilConfig.GetAppConfig("MinSize")) || ph < UtilNum.ToFloat(UtilConfig.GetAppConfig("MinSize")))) return;
                 }
             }
             // 1桁で丸め
