@@ -304,9 +304,12 @@ namespace Tests
         }
 
         [Fact]
-        public void Zoom_OutShrinksTheCanvas_FitRestoresIt()
+        public void Zoom_InEnlargesTheFittedCanvas_OutShrinksIt_FitRestoresIt()
         {
             int h = canvas.Height;
+            Call("Zoom_Click", FormMain.MousePattern.zoomIn);
+            Assert.Equal(Math.Round(h * 1.2), canvas.Height, 0);
+            Call("btnFit_Click", null, EventArgs.Empty);
             Call("Zoom_Click", FormMain.MousePattern.zoomOut);
             Assert.Equal(Math.Round(h / 1.2), canvas.Height, 0);
             Call("btnFit_Click", null, EventArgs.Empty);
