@@ -117,7 +117,9 @@ namespace Tests
             Assert.Equal(DrawType.text, t.dType);
             Assert.Equal("テキスト", t.Text);
             Assert.Equal(20, t.PosX, 0);
-            Assert.True(t.Width > 0 && t.Height > 0);
+            float em = t.FontStyle.Size * 25.4f / 72;               // mm: the frame is the text's size on the card
+            Assert.InRange(t.Width, 4 * em, 5 * em);
+            Assert.InRange(t.Height, em, 2 * em);
             Assert.Empty(dialogs);
         }
 

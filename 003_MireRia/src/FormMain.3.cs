@@ -1070,12 +1070,13 @@ namespace MireRia
         /// </summary>
         private pDrawItem SetTextRange(pDrawItem item) {
             using (Graphics g = Graphics.FromImage(_bmp)) {
-                // 単位をミリメートルに変更
-                g.PageUnit = GraphicsUnit.Millimeter;
+                // Measured in pixels at the drawing dpi, as UtilDraw draws it, then turned into mm.
+                g.PageUnit = GraphicsUnit.Pixel;
                 // The wrap width is the bitmap width divided by the scale.
                 int wid = Common.UtilNum.ConvI(_bmp.Width / _scale);
-                Font tf = new Font(item.FontStyle.FontFamily, item.FontStyle.Size * _scale, item.FontStyle.Style);
+                Font tf = new Font(item.FontStyle.FontFamily, item.FontStyle.Size * _scale * _dpi / 72f, item.FontStyle.Style, GraphicsUnit.Pixel);
                 SizeF fsize = g.MeasureString(item.Text, tf, wid, new StringFormat());
+                fsize = new SizeF(Common.UtilNum.ToMM(fsize.Width, _dpi), Common.UtilNum.ToMM(fsize.Height, _dpi));
                 // When the fraction begins "0.0", 0.8 is added before rounding up. For example
                 // 12.04 becomes 12.84 and then 12.9.
                 fsize.Width = fsize.Width + ((fsize.Width / _scale % 1f).ToString().StartsWith("0.0") ? 0.8f : 0);

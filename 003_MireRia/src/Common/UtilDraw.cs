@@ -106,7 +106,7 @@ namespace MireRia.Common
                         // at scale 1.5 becomes 15 pt.
                         float lw = item.PenSize * scale;
                         float sz = (item.FontStyle.Size * scale);
-                        Font ft = new Font(item.FontStyle.FontFamily, sz, item.FontStyle.Style);
+                        Font ft = new Font(item.FontStyle.FontFamily, sz * _dpi / 72f, item.FontStyle.Style, GraphicsUnit.Pixel);
 
                         switch (item.dType)
                         {
@@ -251,7 +251,7 @@ namespace MireRia.Common
                         float h = UtilNum.PixelToPoint(UtilNum.ToPixel(item.Height, _dpi), scale, _dpi, _dpi);
                         float lw = item.PenSize * scale;
                         float sz = (item.FontStyle.Size * scale);
-                        Font ft = new Font(item.FontStyle.FontFamily, sz, item.FontStyle.Style);
+                        Font ft = new Font(item.FontStyle.FontFamily, sz * _dpi / 72f, item.FontStyle.Style, GraphicsUnit.Pixel);
 
                         switch (item.dType)
                         {
