@@ -225,6 +225,32 @@ namespace Tests
         }
 
         [Fact]
+        public void AHeaderClickThatSortsClosesTheOpenEditorFirst()
+        {
+            var g = Grid(Rows(3));
+            g.controlString = ",E,";
+            g.inputMode = INPUT_MODE.iVirtual;
+            g.headerSort = true;
+            bool refuse = true;
+            g.ControlValidating += (s, e) => e.Cancel = refuse;
+            Mouse(g, "OnMouseDown", 100, 45);
+            TextBox box = g.Controls.OfType<TextBox>().Single(t => t != Tx(g));
+            box.Text = "Changed";
+
+            // Refused: no sort.
+            Raise(box, "OnValidating", new System.ComponentModel.CancelEventArgs());
+            Mouse(g, "OnMouseDown", 300, 5);
+            Assert.Equal(new[] { "1", "2", "3" }, Column(g, 0));
+
+            refuse = false;
+            Raise(box, "OnValidating", new System.ComponentModel.CancelEventArgs());
+            Mouse(g, "OnMouseDown", 300, 5);
+            Assert.Equal(new[] { "1", "3", "2" }, Column(g, 0));
+            Assert.True(box.IsDisposed);
+            Assert.Equal("Changed", g.DataSet.Tables[0].Rows[2][1]);
+        }
+
+        [Fact]
         public void AnEditorRefusedByControlValidatingKeepsTheCursor()
         {
             var g = Grid(Rows(3));

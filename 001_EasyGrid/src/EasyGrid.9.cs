@@ -41,6 +41,15 @@ namespace EasyGrid
                 }
                 if (headerDisplay && e.Y < _gData.lineHeight * _gData.columnsList.Count)
                 {
+                    // An open editor is closed (and written back) before the rows are sorted.
+                    if (_gData.inputMode == INPUT_MODE.iVirtual)
+                    {
+                        controlVirtualDispose(true);
+                        if (_ValidateFlag)
+                        {
+                            return;
+                        }
+                    }
                     headerClick(e);
                     // headerClick paints the sorted rows before it puts the active cell back.
                     redraw();
