@@ -214,11 +214,16 @@ namespace Tests {
             }
             Control top = d.Controls["pnlTop"], body = d.Controls["pnlBody"];
             Control pic = body.Controls["pictureBox1"], hLine = body.Controls["pnlScaleHorizon"];
+            Action keepsProportions = () => Assert.InRange(pic.Height - 2 * pic.Width, -2, 2);
             Assert.Equal(body.Height / 2, pic.Width);               // a tall image is fitted to the height
+            keepsProportions();
             ((Button)top.Controls["btnZoomUp"]).PerformClick();
-            Assert.Equal((int)(body.Height / 2 * 1.2m), pic.Width);
+            ((Button)top.Controls["btnZoomUp"]).PerformClick();
+            Assert.Equal((int)((int)(body.Height / 2 * 1.2m) * 1.2m), pic.Width);
+            keepsProportions();
             ((Button)top.Controls["btnFit"]).PerformClick();
             Assert.Equal(body.Height / 2, pic.Width);
+            keepsProportions();
 
             d.Menu_Dock = DrawKit2.MENU_DOCK.Left;
             Assert.Equal(DockStyle.Left, top.Dock);

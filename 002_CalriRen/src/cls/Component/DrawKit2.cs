@@ -1035,9 +1035,7 @@ namespace CalriRen.cls.Component
             //
             // pictureBox1
             //
-            this.pictureBox1.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Bottom) 
-            | AnchorStyles.Left) 
-            | AnchorStyles.Right));
+            this.pictureBox1.Anchor = AnchorStyles.Top | AnchorStyles.Left;
             this.pictureBox1.Location = new System.Drawing.Point(235, 23);
             this.pictureBox1.Name = "pictureBox1";
             this.pictureBox1.Size = new System.Drawing.Size(471, 427);
