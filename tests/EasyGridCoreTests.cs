@@ -47,7 +47,7 @@ namespace Tests
         }
 
         /// <summary>Pixels clearly darker than any background in the box: the text drawn there.</summary>
-        static int Ink(Bitmap bmp, int x0, int y0, int x1, int y1)
+        internal static int Ink(Bitmap bmp, int x0, int y0, int x1, int y1)
         {
             int n = 0;
             for (int x = x0; x < x1; x++)

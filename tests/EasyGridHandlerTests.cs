@@ -403,14 +403,7 @@ namespace Tests
             }
         }
 
-        static int Ink(Bitmap bmp, int x0, int y0, int x1, int y1)
-        {
-            int n = 0;
-            for (int x = x0; x < x1; x++)
-                for (int y = y0; y < y1; y++)
-                    if (bmp.GetPixel(x, y).GetBrightness() < 0.4f) n++;
-            return n;
-        }
+        static int Ink(Bitmap bmp, int x0, int y0, int x1, int y1) { return EasyGridCoreTests.Ink(bmp, x0, y0, x1, y1); }
 
         [Fact]
         public void CsvOfChosenColumnsIsShiftJis()

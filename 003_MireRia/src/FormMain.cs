@@ -986,21 +986,15 @@ namespace MireRia
                 // Locked items sort first, so the list is sorted and its layers renumbered now, and
                 // the selection follows its items to their new indices.
                 pDrawItem selected = _Selectedno > -1 ? lst[_Selectedno] : null;
-                List<pDrawItem> selectedItems = null == seItem ? null : seItem.ConvertAll(i => lst[i]);
+                List<pDrawItem> selectedItems = seItem.ConvertAll(i => lst[i]);
                 lst.Sort(SortDrawItem);
                 for (int i = 0; i < lst.Count; i++)
                 {
                     lst[i].Layer = i;
                 }
-                if (null != selected)
-                {
-                    _Selectedno = lst.IndexOf(selected);
-                }
-                if (null != selectedItems)
-                {
-                    seItem.Clear();
-                    seItem.AddRange(selectedItems.ConvertAll(p => lst.IndexOf(p)));
-                }
+                _Selectedno = lst.IndexOf(selected);
+                seItem.Clear();
+                seItem.AddRange(selectedItems.ConvertAll(p => lst.IndexOf(p)));
 
             }
             catch (Exception ex)
