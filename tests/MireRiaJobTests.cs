@@ -216,6 +216,36 @@ namespace Tests
         }
 
         [Fact]
+        public void PropertyPanel_ShowsTheItemAFrameOrAPicturePicks_AndTheTextsNewSize()
+        {
+            Func<float[]> shown = () => new[] { "txtPosX", "txtPosY", "txtWidth", "txtHeight" }.Select(n => float.Parse(Get<TextBox>(n).Text)).ToArray();
+            Func<pDrawItem, float[]> values = i => new[] { i.PosX, i.PosY, i.Width, i.Height };
+            Add(Front, Rect(10, 10, 20, 10, Color.White), Rect(60, 40, 5, 5, Color.White));
+            Click(15, 15);
+            Drag(55, 35, 70, 50);                               // a frame around the small one alone
+            Assert.Equal(values(Front[1]), shown());
+            fill = Path.Combine(folder, "jobtest.png");
+            new Bitmap(40, 20).Save(fill, System.Drawing.Imaging.ImageFormat.Png);
+            answers.Enqueue("Open");
+            Call("btnImage_Click", null, EventArgs.Empty);
+            File.Delete(fill);
+            Assert.Equal(new[] { 0f, 0f, 10f, 10f }, shown());
+            Press("btnText");
+            Click(30, 30);
+            pDrawItem t = Front[3];
+            Call("FontSizeChange_Click", Get<Control>("btnFntSizeUp"), EventArgs.Empty);
+            Assert.Equal(values(t), shown());
+            Get<ComboBox>("cmbFontSize").SelectedItem = "20";
+            Call("FontStyleChanged", Get<Control>("cmbFontSize"), EventArgs.Empty);
+            Assert.Equal(values(t), shown());
+            Get<TextBox>("txtText").Text = "テキストテキスト";      // typing runs txtText_TextChanged
+            Assert.Equal(values(t), shown());
+            float width = t.Width;
+            Call("Textbox_Leave", Get<TextBox>("txtWidth"), EventArgs.Empty);
+            Assert.Equal(width, t.Width);
+        }
+
+        [Fact]
         public void Colours_PaletteSwatchUnderThePointerColoursLineAndFill()
         {
             Add(Front, Rect(10, 10, 20, 10, Color.White));

@@ -881,6 +881,7 @@ namespace MireRia
 						{
 							_Selectedno = lstSelItem[0];
 							lstSelItem.Clear();
+							SetTextbox(lstDrawData[_Selectedno]);
 						}
 						else
 						{ 

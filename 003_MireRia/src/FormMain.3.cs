@@ -161,6 +161,8 @@ namespace MireRia
 				       {
                     lstDraw[_Selectedno].Text = txtText.Text;
                     lstDraw[_Selectedno] = SetTextRange(lstDraw[_Selectedno]);
+                    txtWidth.Text = convDotText(lstDraw[_Selectedno].Width);
+                    txtHeight.Text = convDotText(lstDraw[_Selectedno].Height);
                     //mainformのpictureboxだけ更新
                     SetImages(cPB, lstDraw, _Selectedno);
                 }
@@ -592,6 +594,7 @@ namespace MireRia
                     lstDraw.Add(draw);
                     // The added image becomes the selected item, so it is drawn highlighted.
                     _Selectedno = lstDraw.Count - 1;
+                    SetTextbox(draw);
                     SetImages(cPB, lstDraw, _Selectedno);
                 }
             }

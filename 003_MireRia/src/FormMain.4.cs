@@ -746,6 +746,8 @@ namespace MireRia
             items[_Selectedno].FontStyle = wFont;
             // The item's extent is recalculated because the new font changes the size of the text.
             items[_Selectedno] = SetTextRange(items[_Selectedno]);
+            txtWidth.Text = convDotText(items[_Selectedno].Width);
+            txtHeight.Text = convDotText(items[_Selectedno].Height);
             SetImages(cPB, items, _Selectedno);
         }
 

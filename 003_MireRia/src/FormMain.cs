@@ -766,6 +766,8 @@ namespace MireRia
                 }
                 //領域を設定
                 lst[_Selectedno] = SetTextRange(lst[_Selectedno]);
+                txtWidth.Text = convDotText(lst[_Selectedno].Width);
+                txtHeight.Text = convDotText(lst[_Selectedno].Height);
                 SetImages(cPB, lst, _Selectedno);
 
                 cmbFontSize.Text = lst[_Selectedno].FontStyle.Size.ToString();
