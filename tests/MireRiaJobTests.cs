@@ -246,6 +246,27 @@ namespace Tests
         }
 
         [Fact]
+        public void PropertyTyped_LandsOnTheItemItWasTypedFor_WhenTheCanvasIsPressed()
+        {
+            Add(Front, Rect(10, 10, 20, 10, Color.White));
+            Click(15, 15);
+            TextBox x = Get<TextBox>("txtPosX");
+            x.Focus();
+            x.Text = "15";
+            Call("Textbox_KeyDown", x, new KeyEventArgs(Keys.Return));
+            Press("btnText");
+            Click(40, 30);                                      // the box keeps the focus after Enter
+            Assert.Equal(15f, Front[0].PosX);
+            Assert.Equal(new[] { 40.0, 30.0 }, new[] { Math.Round(Front[1].PosX), Math.Round(Front[1].PosY) });
+            Click(20, 15);
+            x.Focus();
+            x.Text = "25";                                      // no Enter: a click on an empty spot leaves the box
+            Click(80, 50);
+            Assert.Equal(25f, Front[0].PosX);
+            Assert.Equal(40.0, Math.Round(Front[1].PosX));
+        }
+
+        [Fact]
         public void Colours_PaletteSwatchUnderThePointerColoursLineAndFill()
         {
             Add(Front, Rect(10, 10, 20, 10, Color.White));

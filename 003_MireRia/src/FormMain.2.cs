@@ -26,6 +26,11 @@ namespace MireRia
 			// letting it escape the mouse event, so a bad index stops only the current gesture.
 			try
 			{
+				//テキスト入力を考慮してフォーカスをpbMainImageに入れておく。
+				// This comes before the selection changes, so that the Leave of a property box
+				// still being typed in writes its value onto the item it was typed for.
+				pbMainImage.Focus();
+
 				List<pDrawItem> lstDrawData;
 				List<int> lstSelItem = new List<int>();
 				Bitmap _bmp;
@@ -702,9 +707,6 @@ namespace MireRia
 		{
 			try
 			{
-				//テキスト入力を考慮してフォーカスをpbMainImageに入れておく。
-				pbMainImage.Focus();
-
 				List<pDrawItem> lstDrawData;
 				Bitmap _bmp;
 				List<int> lstSelItem=new List<int>();
