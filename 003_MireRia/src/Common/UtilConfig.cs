@@ -29,7 +29,8 @@ namespace MireRia.Common
         public static void SetAppConfig(string key, string value)
         {
             var exe = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
-            // Add appends to an existing key rather than replacing it.
+            // Add appends to an existing key rather than replacing it, so the key is removed first.
+            exe.AppSettings.Settings.Remove(key);
             exe.AppSettings.Settings.Add(key, value);
             exe.Save(ConfigurationSaveMode.Modified);
             // Without the refresh, GetAppConfig keeps returning the cached value.

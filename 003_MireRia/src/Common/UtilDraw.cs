@@ -137,6 +137,7 @@ namespace MireRia.Common
                                 DrawImage(item, scale, item.Angle);
                                 break;
                         }
+                        ft.Dispose();
                     }
 
                     /// 選択図形がある場合は選択表示
@@ -280,6 +281,7 @@ namespace MireRia.Common
                                 DrawImage(item, scale, item.Angle);
                                 break;
                         }
+                        ft.Dispose();
                     }
 
                     /// 選択図形がある場合は選択表示
@@ -679,6 +681,10 @@ namespace MireRia.Common
                     g.DrawPath(pen, path);
 
                     g.ResetTransform();
+
+                    pen.Dispose();
+                    insideBrush.Dispose();
+                    path.Dispose();
                 }
             }
             catch (Exception ex)
@@ -717,6 +723,10 @@ namespace MireRia.Common
                     g.DrawPath(pen, path);
 
                     g.ResetTransform();
+
+                    pen.Dispose();
+                    insideBrush.Dispose();
+                    path.Dispose();
                 }
             }
             catch (Exception ex)
@@ -756,6 +766,10 @@ namespace MireRia.Common
                     g.DrawPath(pen, path);
 
                     g.ResetTransform();
+
+                    pen.Dispose();
+                    insideBrush.Dispose();
+                    path.Dispose();
                 }
             }
             catch (Exception ex)
