@@ -280,6 +280,12 @@ namespace Tests
             }
             Assert.Equal(Color.FromArgb(255, 0, 0), Front[0].ForeColor);
             Assert.Equal(Color.FromArgb(255, 0, 0), Front[0].InsideColor);
+            pDrawItem own = Rect(50, 10, 20, 10, Color.FromArgb(10, 20, 30));
+            own.ForeColor = Color.FromArgb(40, 50, 60);
+            Add(Front, own);
+            Click(55, 15);                                      // colours of no swatch: the panels show them
+            Assert.Equal(new[] { -1, -1 }, new[] { "pnlLineColorList", "pnlInsideColorList" }.Select(n => Get<MireRia.Controls.ExColorPanel>(n).SelectedColor));
+            Assert.Equal(new[] { own.ForeColor, own.InsideColor }, new[] { Get<Control>("pnlLineColor").BackColor, Get<Control>("pnlInsideColor").BackColor });
         }
 
         [Fact]
@@ -306,6 +312,14 @@ namespace Tests
             Assert.Equal(new[] { b, c, a }, Front);
             Call("LayerButton_Click", Get<Control>("btnLayerDown"), EventArgs.Empty);
             Assert.Equal(new[] { a, b, c }, Front);
+            Click(32, 12);
+            Call("btnLock_Click", null, EventArgs.Empty);
+            Key(Keys.Control | Keys.C);
+            Key(Keys.Control | Keys.V);                         // the locked copy keeps the top layer
+            Click(22, 12);
+            Call("LayerButton_Click", Get<Control>("btnLayerDown"), EventArgs.Empty);
+            Assert.Equal(new[] { c, b, a }, Front.Where(i => i != Front[1]));
+            Assert.Same(b, Front[Selected]);
         }
 
         [Fact]
@@ -449,6 +463,15 @@ namespace Tests
             File.Delete(file + ".prb");
             Assert.Equal(10, Assert.Single(Front).PosX);
             Assert.Equal(new[] { 30f, 50f }, Back.Select(i => i.PosX).ToArray());
+            Type settings = typeof(FormMain).Assembly.GetType("MireRia.Properties.Settings");
+            settings.GetProperty("SaveDataName").SetValue(settings.GetProperty("Default").GetValue(null), "jobtest.PRD");
+            foreach (string a in new[] { "デザイン", "Save" }) answers.Enqueue(a);
+            Call("btnSave_Click", null, EventArgs.Empty);      // a name in capitals: the back goes to its own file
+            List<pDrawItem> saved = new List<pDrawItem>();
+            Call("DeSerializeDalmeviaData", file + ".PRD", saved);
+            File.Delete(file + ".PRD");
+            File.Delete(file + ".prb");
+            Assert.Equal(10, Assert.Single(saved).PosX);
             Assert.Empty(answers);
         }
 

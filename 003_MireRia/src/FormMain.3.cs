@@ -108,7 +108,7 @@ namespace MireRia
                     e.Handled = true;
                 }
                 //「-」は初回のみ入力を許可（2回目は削除）
-                if (e.KeyChar == '-' && (txt.Text.Contains('-') || txt.Text.Length == 0 || txt == txtLineWeight))
+                if (e.KeyChar == '-' && (txt.Text.Contains('-') || txt.SelectionStart > 0 || txt == txtLineWeight))
                 {   //「-」入力不可（×）
                     e.Handled = true;
                 }
@@ -991,6 +991,7 @@ namespace MireRia
 
                 // The last palette entry that matches wins. With no match, the panel shows the
                 // item's own colour, and with a match it shows Transparent.
+                pnlInsideColorList.SelectedColor = -1;
                 for (int i = 0; i < pnlInsideColorList.ColorList.Count; ++i )
                 {
                     if(item.InsideColor == pnlInsideColorList.ColorList[i])
@@ -1000,6 +1001,7 @@ namespace MireRia
                 }
                 pnlInsideColor.BackColor = (pnlInsideColorList.SelectedColor < 0) ? item.InsideColor : Color.Transparent;
 
+                pnlLineColorList.SelectedColor = -1;
                 for (int i = 0; i < pnlLineColorList.ColorList.Count; ++i)
                 {
                     if (item.ForeColor == pnlLineColorList.ColorList[i])

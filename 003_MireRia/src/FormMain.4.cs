@@ -323,13 +323,12 @@ namespace MireRia
                 if (ftype == FileType.prd)
                 {
                     // The back side is kept in a companion file next to the front: ".prd" pairs
-                    // with ".prb" and ".prt" with ".prtb". Replace acts on every occurrence of the
-                    // extension text, including one inside a folder name.
-                    inifile = inifile.Replace(".prd", ".prb");
+                    // with ".prb" and ".prt" with ".prtb", whatever the case of the extension.
+                    inifile = Path.ChangeExtension(inifile, ".prb");
                 }
                 else
                 {
-                    inifile = inifile.Replace(".prt", ".prtb");
+                    inifile = Path.ChangeExtension(inifile, ".prtb");
                 }
                 if (File.Exists(inifile))
                 {
@@ -372,11 +371,13 @@ namespace MireRia
             try
             {
                 PreicoData p = new PreicoData();
-                StreamReader sr = new StreamReader((dsFile));
-                XmlSerializer serializer = new XmlSerializer(typeof(PreicoData));
-                p = (PreicoData)serializer.Deserialize(sr);
-                sr.Close();
-                sr.Dispose();
+                using (StreamReader sr = new StreamReader((dsFile)))
+                {
+                    XmlSerializer serializer = new XmlSerializer(typeof(PreicoData));
+                    p = (PreicoData)serializer.Deserialize(sr);
+                    sr.Close();
+                    sr.Dispose();
+                }
                 foreach (pItem item in p.Items)
                 {
                     pDrawItem wItem = new pDrawItem();
@@ -499,11 +500,11 @@ namespace MireRia
                 {
                     // Writes the back side under the companion extension so DalmeviaFile_Read can
                     // find it; the front must be saved first since the name is derived from it.
-                    outfile = outfile.Replace(".prt", ".prtb");
+                    outfile = Path.ChangeExtension(outfile, ".prtb");
                 }
                 else
                 {
-                    outfile = outfile.Replace(".prd", ".prb");
+                    outfile = Path.ChangeExtension(outfile, ".prb");
                 }
                 SerializeDalmeviaData(outfile, _lstDrawData_back, isTemp);
             }
@@ -558,10 +559,12 @@ namespace MireRia
                 XmlSerializer serializer =
                     new XmlSerializer(typeof(PreicoData));
                 // UTF8Encoding(false) writes no byte order mark.
-                StreamWriter sw = new StreamWriter((dsFile), false, new
-                    UTF8Encoding(false));
-                serializer.Serialize(sw, p);
-                sw.Close();
+                using (StreamWriter sw = new StreamWriter((dsFile), false, new
+                    UTF8Encoding(false)))
+                {
+                    serializer.Serialize(sw, p);
+                    sw.Close();
+                }
             }
             catch (Exception e)
             {

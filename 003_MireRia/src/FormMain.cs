@@ -646,11 +646,13 @@ namespace MireRia
                 //アイテムが選択されているかどうか
                 if (_Selectedno < 0) return;
 
-                // Layer numbers are assumed to run 0..Count-1 in list order. The sort makes list
-                // index equal layer number before indices are reused below.
+                // Layer numbers need not run 0..Count-1 in list order (a pasted locked copy keeps
+                // its top layer while sorting first), so the positions in the sorted list are used
+                // as the layers below.
                 bool UpFlg = btn == btnLayerUp ? true : false;
-                int layer = lst[_Selectedno].Layer;
+                pDrawItem selected = lst[_Selectedno];
                 lst.Sort(SortDrawItem);
+                int layer = lst.IndexOf(selected);
 
                 //層を入れ替える
                 if (UpFlg)
@@ -667,7 +669,7 @@ namespace MireRia
                         }
                         else
                         {
-                            lst[i].Layer = lst[i].Layer > layer ? i - 1 : i;
+                            lst[i].Layer = i > layer ? i - 1 : i;
                         }
                     }
                 }
@@ -700,7 +702,7 @@ namespace MireRia
                         }
                         else
                         {
-                            lst[i].Layer = lst[i].Layer < layer ? i + 1 : i;
+                            lst[i].Layer = i < layer ? i + 1 : i;
                         }
                     }
                 }
@@ -894,7 +896,7 @@ namespace MireRia
                 // colours each swatch is 20 pixels, so a click at x=45 picks index 2.
                 int sepWidth = pnl.Width / pnl.ColorList.Count;
                 pnl.SelectedColor = (int)Math.Floor((decimal)(p.X / sepWidth));
-                pnl.SelectedColor = pnl.SelectedColor < 0 ? -1 : pnl.SelectedColor;
+                pnl.SelectedColor = pnl.SelectedColor < 0 || pnl.SelectedColor >= pnl.ColorList.Count ? -1 : pnl.SelectedColor;
                 pnl.Refresh();
 
 
