@@ -541,7 +541,7 @@ namespace MireRia
 									_resizePattern = ResizePattern.DownRight;
 									sCur = Cursors.SizeNWSE;
 								}
-								else if (tmpDraw.PosX <= cX && tmpDraw.PosY <= cY && tmpDraw.PosX + tmpDraw.Width >= cX && tmpDraw.PosY + tmpDraw.Height >= cY)
+								else if (Math.Min(tmpDraw.PosX, tmpDraw.Width) <= cX && Math.Min(tmpDraw.PosY, tmpDraw.Height) <= cY && Math.Max(tmpDraw.PosX, tmpDraw.Width) >= cX && Math.Max(tmpDraw.PosY, tmpDraw.Height) >= cY)
 								{
 									sCur = Cursors.Hand;
 								}
@@ -729,8 +729,8 @@ namespace MireRia
 					if (e.Button == MouseButtons.Left)
 					{
 						Zoom_Click(MouseMode);
-						return;
 					}
+					return;
 				}
 				else if (MouseMode == MousePattern.Hand)
 				{
