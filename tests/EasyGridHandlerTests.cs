@@ -85,6 +85,17 @@ namespace Tests
             Assert.Equal(0, g.activeCell.Y);
             Key(g, Keys.PageDown);
             Assert.True(g.activeCell.Y > 1);
+
+            // With the last column hidden, Right stops on it and the next Right goes on to the next row.
+            // The grid sits on a form, as in a program: the tool tip for the hidden cell's text needs one.
+            new Form().Controls.Add(g);
+            g.columnsString = "60,180,0";
+            int y = g.activeCell.Y;
+            Key(g, Keys.Right);
+            Key(g, Keys.Right);
+            Assert.Equal(new Point(2, y), g.activeCell);
+            Key(g, Keys.Right);
+            Assert.Equal(new Point(0, y + 1), g.activeCell);
         }
 
         [Fact]

@@ -994,7 +994,7 @@ namespace EasyGrid
                     if (_gData.activeCell.X < _gData.itemPoint.Length - 1)
                     {
                         // Moving right skips columns whose O_width is 0 (hidden). If every later
-                        // column is hidden, X ends at itemPoint.Length.
+                        // column is hidden, X stops at the last item.
                         do
                         {
                             _gData.activeCell.X++;
@@ -1003,7 +1003,7 @@ namespace EasyGrid
                                 break;
                             }
                         }
-                        while (_gData.activeCell.X < _gData.itemPoint.Length);
+                        while (_gData.activeCell.X < _gData.itemPoint.Length - 1);
                     }
                     else
                     {
