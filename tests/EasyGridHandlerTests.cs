@@ -395,6 +395,15 @@ namespace Tests
             Assert.Equal("1", g.getValue(0, 0));
             Assert.Equal("edited", g.DataSet.Tables[0].Rows[20][1]);
             Assert.Equal(25, g.DataSet.Tables[0].Rows.Count);
+
+            // A new page size shows page 1 at that size.
+            g.Page = 2;
+            g.PageMaxLine = 20;
+            Assert.Equal(1, g.Page);
+            Assert.Equal(2, g.PageCount);
+            Assert.Equal(20, g.Count);
+            Assert.Equal("20", g.getValue(19, 0));
+            Assert.Equal(25, g.DataSet.Tables[0].Rows.Count);
         }
 
         [Fact]

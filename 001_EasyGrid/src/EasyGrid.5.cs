@@ -1196,11 +1196,13 @@ namespace EasyGrid
             set
             {
                 // Page is reset to 1 before the new line count is stored, so the current page is
-                // saved back and page 1 is rebuilt under the old size.
+                // saved back under the old size; page 1 is then rebuilt under the new one.
                 if (_PageMaxLine != value)
                 {
                     Page = 1;
                     _PageMaxLine = value;
+                    PageDataSetMake();
+                    redraw();
                 }
             }
             get
