@@ -119,5 +119,17 @@ namespace Tests
 
             Assert.Equal("ID,Name,Qty", grid.headerString);
         }
+
+        [Fact]
+        public void GroupTypedInAPropertyGridReadsBackTheSame()
+        {
+            // The PropertyGrid and the designer's serializer go through the property's descriptor.
+            var group = System.ComponentModel.TypeDescriptor.GetProperties(typeof(EasyGrid.EasyGrid))["Group"];
+            var grid = MakeGrid();
+
+            group.SetValue(grid, "1&2");
+
+            Assert.Equal("1&2", group.GetValue(grid));
+        }
     }
 }

@@ -1007,8 +1007,8 @@ namespace EasyGrid
             }
         }
         /// <summary>
-        /// Set splits on "&amp;" into entries, but get concatenates them with no separator, so
-        /// "1&amp;2" reads back as "12" and does not round-trip.
+        /// Set splits on "&amp;" into entries, and get joins them with "&amp;" again, so
+        /// "1&amp;2" reads back as "1&amp;2".
         /// </summary>
         [Category("*動作"), Description("同時入力不可No設定")]
         public string Group
@@ -1026,9 +1026,9 @@ namespace EasyGrid
                 string stbuf = "";
                 foreach (string s in _gData.Group)
                 {
-                    stbuf = stbuf + s;
+                    stbuf = stbuf + "&" + s;
                 }
-                return stbuf;
+                return stbuf.Length > 0 ? stbuf.Substring(1) : stbuf;
             }
         }
         [Category("*動作"), Description("固定カラム")]
