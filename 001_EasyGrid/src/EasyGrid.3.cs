@@ -128,9 +128,10 @@ namespace EasyGrid
                     {
                         (_gData.ctrlObj["vir"] as TextBox).Dispose();
                     }
-                    // The key is removed even when the control was neither a ComboBox nor a
-                    // TextBox, for example a date picker, and then that control is not disposed
-                    // here.
+                    if (_gData.ctrlObj["vir"] is DateTimePicker)
+                    {
+                        (_gData.ctrlObj["vir"] as DateTimePicker).Dispose();
+                    }
                     _gData.ctrlObj.Remove("vir");
                 }
             }
