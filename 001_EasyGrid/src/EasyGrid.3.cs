@@ -610,7 +610,9 @@ namespace EasyGrid
                     // A tooltip appears only for plain cells (empty editMark) whose text is wider
                     // than the column, and only when no virtual editor is open. Values starting
                     // with "#" or "BColor" are excluded.
-                    if (CreateGraphics().MeasureString(getValueExt(activeCell.Y, activeCell.X), this.Font).Width > _gData.itemPoint[activeCell.X].width)
+                    float textWidth;
+                    using (Graphics gm = CreateGraphics()) textWidth = gm.MeasureString(getValueExt(activeCell.Y, activeCell.X), this.Font).Width;
+                    if (textWidth > _gData.itemPoint[activeCell.X].width)
                     {
                         if (_gData.itemPoint[activeCell.X].editMark == "")
                         {
@@ -706,6 +708,7 @@ namespace EasyGrid
             if (apiWorkBmp != null)
             {
                 g1.ReleaseHdc();
+                g1.Dispose();
             }
             if (MemorySafe == false)
             {
@@ -723,10 +726,11 @@ namespace EasyGrid
             if (MemorySafe == false)
             {
                 g.ReleaseHdc();
+                g.Dispose();
             }
-            // The screen DC is always released, since GetHdc was taken at the top. g0 and g1 are
-            // not disposed here.
+            // The screen DC is always released, since GetHdc was taken at the top.
             g0.ReleaseHdc();
+            g0.Dispose();
         }
         /// <summary>
         /// Same as the overload above, but draws into DCs the caller already holds and skips the
@@ -1037,7 +1041,7 @@ namespace EasyGrid
                     {
                         BitBltLineDraw(activeCell.Y - 1, true);
                     }
-                    g0.ReleaseHdc(); markSet(_gData.activeCell.Y);
+                    g0.ReleaseHdc(); g0.Dispose(); markSet(_gData.activeCell.Y);
 
                     bool flg = false;
                     if (_gData.itemPoint[activeCell.X].left > 0)

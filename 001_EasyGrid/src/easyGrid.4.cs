@@ -114,6 +114,7 @@ namespace EasyGrid
                     }
                     //デバイスコンテキストハンドルを解放
                     g.ReleaseHdc(h);
+                    g.Dispose();
 
                     bool flagColumnChange = false;
 
@@ -936,6 +937,7 @@ namespace EasyGrid
                     BitBltLineDraw(_gData.activeCell.Y + 1, false);
                     //デバイスコンテキストハンドルを解放
                     g.ReleaseHdc(h);
+                    g.Dispose();
                 }
             }
             catch (Exception e)
