@@ -122,6 +122,36 @@ namespace Tests
         }
 
         [Fact]
+        public void TabOutOfAnEditorGoesForwardAfterAShiftTab()
+        {
+            var form = new Form { Size = new Size(500, 400) };
+            var before = new Button { TabIndex = 0, Parent = form };
+            var g = Grid(Rows(3));
+            g.Top = 30;
+            g.TabIndex = 1;
+            g.Parent = form;
+            var after = new Button { TabIndex = 2, Top = 240, Parent = form };
+            g.controlString = "E,E,E";
+            g.VirtualControl = false;
+            g.inputMode = INPUT_MODE.NormalControl;
+            g.TabFocusOut = true;
+            form.Show();
+            g.redraw();
+            TextBox box = g.Controls.OfType<TextBox>().Single(t => (string)t.Tag == "0,0");
+
+            // Shift+Tab leaves backwards; Shift is let go in the other control.
+            box.Focus();
+            Raise(box, "OnPreviewKeyDown", new PreviewKeyDownEventArgs(Keys.ShiftKey | Keys.Shift));
+            Raise(box, "OnPreviewKeyDown", new PreviewKeyDownEventArgs(Keys.Tab | Keys.Shift));
+            Assert.True(before.Focused);
+
+            box.Focus();
+            Raise(box, "OnPreviewKeyDown", new PreviewKeyDownEventArgs(Keys.Tab));
+            Assert.True(after.Focused);
+            form.Close();
+        }
+
+        [Fact]
         public void ClickSelectsTheCellUnderTheMouseAndRaisesItsEvents()
         {
             var g = Grid(Rows(3));
@@ -304,6 +334,53 @@ namespace Tests
             combo.SelectedIndex = 1;
             Assert.Equal("Other", ds.Tables[0].Rows[0][1]);
             Assert.Equal(2, changed);
+        }
+
+        [Fact]
+        public void PlacedEditorsOfElevenColumnsBelongToOneCellEach()
+        {
+            var ds = new DataSet();
+            var t = ds.Tables.Add();
+            for (int c = 0; c < 12; c++) t.Columns.Add("C" + c);
+            for (int r = 0; r < 20; r++) t.Rows.Add(Enumerable.Range(0, 12).Select(c => (object)(r + "-" + c)).ToArray());
+            var form = new Form { Size = new Size(900, 500) };
+            var g = new EasyGrid.EasyGrid { Size = new Size(800, 400), selectionMode = SELECTION_MODE.sCell, Parent = form };
+            g.lineHeight = 20;
+            g.columnsString = string.Join(",", Enumerable.Repeat("60", 12));
+            g.DataSet = ds;
+            g.controlString = string.Join(",", Enumerable.Repeat("E", 12));
+            g.VirtualControl = false;
+            g.inputMode = INPUT_MODE.NormalControl;
+            form.Show();
+            g.redraw();
+
+            // Column 1 on line 12 and column 11 on line 2 have a box each, with their own text.
+            Assert.Equal("1-11", g.Controls.OfType<TextBox>().Single(b => (string)b.Tag == "1,11").Text);
+            Assert.Equal("11-1", g.Controls.OfType<TextBox>().Single(b => (string)b.Tag == "11,1").Text);
+
+            // The cursor on a cell puts the focus in that cell's box.
+            g.setFocus(1, 11);
+            Assert.Equal("1,11", (string)g.Controls.OfType<TextBox>().Single(b => b.Focused).Tag);
+            form.Close();
+        }
+
+        [Fact]
+        public void AnEditorForARowAddedLaterIsSetUpLikeTheOthers()
+        {
+            var ds = Rows(1);
+            var g = Grid(ds);
+            g.controlString = ",E";
+            g.VirtualControl = false;
+            g.inputMode = INPUT_MODE.NormalControl;
+            g.redraw();
+
+            ds.Tables[0].Rows.Add("2", "Item 2", "7");
+            g.redraw();
+
+            TextBox box = g.Controls.OfType<TextBox>().Single(t => (string)t.Tag == "1,1");
+            Assert.Equal("Item 2", box.Text);
+            Assert.True(box.Multiline);
+            Assert.False(box.TabStop);
         }
 
         [Fact]

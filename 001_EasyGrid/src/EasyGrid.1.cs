@@ -600,7 +600,7 @@ namespace EasyGrid
                 }
                 else
                 {
-                    string key = col.ToString() + row.ToString();
+                    string key = col.ToString() + "," + row.ToString();
                     int top = this._gData.itemPoint[col].top + ((row * this._gData.columnsList.Count) * this._gData.lineHeight);
                     if (this._gData.ctrlObj[key] == null)
                     {
@@ -658,7 +658,7 @@ namespace EasyGrid
                 }
                 int scrollPos = (this.FixedVirVScrPos >= 0) ? this.FixedVirVScrPos : this.vscrBar.Value;
                 int dataRow = (row - (this.headerDisplay ? 1 : 0)) + scrollPos;
-                string key = col.ToString() + row.ToString();
+                string key = col.ToString() + "," + row.ToString();
                 int top = this._gData.itemPoint[col].top + ((row * this._gData.columnsList.Count) * this._gData.lineHeight);
                 if (this._gData.ctrlObj[key] == null)
                 {
@@ -721,7 +721,7 @@ namespace EasyGrid
                     return;
                 }
                 int scrollPos = (this.FixedVirVScrPos >= 0) ? this.FixedVirVScrPos : this.vscrBar.Value;
-                string key = col.ToString() + row.ToString();
+                string key = col.ToString() + "," + row.ToString();
                 int top = this._gData.itemPoint[col].top + ((row * this._gData.columnsList.Count) * this._gData.lineHeight);
                 if (typeVirtual)
                 {

@@ -1402,9 +1402,9 @@ namespace EasyGrid
 						if (_makeComboFlag == false)
 						{
 							// コントロールを操作した（まだ操作できません）
-							if (_gData.ctrlObj.ContainsKey(_gData.activeCell.X.ToString() + (_gData.activeCell.Y - vscrBar.Value).ToString()))
+							if (_gData.ctrlObj.ContainsKey(_gData.activeCell.X.ToString() + "," + (_gData.activeCell.Y - vscrBar.Value).ToString()))
 							{
-                  controlGotFocus(_gData.ctrlObj[_gData.activeCell.X.ToString() + (_gData.activeCell.Y - vscrBar.Value).ToString()], ItemEventArgsMake());
+                  controlGotFocus(_gData.ctrlObj[_gData.activeCell.X.ToString() + "," + (_gData.activeCell.Y - vscrBar.Value).ToString()], ItemEventArgsMake());
 							}
 						}
 					}

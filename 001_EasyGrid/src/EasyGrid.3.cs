@@ -557,10 +557,10 @@ namespace EasyGrid
                         _gData.itemPoint[_gData.activeCell.X].editMark.IndexOf("EDC") == 0)
                     {
 
-                        // NormalControl editors are keyed by column index followed by screen row,
-                        // concatenated as strings. For example, column 1, row 23 and column 12,
-                        // row 3 both give "123".
-                        string Keys = _gData.activeCell.X.ToString() + (_gData.activeCell.Y - vscrBar.Value).ToString();
+                        // NormalControl editors are keyed by column index and screen row, joined by
+                        // a comma. For example, column 1, row 23 gives "1,23" and column 12, row 3
+                        // gives "12,3".
+                        string Keys = _gData.activeCell.X.ToString() + "," + (_gData.activeCell.Y - vscrBar.Value).ToString();
                         if (_gData.ctrlObj.ContainsKey(Keys))
                         {
                             (_gData.ctrlObj[Keys] as System.Windows.Forms.Control).Focus();
@@ -1177,7 +1177,7 @@ namespace EasyGrid
             {
                 // Same column-plus-row string key as in markSet, but using the data row without
                 // subtracting the scroll position.
-                string Keys = activeCell.X.ToString() + _gData.activeCell.Y.ToString();
+                string Keys = activeCell.X.ToString() + "," + _gData.activeCell.Y.ToString();
                 if (_gData.ctrlObj.Contains(Keys))
                 {
                     if (_gData.ctrlObj[Keys] is TextBox)

@@ -752,8 +752,8 @@ namespace EasyGrid
             try
             {
                 // Without a virtual control, the CheckBox stored in ctrlObj is flipped. Its key
-                // joins the column number and the visible row as text. Example: X 3, row 15,
-                // scroll 10 gives "35".
+                // joins the column number and the visible row with a comma. Example: X 3, row 15,
+                // scroll 10 gives "3,5".
                 if (!VirtualControl)
                 {
                     if (_gData.itemPoint[activeCell.X].editMark == "C")
@@ -764,7 +764,7 @@ namespace EasyGrid
                         {
                             return;
                         }
-                        string key1 = _gData.activeCell.X.ToString() + (_gData.activeCell.Y - vscrBar.Value).ToString();
+                        string key1 = _gData.activeCell.X.ToString() + "," + (_gData.activeCell.Y - vscrBar.Value).ToString();
 
                         if (_gData.ctrlObj.ContainsKey(key1) && _gData.ctrlObj[key1] is CheckBox)
                         {

@@ -17,9 +17,9 @@ namespace EasyGrid {
                 if (this.DesignMode) {
                     return;
                 }
-                // The key is the column digits followed by the row digits with no separator. So
-                // col 1 row 12 and col 11 row 2 both give "112" and share one control.
-                string key = col.ToString() + row.ToString();
+                // The key is the column digits and the row digits with a comma between them, so
+                // col 1 row 12 ("1,12") and col 11 row 2 ("11,2") each get their own control.
+                string key = col.ToString() + "," + row.ToString();
                 // Each data row takes columnsList.Count lines of lineHeight pixels. For example,
                 // row 2 with 3 columns and lineHeight 20 gives itemPoint[col].top + 120.
                 int top = this._gData.itemPoint[col].top + ((row * this._gData.columnsList.Count) * this._gData.lineHeight);
@@ -46,14 +46,6 @@ namespace EasyGrid {
                     ((TextBox)this._gData.ctrlObj[key]).Validating += new CancelEventHandler(this.EasyGrid_Validating);
                     ((TextBox)this._gData.ctrlObj[key]).KeyPress += new KeyPressEventHandler(this.EasyGrid_TextBoxKeyPress);
                     ((TextBox)this._gData.ctrlObj[key]).TextChanged += new EventHandler(this.EasyGrid_TextBoxTextChanged);
-                    if (this._gData.item.Tables.Count > 0) {
-                        // Screen rows past the last data row (plus one when the header row is
-                        // shown) get no editor; the box is hidden and left unpositioned.
-                        if ((row + scrollPos) >= (this._gData.item.Tables[0].Rows.Count + (this._gData.headerDisplay ? 1 : 0))) {
-                            ((TextBox)this._gData.ctrlObj[key]).Visible = false;
-                            return;
-                        }
-                    }
                     ((TextBox)this._gData.ctrlObj[key]).AcceptsTab = true;
                     ((TextBox)this._gData.ctrlObj[key]).TabStop = false;
                     // textNoMultiLineString holds one flag per column. Only "FALSE" (in any case)
@@ -85,6 +77,15 @@ namespace EasyGrid {
                         // Message 0xcb is sent with one tab stop of 0x1f dialog units, so tab
                         // characters typed into a transparent box line up at a fixed width.
                         SendMessage(((TextBox)this._gData.ctrlObj[key]).Handle, 0xcb, 1, new int[] { 0x1f });
+                    }
+                    if (this._gData.item.Tables.Count > 0) {
+                        // Screen rows past the last data row (plus one when the header row is
+                        // shown) get no editor; the box, already set up for a row added later, is
+                        // hidden and left unpositioned.
+                        if ((row + scrollPos) >= (this._gData.item.Tables[0].Rows.Count + (this._gData.headerDisplay ? 1 : 0))) {
+                            ((TextBox)this._gData.ctrlObj[key]).Visible = false;
+                            return;
+                        }
                     }
                 } else {
                     // A cached control under this key that is not a TextBox is left as it is. The
@@ -194,12 +195,13 @@ namespace EasyGrid {
 
         /// <summary>
         /// When TabFocusOut is set, Tab leaves the grid for the previous or next control. Shift is
-        /// read from SubShift, which KeyUp keeps up to date.
+        /// read from the key itself, since a Shift released in another control never reaches
+        /// KeyUp here.
         /// </summary>
         private void EasyGridSub_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e) {
             if ((e.KeyCode == Keys.Tab) && this.TabFocusOut) {
                 e.IsInputKey = true;
-                if (this.SubShift) {
+                if (e.Shift) {
                     this.PrevControl();
                 } else {
                     this.NextControl();
@@ -241,7 +243,7 @@ namespace EasyGrid {
                 int scrollPos = (this.FixedVirVScrPos >= 0) ? this.FixedVirVScrPos : this.vscrBar.Value;
                 if (!this.DesignMode) {
                     bool visible = true;
-                    string key = col.ToString() + row.ToString();
+                    string key = col.ToString() + "," + row.ToString();
                     int top = this._gData.itemPoint[col].top + ((row * this._gData.columnsList.Count) * this._gData.lineHeight);
                     if (typeVirtual) {
                         key = "vir";
@@ -434,9 +436,8 @@ namespace EasyGrid {
                     }
                 } else {
                     bool visible = true;
-                    // This uses the same column-then-row key scheme as the text boxes, so it
-                    // shares the same chance of keys colliding.
-                    string key = col.ToString() + row.ToString();
+                    // This uses the same column-then-row key scheme as the text boxes.
+                    string key = col.ToString() + "," + row.ToString();
                     int checkTop = this._gData.itemPoint[col].top + ((row * this._gData.columnsList.Count) * this._gData.lineHeight);
                     if (this._gData.ctrlObj[key] == null) {
                         this._gData.ctrlObj[key] = new CheckBox();
