@@ -1,8 +1,10 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
 using EasyGrid;
+using EasyGrid.Controls;
 using easyGrid.Control;
 using Xunit;
 
@@ -27,6 +29,12 @@ namespace Tests
             panel.DispPage = EasyMultiPanel.PAGE_NO.Page0;
             Assert.True(p0.Visible);
             Assert.False(p1.Visible);
+
+            // A new control in the shown slot takes the old one's place.
+            var p0b = new Panel();
+            panel.Page0 = p0b;
+            Assert.True(p0b.Visible);
+            Assert.False(p0.Visible);
         }
 
         [Fact]
@@ -42,6 +50,49 @@ namespace Tests
 
             Assert.Same(form, p0.Parent);
             Assert.Equal(DockStyle.None, p0.Dock);
+        }
+
+        [Fact]
+        public void EasyPanelPaintsItsLabelsAndTheirNewText()
+        {
+            var panel = new EasyPanel { Size = new System.Drawing.Size(300, 40), DrawLayout = EasyPanel.DRAW_LAYOUT.Normal };
+            var label = new Label { Location = new System.Drawing.Point(10, 10), AutoSize = true, Text = "A long caption" };
+            panel.Controls.Add(label);
+            using (var bmp = new System.Drawing.Bitmap(300, 40))
+            {
+                panel.DrawToBitmap(bmp, new System.Drawing.Rectangle(0, 0, 300, 40));
+                Assert.True(EasyGridCoreTests.Ink(bmp, 10, 5, 120, 35) > 0);
+            }
+
+            // The new text replaces the old one.
+            label.Text = "A";
+            using (var bmp = new System.Drawing.Bitmap(300, 40))
+            {
+                panel.DrawToBitmap(bmp, new System.Drawing.Rectangle(0, 0, 300, 40));
+                Assert.True(EasyGridCoreTests.Ink(bmp, 10, 5, 25, 35) > 0);
+                Assert.Equal(0, EasyGridCoreTests.Ink(bmp, 30, 5, 200, 35));
+            }
+        }
+
+        [Fact]
+        public void EasyPanelWithWindowMoveIsDragged()
+        {
+            var form = new Form { Size = new System.Drawing.Size(400, 300) };
+            var panel = new EasyPanel { Location = new System.Drawing.Point(50, 50), Size = new System.Drawing.Size(100, 30), WindowMove = true, Parent = form };
+            form.Show();
+            Cursor.Position = form.PointToScreen(new System.Drawing.Point(60, 60));
+            Raise(panel, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0));
+            Cursor.Position = form.PointToScreen(new System.Drawing.Point(90, 80));
+            Raise(panel, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 40, 30, 0));
+            Raise(panel, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 40, 30, 0));
+            form.Close();
+
+            Assert.Equal(new System.Drawing.Point(80, 70), panel.Location);
+        }
+
+        static void Raise(Control c, string on, EventArgs e)
+        {
+            typeof(Control).GetMethod(on, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { e });
         }
 
         [Fact]

@@ -179,10 +179,10 @@ namespace easyGrid.Control
             }
             else
             {
+                VisibleAll(false);
                 _Pages[no] = value;
                 _Pages[no].Parent = this;
                 _Pages[no].Dock = DockStyle.Fill;
-                VisibleAll(false);
             }
             // Re-applies the current DispPage so the visible page matches the slot contents after
             // any change.

@@ -431,8 +431,8 @@ namespace EasyGrid.Controls
             {
                 // Walks up the Parent chain _WindowParentCount times, so a count of 0 moves the
                 // panel itself. This only runs while _WindowMove is true, and the constructor call
-                // finds it false. WindowMove must therefore be set before WindowParentCount for a
-                // target to be chosen.
+                // finds it false. Both the WindowMove and the WindowParentCount setters choose the
+                // target again.
                 this._ParentControl = this;
                 for (var wk = 0; wk < _WindowParentCount; wk++)
                 {
@@ -448,9 +448,10 @@ namespace EasyGrid.Controls
             get { return _WindowMove; }
             set
             {
-                // Setting this flag does not choose _ParentControl; only the WindowParentCount
-                // setter does.
+                // Setting this flag also chooses _ParentControl, so a move target exists even when
+                // WindowParentCount is never set.
                 _WindowMove = value;
+                GetParent();
             }
         }
         /// <summary>
@@ -472,8 +473,11 @@ namespace EasyGrid.Controls
         protected override void OnResize(EventArgs eventargs)
         {
             // Paints at once on a Graphics created here, before the base resize handling runs.
-            PaintEventArgs e = new PaintEventArgs(this.CreateGraphics(), new Rectangle(0, 0, this.Width, this.Height));
-            OnPaint(e);
+            using (Graphics g = this.CreateGraphics())
+            {
+                PaintEventArgs e = new PaintEventArgs(g, new Rectangle(0, 0, this.Width, this.Height));
+                OnPaint(e);
+            }
             base.OnResize(eventargs);
         }
         /// <summary>
@@ -577,11 +581,19 @@ namespace EasyGrid.Controls
         /// <param name="e"></param>
         private void Control_TextChanged(System.Object sender, System.EventArgs e)
         {
-            // Each text change appends a new entry at the label's current position. Entries
-            // already in the lists are not replaced or removed.
+            // A text change replaces the entry at the label's current position, or appends one
+            // when there is none yet; the replaced entry's font is disposed.
             if ((sender as System.Windows.Forms.Label).Name.ToUpper().IndexOf("_LB") < 0)
             {
                 (sender as System.Windows.Forms.Label).Visible = false;
+                int no = _Msgout.FindIndex(m => m.StartsWith((sender as System.Windows.Forms.Control).Left.ToString() + "," + (sender as System.Windows.Forms.Control).Top.ToString() + ","));
+                if (no >= 0)
+                {
+                    _MsgFont[no].Dispose();
+                    _Msgout.RemoveAt(no);
+                    _MsgColor.RemoveAt(no);
+                    _MsgFont.RemoveAt(no);
+                }
                 _MsgColor.Add((sender as System.Windows.Forms.Label).ForeColor);
                 _MsgFont.Add(new Font((sender as System.Windows.Forms.Label).Font.FontFamily.Name, (sender as System.Windows.Forms.Label).Font.Size, (sender as System.Windows.Forms.Label).Font.Style));
                 _Msgout.Add((sender as System.Windows.Forms.Control).Left.ToString() + "," + (sender as System.Windows.Forms.Control).Top.ToString() + "," + (sender as System.Windows.Forms.Control).Text);
@@ -617,6 +629,7 @@ namespace EasyGrid.Controls
             if (_DrawLayout == DRAW_LAYOUT.Normal)
             {
                 FillNormal(e);
+                MessageOut(e);
             }
             if (_DrawLayout == DRAW_LAYOUT.VistaGradation)
             {
@@ -1120,10 +1133,14 @@ namespace EasyGrid.Controls
         /// </summary>
         protected override void Dispose(bool disposing)
         {
-            // Only the designer container is disposed here.
+            // The designer container and the fonts made for the painted texts are disposed here.
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                _MsgFont.ForEach(f => f.Dispose());
             }
             base.Dispose(disposing);
         }
