@@ -121,6 +121,8 @@ namespace Tests
         {
             public DialogResult Result;
             public int PreviewRows = -1;
+            /// <summary>What the user does in the dialog before typing the header.</summary>
+            public Action<Form> Edit;
             public object GetService(Type t) { return t == typeof(IWindowsFormsEditorService) ? this : null; }
             public void CloseDropDown() { }
             public void DropDownControl(Control control) { }
@@ -130,11 +132,24 @@ namespace Tests
                 Application.DoEvents();
                 var preview = dialog.Controls.OfType<EasyGrid.EasyGrid>().First();
                 PreviewRows = preview.Count;
+                if (Edit != null) Edit(dialog);
                 dialog.Controls.Find("txtHeaderString", true)[0].Text = "No,Fruit,Count";
                 ((Button)dialog.Controls.Find("btnHeaderUpdate", true)[0]).PerformClick();
                 dialog.Hide();
                 return Result;
             }
+        }
+
+        /// <summary>A left click on the preview grid; its lines are 25 px, the header's first.</summary>
+        static void Click(Form dialog, int x, int y)
+        {
+            var preview = dialog.Controls.OfType<EasyGrid.EasyGrid>().First();
+            typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(preview, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
+        }
+
+        static void Menu(Form dialog, string item)
+        {
+            ((ToolStripMenuItem)dialog.GetType().GetField(item, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
         }
 
         static EasyGrid.EasyGrid MakeGrid()
@@ -159,6 +174,67 @@ namespace Tests
             Assert.Equal("No,Fruit,Count", grid.headerString);
             Assert.Equal("60,180,100", grid.columnsString);
             Assert.Equal("M,L,R", grid.textAlignString);
+        }
+
+        [Fact]
+        public void AlignMenuSetsTheClickedColumnAndKeepsTheOthers()
+        {
+            var grid = MakeGrid();
+            var service = new EditorService { Result = DialogResult.OK, Edit = d => { Click(d, 10, 30); Menu(d, "右寄せToolStripMenuItem"); } };
+
+            grid.DesignSetting = (easyColumnsSet)new easyColumnsSetUI().EditValue(null, service, grid.DesignSetting);
+
+            Assert.Equal("R,L,R", grid.textAlignString);
+        }
+
+        [Fact]
+        public void AHeaderLayoutKeepsTheHeaderNamesThroughRebuilds()
+        {
+            var grid = MakeGrid();
+            // The first header click gives the header its own layout.
+            var service = new EditorService { Result = DialogResult.OK, Edit = d => Click(d, 10, 5) };
+
+            grid.DesignSetting = (easyColumnsSet)new easyColumnsSetUI().EditValue(null, service, grid.DesignSetting);
+
+            Assert.Equal("60,180,100", grid.headerColumnsString);
+            Assert.Equal("No,Fruit,Count", grid.headerString);
+        }
+
+        [Fact]
+        public void RowDeleteTakesTheSameRowFromTheHeaderLayout()
+        {
+            var grid = MakeGrid();
+            grid.columnsString = "60,180,100&100,240";
+            var service = new EditorService
+            {
+                Result = DialogResult.OK,
+                Edit = d =>
+                {
+                    // The header's first cell is merged right, then the second line of items is deleted.
+                    Click(d, 10, 5);
+                    Menu(d, "右に結合ToolStripMenuItem1");
+                    Click(d, 10, 80);
+                    Menu(d, "行削除ToolStripMenuItem");
+                }
+            };
+
+            grid.DesignSetting = (easyColumnsSet)new easyColumnsSetUI().EditValue(null, service, grid.DesignSetting);
+
+            Assert.Equal("60,180,100", grid.columnsString);
+            Assert.Equal("240,100", grid.headerColumnsString);
+        }
+
+        [Fact]
+        public void ACellMergedRightAndDownIsStillWrittenBack()
+        {
+            var grid = MakeGrid();
+            // Read back in, the merged-down cell is a slice that continues its left neighbour and is covered from above.
+            grid.columnsString = "100,50&*100,50&50,50,50";
+            var service = new EditorService { Result = DialogResult.OK, Edit = d => { Click(d, 10, 130); Menu(d, "右に結合ToolStripMenuItem"); } };
+
+            grid.DesignSetting = (easyColumnsSet)new easyColumnsSetUI().EditValue(null, service, grid.DesignSetting);
+
+            Assert.Equal("100,50&*100,50&100,50", grid.columnsString);
         }
 
         [Fact]

@@ -480,7 +480,7 @@ namespace EasyGrid
         if (this.easyGrid1.headerString != "" && str3 != "")
           str3 = "," + str3;
         EasyGrid easyGrid = this.easyGrid1;
-        string str = easyGrid.headerString + (this.easyGrid1.headerColumnsString == "" ? "" : ",") + (str3 != "" ? str3.Substring(0, str3.Length - 1) : "");
+        string str = easyGrid.headerString + (str3 != "" ? str3.Substring(0, str3.Length - 1) : "");
         easyGrid.headerString = str;
         this.easyGrid1.ListDataSetColumns(str8);
         this.easyGrid1.ListDataSetAdd(str9);
@@ -528,7 +528,7 @@ namespace EasyGrid
         }
         if (num1 >= 0)
         {
-          for (int index3 = num1 + 1; index3 < strArray.Length && !(strArray[index3].IndexOf(":") != 0); ++index3)
+          for (int index3 = this._targPosX + 1; index3 < strArray.Length && !(strArray[index3].IndexOf(":") != 0); ++index3)
             num2 += int.Parse(strArray[index3].Replace("*", "").Replace(":", ""));
           break;
         }
@@ -563,7 +563,7 @@ namespace EasyGrid
           {
             int num = 0;
             for (int index3 = index2 + 1; index3 < strArray.Length && !(strArray[index3].IndexOf(":") != 0); ++index3)
-              num += int.Parse(strArray[index3].Replace(":", ""));
+              num += int.Parse(strArray[index3].Replace(":", "").Replace("*", ""));
             string str2 = str1;
             string str3 = strArray[index2].IndexOf("*") == 0 ? "*" : "";
             int num1 = num + int.Parse(strArray[index2].Replace("*", ""));
@@ -839,7 +839,7 @@ namespace EasyGrid
 
     /// <summary>
     /// Removes the target row unless it is the only row. A row containing any '*' is kept, so a
-    /// downward merge is not cut.
+    /// downward merge is not cut. The same row is removed from the header layout when one exists.
     /// </summary>
     private void 行削除ToolStripMenuItem_Click(object sender, EventArgs e)
     {
@@ -855,14 +855,21 @@ namespace EasyGrid
         if (index != this._targPosY || strArray[index].IndexOf("*") >= 0)
           str2 = str2 + strArray[index] + "&";
       }
+      string[] strArray2 = this.easyGrid1.headerColumnsString.Split('&');
+      string str3 = "";
+      for (int index = 0; index < strArray2.Length; ++index)
+      {
+        if (index != this._targPosY || strArray[this._targPosY].IndexOf("*") >= 0)
+          str3 = str3 + strArray2[index] + "&";
+      }
       this.easyGrid1.columnsString = str2.Substring(0, str2.Length - 1);
       this.ColumnsData.Clear();
       this.ToColumnsData(this.easyGrid1.columnsString, ref this.ColumnsData);
       this.HColumnsData.Clear();
       if (this.easyGrid1.headerColumnsString != "")
       {
+        this.easyGrid1.headerColumnsString = str3.TrimEnd('&');
         this.ToColumnsData(this.easyGrid1.headerColumnsString, ref this.HColumnsData);
-        this.easyGrid1.headerColumnsString = str2.Substring(0, str2.Length - 1);
       }
       this.txtLine.Text = this.ColumnsData.Count.ToString();
       this.MakeDataSet();
@@ -916,7 +923,7 @@ namespace EasyGrid
         string str3 = this.easyGrid1.textAlignString;
         for (int length = str3.Split(',').Length; length < this.easyGrid1.DispColumnsCount; ++length)
           str3 += ",";
-        str2 = str3.Substring(0, str3.Length - 1);
+        str2 = str3;
       }
       return str2;
     }
