@@ -37,10 +37,10 @@ namespace Tests {
 
         [Fact]
         public void FocusEvent_MovesInOrder_ReportsInOut_GoesBackOnClick() {
-            TextBox a = Text("txtA"), b = Text("txtB"), c = Text("txtC");
+            TextBox a = Text("txtA"), b = Text("txtB"), c = Text("txtC"), x = new TextBox();   // x has no name
             Button btn = new Button(); btn.Name = "btnBack";
             Panel pnl = new Panel(); pnl.Name = "pnl"; pnl.Controls.AddRange(new Control[] { b, c });
-            Form f = NewForm(a, pnl, btn);
+            Form f = NewForm(x, a, pnl, btn);
             cFocusEvent fe = new cFocusEvent();
             fe.FocusMoveDirection = new[] { "txtA", "txtB", "txtC" };
             fe.ButtonClickFocusBack = true;
@@ -70,6 +70,12 @@ namespace Tests {
             Assert.True(b.Focused);
             string[] h = fe.GetFocusHistoryName();
             Assert.Equal(new[] { "txtA", "txtB", "btnBack", "txtB" }, new ArraySegment<string>(h, h.Length - 4, 4));
+            x.Focus(); Application.DoEvents();
+            Enter(x);                                           // a control with no name is in no entry
+            Raise(x, "OnKeyDown", new KeyEventArgs(Keys.ShiftKey));
+            Enter(x);
+            Raise(x, "OnKeyUp", new KeyEventArgs(Keys.ShiftKey));
+            Assert.True(x.Focused);
 
             pnl.Enabled = false;                                // a container is wired once
             Assert.Equal(1, panelEnabled);

@@ -306,12 +306,12 @@ namespace CalriRen.Components.FocusEvent {
             if (!EnterMove) return;
             if (_FocusMoveDirection != null) {
                 for (int i = 0; i < _FocusMoveDirection.Length; i++) {
-                    // Matching is by substring, so the name "txt1" also matches an entry "txt10".
-                    // The first matching entry wins, and the last entry has no successor, so focus
-                    // does not wrap around.
-                    if (_FocusMoveDirection[i].IndexOf(ControlName) >= 0 && i < _FocusMoveDirection.Length-1) {
+                    // Names match an entry exactly, so "txt1" does not match "txt10" and a control
+                    // with no name matches none. The first matching entry wins, and the last entry
+                    // has no successor, so focus does not wrap around.
+                    if (_FocusMoveDirection[i] == ControlName && i < _FocusMoveDirection.Length-1) {
                         foreach (Control c in _lAllComponet) {
-                            if (_FocusMoveDirection[i+1].IndexOf(c.Name) >= 0) {
+                            if (_FocusMoveDirection[i+1] == c.Name) {
                                 // Of the controls matching the next entry, only a checked
                                 // RadioButton can take focus, so in a group only the selected
                                 // option is a stop. If none qualifies, focus stays where it is.
@@ -337,9 +337,9 @@ namespace CalriRen.Components.FocusEvent {
                 for (int i = _FocusMoveDirection.Length-1; i >=0 ; i--) {
                     // Searched from the end, so when a name matches several entries, the last one
                     // decides where focus goes back from. The first entry has no predecessor.
-                    if (_FocusMoveDirection[i].IndexOf(ControlName) >= 0 && i > 0) {
+                    if (_FocusMoveDirection[i] == ControlName && i > 0) {
                         foreach (Control c in _lAllComponet) {
-                            if (_FocusMoveDirection[i-1].IndexOf(c.Name) >= 0) {
+                            if (_FocusMoveDirection[i-1] == c.Name) {
                                 if (!(c is RadioButton) || (c as RadioButton).Checked) {
                                     c.Focus();
                                     return;
