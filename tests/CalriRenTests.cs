@@ -111,10 +111,14 @@ namespace Tests {
             Label lblCode = new Label(), lblName = new Label(), cat = new Label();
             lblCode.Name = "lblCode"; lblName.Name = "lblName"; cat.Name = "lblCustomer_cat";
             CheckBox member = new CheckBox(); member.Name = "chkMember";
-            Form f = NewForm(code, name, member, lblCode, lblName, cat);
+            TextBox note = Text("txtNote");                             // no caption label lblNote
+            Button btn = new Button(); btn.Name = "btnOk";
+            RadioButton rdoA = new RadioButton(), rdoB = new RadioButton(); rdoA.Name = "rdoA"; rdoB.Name = "rdoB";
+            Form f = NewForm(code, name, member, lblCode, lblName, cat, note, btn, rdoA, rdoB);
             f.KeyPreview = true;
             FocusControl fc = new FocusControl(f);
             fc.setFocusColorChange(typeof(TextBox), Color.White, Color.Navy, "txt", "lbl");
+            fc.setFocusColorChange(typeof(Button), Color.White, Color.Navy);
             List<string> cmds = new List<string>();
             fc.commandAnalyze += (s, e) => cmds.Add(s.ToString());
             Color before = lblCode.BackColor;
@@ -132,13 +136,26 @@ namespace Tests {
 
             fc.controlTextInHash(new System.Collections.Hashtable { { "Customer", "Yamada" } });
             Assert.Equal("Yamada", cat.Text);
+
+            Color btnBefore = btn.BackColor;
+            btn.Focus(); Application.DoEvents();
+            Assert.Equal(Color.Navy, btn.BackColor);
+            note.Focus(); Application.DoEvents();
+            Assert.Equal(btnBefore, btn.BackColor);                     // a Button gets its colours back on leave
+            fc.setFocusControllString("txtCode,rdoA,rdoB");             // the chained radio has no entry
+            rdoA.Focus(); Application.DoEvents();
+            Raise(f, "OnKeyDown", new KeyEventArgs(Keys.Return));
+            Assert.True(rdoA.Focused);
+            fc.setFocusControllString("txtCode,rdoA,rdoNone,txtName");  // nor a control
+            Raise(f, "OnKeyDown", new KeyEventArgs(Keys.Return));
+            Assert.True(rdoA.Focused);
             f.Close();
         }
 
         [Fact]
         public void FocusControl_Macro_IfElse() {
-            TextBox m1 = Text("mcr1"), m2 = Text("mcr2"), m3 = Text("mcr3");
-            Form f = NewForm(m1, m2, m3);
+            TextBox m1 = Text("mcr1"), m2 = Text("mcr2"), m3 = Text("mcr3"), m4 = Text("mcr4");
+            Form f = NewForm(m1, m2, m3, m4);
             FocusControl fc = new FocusControl(f);
             List<string> cmds = new List<string>();
             fc.commandAnalyze += (s, e) => cmds.Add(s.ToString());
@@ -150,6 +167,7 @@ namespace Tests {
             Assert.Equal("no", run(m1));                // if(1==2){ yes; } else{ no; }
             Assert.Equal("after", run(m2));             // if(1==2){ yes; } after;
             Assert.Equal("if(2==2) yes", run(m3));      // if(2==2){ yes; } else{ no; }
+            Assert.Equal("if(1!=a) ne eq if(a1==a1) same", run(m4));   // if(1!=a){ ne; } if(1.5==1.50){ eq; } if(a1==a1){ same; }
             f.Close();
         }
 

@@ -118,8 +118,11 @@ namespace CalriRen.Controls {
 			try {
 				if (_fMove.ContainsKey(focusObject.Name)) {
 					if (focusObject.Name.IndexOf("rdo") >= 0) {
-						while (focusObject != null && _fMove[focusObject.Name].ToString().IndexOf("rdo") >= 0) {
+						while (focusObject != null && _fMove.ContainsKey(focusObject.Name) && _fMove[focusObject.Name].ToString().IndexOf("rdo") >= 0) {
 							focusObject = _ces.GetControlNameByObject(_fMove[focusObject.Name].ToString());
+						}
+						if (focusObject == null || !_fMove.ContainsKey(focusObject.Name)) {
+							return;
 						}
 					}
 					if (_ces.GetControlNameByObject(_fMove[focusObject.Name].ToString()).Visible == false) {
@@ -340,9 +343,9 @@ namespace CalriRen.Controls {
 			cond2[1] = cond2[1].Trim();
 			try {
 				if (cond.IndexOf("==") >= 0) {
-					if ((_stringExt.getMatch(cond2[0], "([+-]?[0-9][0-9]*)(\\.[0-9]*[0-9])?")).Length == 1
-					 && (_stringExt.getMatch(cond2[1], "([+-]?[0-9][0-9]*)(\\.[0-9]*[0-9])?")).Length == 1) {
-						if (int.Parse(cond2[0]) == int.Parse(cond2[1])) {
+					if ((_stringExt.getMatch(cond2[0], "^([+-]?[0-9][0-9]*)(\\.[0-9]*[0-9])?$")).Length == 1
+					 && (_stringExt.getMatch(cond2[1], "^([+-]?[0-9][0-9]*)(\\.[0-9]*[0-9])?$")).Length == 1) {
+						if (decimal.Parse(cond2[0]) == decimal.Parse(cond2[1])) {
 							ret = true;
 						}
 					} else {
@@ -351,8 +354,9 @@ namespace CalriRen.Controls {
 						}
 					}
 				} else if (cond.IndexOf("!=") >= 0) {
-					if ((_stringExt.getMatch(cond2[0], "([+-]?[0-9][0-9]*)(\\.[0-9]*[0-9])?")).Length == 1) {
-						if (int.Parse(cond2[0]) != int.Parse(cond2[1])) {
+					if ((_stringExt.getMatch(cond2[0], "^([+-]?[0-9][0-9]*)(\\.[0-9]*[0-9])?$")).Length == 1
+					 && (_stringExt.getMatch(cond2[1], "^([+-]?[0-9][0-9]*)(\\.[0-9]*[0-9])?$")).Length == 1) {
+						if (decimal.Parse(cond2[0]) != decimal.Parse(cond2[1])) {
 							ret = true;
 						}
 					} else {
@@ -474,6 +478,9 @@ namespace CalriRen.Controls {
 					if (_srtColor.beforeCtrlName != null && _srtColor.beforeCtrlName != "") {
 						_Control = _ces.GetControlNameByObject(_Control.Name.Replace(_srtColor.beforeCtrlName, _srtColor.afterCtrlName));
 					}
+					if (_Control == null) {
+						return;
+					}
 					_srtColor.rebackColor = _Control.BackColor;
 					_srtColor.reforeColor = _Control.ForeColor;
 					_hsControlColor[sender.GetType()] = _srtColor;
@@ -500,17 +507,19 @@ namespace CalriRen.Controls {
 				}
 				_focusHistory.Add(sender);
 				this.analyze((sender as Control).Name + ".Leave");
+			}
 
-				if (_hsControlColor.ContainsKey(sender.GetType())) {
-					Control _Control = (sender as Control);
-					srtColor _srtColor = (srtColor)_hsControlColor[sender.GetType()];
-					if (_srtColor.beforeCtrlName != null && _srtColor.beforeCtrlName != "") {
-						_Control = _ces.GetControlNameByObject(_Control.Name.Replace(_srtColor.beforeCtrlName, _srtColor.afterCtrlName));
-					}
-					_Control.BackColor = _srtColor.rebackColor;
-					_Control.ForeColor = _srtColor.reforeColor;
+			if (_hsControlColor.ContainsKey(sender.GetType())) {
+				Control _Control = (sender as Control);
+				srtColor _srtColor = (srtColor)_hsControlColor[sender.GetType()];
+				if (_srtColor.beforeCtrlName != null && _srtColor.beforeCtrlName != "") {
+					_Control = _ces.GetControlNameByObject(_Control.Name.Replace(_srtColor.beforeCtrlName, _srtColor.afterCtrlName));
 				}
-
+				if (_Control == null) {
+					return;
+				}
+				_Control.BackColor = _srtColor.rebackColor;
+				_Control.ForeColor = _srtColor.reforeColor;
 			}
 		}
 
