@@ -203,6 +203,25 @@ namespace Tests {
             t4.Focus(); Application.DoEvents();
             Enter(t4);
             Assert.True(t3.Focused);
+
+            Panel p2 = new Panel(); p2.Top = 100;
+            GroupBox grp2 = new GroupBox(); grp2.Name = "grp2";
+            RadioButton r3 = new RadioButton(), r4 = new RadioButton();
+            r3.Name = "r3"; r4.Name = "r4";
+            grp2.Controls.AddRange(new Control[] { r3, r4 });
+            TextBox t5 = Text("t5"), u = new TextBox();     // u has no name
+            u.Top = 30;
+            p2.Controls.AddRange(new Control[] { grp2, t5, u });
+            grp2.TabIndex = 0; r3.TabIndex = 0; r4.TabIndex = 1; t5.TabIndex = 1; u.TabIndex = 2;
+            f.Controls.Add(p2); Application.DoEvents();
+            FocusAutoControl fa2 = new FocusAutoControl(p2);
+            Color uOrig = u.BackColor;
+            u.Focus(); Application.DoEvents();
+            Assert.Equal(fa2.TargetBackColor, u.BackColor);
+            t5.Focus(); Application.DoEvents();
+            Assert.Equal(uOrig, u.BackColor);               // its colour is back under its given name
+            Enter(t5, true);
+            Assert.True(u.Focused);                         // back over a GroupBox at the start wraps to the last
             f.Close();
         }
 

@@ -146,6 +146,8 @@ namespace CalriRen.Controls {
 			foreach (Control c2 in ControlTabSort) {
 				if (c2.Name == "" || c2.Name == null) {
 					c2.Name = c2.Top.ToString() + c2.Left.ToString();
+					OrigBackColor[c2.Name] = c2.BackColor;
+					OrigForeColor[c2.Name] = c2.ForeColor;
 				}
 			}
 		}
@@ -462,7 +464,10 @@ namespace CalriRen.Controls {
 
 
 
-			int p = 0;
+			if (ControlTabSortTarget.Count == 0) {
+				return;
+			}
+			int p = -1;
 			for (int i = 0 ; i < ControlTabSortTarget.Count ; i++) {
 				if ((sender as Control).Name == ControlTabSortTarget[i].Name) {
 					p = i;
@@ -515,6 +520,9 @@ namespace CalriRen.Controls {
 			}
 
 
+			if (ControlTabSortTarget.Count == 0) {
+				return;
+			}
 			int p = 0;
 			for (int i = 0 ; i < ControlTabSortTarget.Count ; i++) {
 				if ((sender as Control).Name == ControlTabSortTarget[i].Name) {
@@ -538,7 +546,7 @@ namespace CalriRen.Controls {
 						}
 					}
 					if (p == pPre) {
-						p = 0;
+						p = ControlTabSortTarget.Count - 1;
 					}
 				}
 			} else {
