@@ -250,13 +250,24 @@ namespace Tests {
         public void DrawKit2_ShowsFitsZoomsDocksAndMovesLines() {
             DrawKit2 d = new DrawKit2();
             Form f = NewForm(d);
-            using (Bitmap bmp = new Bitmap(300, 600))
-            using (MemoryStream ms = new MemoryStream()) {
-                bmp.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
-                d.LoadStream("k", ms.ToArray());
-            }
             Control top = d.Controls["pnlTop"], body = d.Controls["pnlBody"];
             Control pic = body.Controls["pictureBox1"], hLine = body.Controls["pnlScaleHorizon"];
+            RadioButton check = (RadioButton)top.Controls["rdoCheck"], hand = (RadioButton)top.Controls["rdoHand"];
+            ((Button)top.Controls["btnZoomUp"]).PerformClick();         // before any drawing: no zoom
+            ((Button)top.Controls["btnZoomDown"]).PerformClick();
+            check.PerformClick();                                       // and no mark
+            Raise(pic, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 10, 10, 0));
+            Raise(pic, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0));
+            hand.PerformClick();
+            byte[] png;
+            using (Bitmap bmp = new Bitmap(300, 600))
+            using (Graphics g = Graphics.FromImage(bmp))
+            using (MemoryStream ms = new MemoryStream()) {
+                g.Clear(Color.White);
+                bmp.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
+                png = ms.ToArray();
+            }
+            d.LoadStream("k", png);
             Action keepsProportions = () => Assert.InRange(pic.Height - 2 * pic.Width, -2, 2);
             Assert.Equal(body.Height / 2, pic.Width);               // a tall image is fitted to the height
             keepsProportions();
@@ -264,9 +275,36 @@ namespace Tests {
             ((Button)top.Controls["btnZoomUp"]).PerformClick();
             Assert.Equal((int)((int)(body.Height / 2 * 1.2m) * 1.2m), pic.Width);
             keepsProportions();
+            for (int i = 0; i < 40; i++) ((Button)top.Controls["btnZoomDown"]).PerformClick();   // down to nothing
             ((Button)top.Controls["btnFit"]).PerformClick();
             Assert.Equal(body.Height / 2, pic.Width);
             keepsProportions();
+
+            Func<int, int, int> grayAt = (px, py) => {                 // gray pixels of a ✔ whose corner is at the pointer
+                using (Bitmap shot = new Bitmap(pic.Width, pic.Height)) {
+                    pic.DrawToBitmap(shot, new Rectangle(0, 0, pic.Width, pic.Height));
+                    int n = 0;
+                    for (int sx = px - 60; sx <= px; sx++)
+                        for (int sy = py - 60; sy <= py; sy++) {
+                            Color c = shot.GetPixel(sx, sy);
+                            if (c.R == c.G && c.G == c.B && c.R < 200) n++;
+                        }
+                    return n;
+                }
+            };
+            Action<int, int> moveTo = (px, py) => {
+                Cursor.Position = pic.PointToScreen(new Point(px, py));
+                Raise(pic, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, px, py, 0));
+            };
+            Cursor.Position = pic.PointToScreen(new Point(100, 100));
+            check.PerformClick();                                       // the gray ✔ waits at the pointer
+            moveTo(100, 400);
+            Assert.True(grayAt(100, 400) > 0);                          // and follows it
+            Assert.Equal(0, grayAt(100, 100));                          // leaving none behind
+            d.LoadStream("k2", png);                                    // another drawing, still in Check mode
+            moveTo(200, 300);
+            Assert.True(grayAt(200, 300) > 0);
+            hand.PerformClick();
 
             d.Menu_Dock = DrawKit2.MENU_DOCK.Left;
             Assert.Equal(DockStyle.Left, top.Dock);

@@ -190,8 +190,9 @@ namespace CalriRen.cls.Component
             _baseFileName = uniqKey;
             // データストリーム変換
             System.IO.MemoryStream st = new System.IO.MemoryStream(data);
-            // 図面表示
-            bmpPicture = new Bitmap(st);
+            // 図面表示(ストリームを閉じても使えるよう複製する)
+            using (Bitmap bmpStream = new Bitmap(st))
+                bmpPicture = new Bitmap(bmpStream);
             // Each uniqKey gets a fresh mark list, and Dictionary.Add throws if the same key is
             // loaded twice.
             st.Close();
@@ -439,7 +440,10 @@ namespace CalriRen.cls.Component
             if (rdoCheck.Checked)
             {
                 _statusMain.nowBtnStatus = BUTTON_STATUS.Check;
-                DrawChecked(true);
+                // Both the radio left and the one chosen raise this event, so the tracker is added
+                // only when the list has none.
+                if (getTracksNo() < 0)
+                    DrawChecked(true);
             }
             else
                 cursorCheckDelete();
@@ -551,12 +555,16 @@ namespace CalriRen.cls.Component
             // 保持ピクチャーへセット(拡大表示対策)
             if (bmpBackGroundPic != null)
                 bmpBackGroundPic.Dispose();
-            // A zero width would make the Bitmap constructor throw, so the rebuild stops there.
+            // A zero width would make the Bitmap constructor throw, so the rebuild stops there, and
+            // nothing is drawn until the next fit.
             if (bmpPicture != null)
             {
                 // Widthチェック(動的に計算で注意)
                 if (pictureBox1.Width == 0)
+                {
+                    bmpBackGroundPic = null;
                     return;
+                }
                 // 保持ピクチャーに貼付
                 bmpBackGroundPic = new Bitmap(bmpPicture, new Size(pictureBox1.Width, pictureBox1.Height));
                 // picCheckWH is the mark size at display scale, used for the repaint rectangle and
@@ -616,6 +624,12 @@ namespace CalriRen.cls.Component
         {
             // Tracks情報番号取得
             int tracksNo = getTracksNo();
+            // A drawing loaded while in Check mode has no tracker yet: it is added at the cursor.
+            if (tracksNo < 0)
+            {
+                cursorCheckAdd();
+                return;
+            }
 
             // 作画
             Graphics g = pictureBox1.CreateGraphics();
@@ -630,9 +644,8 @@ namespace CalriRen.cls.Component
             // カーソル表示位置をチェックマーク描画位置に変換
             System.Drawing.Point tmpPoint = GetPicturePointToBmpPoint(pictureBox1.PointToClient(Cursor.Position));
             // Instead of a full Refresh, only the old tracker's rectangle is restored from
-            // bmpBackGroundPic, and then all marks are redrawn. A tracker entry must exist, since
-            // index -1 would throw. Subtracting the mark's size puts the cursor at the
-            // bottom-right corner of the mark's box.
+            // bmpBackGroundPic, and then all marks are redrawn. Subtracting the mark's size puts
+            // the cursor at the bottom-right corner of the mark's box.
             tmpPoint.X = tmpPoint.X - (int)_statusMain.bmpCheckWH.Width;
             tmpPoint.Y = tmpPoint.Y - (int)_statusMain.bmpCheckWH.Height;
             // Tracks情報更新
@@ -640,7 +653,7 @@ namespace CalriRen.cls.Component
 
             // 描画
             itemDraw(g);
-
+            g.Dispose();
         }
         /// <summary>
         /// △描画
@@ -648,6 +661,9 @@ namespace CalriRen.cls.Component
         /// <param name="noAdd">追随表示か</param>
         private void DrawChecked(bool noAdd)
         {
+            // 判定対象無し
+            if (bmpPicture == null)
+                return;
             // ドラグ開始位置を図面のどこかに置いて作画する為、ドラッグ時の座標をチェックマーク描画位置に変換
             System.Drawing.Point tmpPoint = GetPicturePointToBmpPoint(pictureBox1.PointToClient(Cursor.Position));
             // This uses the same offset as drawCursorTracks, so a placed mark lands where the
@@ -715,10 +731,11 @@ namespace CalriRen.cls.Component
                 // 表示位置取得
                 System.Drawing.Point point = GetBmpPointToPicturePoint(data.XY);
                 // フォント指定(現ズーム状態の図面に対し拡大指定)
-                Font fo = new Font(_checkFont, GetBmpFontPointToPictureFontPoint(30));
                 // The font size follows the width zoom ratio, so marks scale with the picture. For
                 // example, 30 points on a 2000-wide image shown 500 wide gives 7.5 points.
-                g.DrawString("✔", fo, new SolidBrush(data.no == 99999 ? Color.Gray : Color.Red), point);
+                using (Font fo = new Font(_checkFont, GetBmpFontPointToPictureFontPoint(30)))
+                using (SolidBrush br = new SolidBrush(data.no == 99999 ? Color.Gray : Color.Red))
+                    g.DrawString("✔", fo, br, point);
             }
         }
 
@@ -728,6 +745,9 @@ namespace CalriRen.cls.Component
         /// <param name="ZoomUp">拡大・縮小判定</param>
         private void SetZoomRate(bool ZoomUp)
         {
+            // 判定対象無し
+            if (bmpPicture == null)
+                return;
             // 拡大・縮小判定
             if (ZoomUp)
             {
@@ -742,6 +762,9 @@ namespace CalriRen.cls.Component
                 pictureBox1.Width = (int)((decimal)pictureBox1.Width / _statusMain.zoomRate);
                 pictureBox1.Height = (int)((decimal)pictureBox1.Height / _statusMain.zoomRate);
             }
+            // 幅・高さ0の Bitmap は作れないので、保持ピクチャーはそのまま(フィットで戻す)
+            if (pictureBox1.Width == 0 || pictureBox1.Height == 0)
+                return;
 
             // 保持ピクチャーに貼付
             bmpBackGroundPic.Dispose();
@@ -860,6 +883,9 @@ namespace CalriRen.cls.Component
         /// <returns>チェックマーク情報位置</returns>
         private int getCheckFromMouseposition()
         {
+            // 判定対象無し
+            if (bmpPicture == null)
+                return -1;
             // カーソル表示位置をチェックマーク描画位置に変換
             System.Drawing.Point tmpPoint = GetPicturePointToBmpPoint(pictureBox1.PointToClient(Cursor.Position));
 
