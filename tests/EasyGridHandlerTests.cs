@@ -500,6 +500,34 @@ namespace Tests
             }
         }
 
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void ARubyMacroWithoutAnAlignIsDrawnOverItsText(bool wordWrap)
+        {
+            var ds = Rows(2);
+            ds.Tables[0].Rows[0][1] = "#RUBI(Arial,Normal,7,Red,kana):Kanji";
+            var g = Grid(ds);
+            g.WordWrap = wordWrap;
+
+            using (var bmp = new Bitmap(g.Width, g.Height))
+            {
+                g.DrawToBitmap(bmp, new Rectangle(0, 0, g.Width, g.Height));
+                // The red ruby over the first row, and the second row painted after it.
+                Assert.True(Pixels(bmp, 61, 20, 239, 39, c => c.R > 150 && c.G < 100 && c.B < 100) > 0);
+                Assert.True(Ink(bmp, 61, 41, 239, 59) > 0);
+            }
+        }
+
+        static int Pixels(Bitmap bmp, int x0, int y0, int x1, int y1, Func<Color, bool> which)
+        {
+            int n = 0;
+            for (int x = x0; x < x1; x++)
+                for (int y = y0; y < y1; y++)
+                    if (which(bmp.GetPixel(x, y))) n++;
+            return n;
+        }
+
         static int Ink(Bitmap bmp, int x0, int y0, int x1, int y1) { return EasyGridCoreTests.Ink(bmp, x0, y0, x1, y1); }
 
         [Fact]

@@ -1246,8 +1246,7 @@ namespace EasyGrid
                           //一時的に設定するフォント
                           IntPtr testft = IntPtr.Zero;
                           // #RUBI parameters are name, style, size, colour, ruby text, align.
-                          // Index 5 is read without a length check, so fewer than six parameters
-                          // make this throw.
+                          // With four, the fourth is the ruby text; without an align it is "L".
                           if (fontSetting.Length >= 3)
                           {
                             FontStyle fs = (FontStyle)(fontSetting[1] == "Normal" ? FontStyle.Regular :
@@ -1257,11 +1256,12 @@ namespace EasyGrid
 
                             testft = WindowsAPI.Win32API.SetFont(hdc, int.Parse(fontSetting[2]), new StringBuilder(fontSetting[0]), fs);
 
-                            t = fontSetting[3];
+                            if (fontSetting.Length >= 4)
+                              t = fontSetting[3];
                           }
 
                           Color cs = ss;
-                          if (fontSetting.Length >= 4)
+                          if (fontSetting.Length >= 5)
                           {
                             cs = GetColorCode(fontSetting[3]);
                             t = fontSetting[4];
@@ -1272,7 +1272,7 @@ namespace EasyGrid
 
                           WindowsAPI.Win32API.DrawText(hdc, hdcC, left, top - 1,
                             right, top + tSize.Y, testft,
-                            new StringBuilder(t), cs.R, cs.G, cs.B, 100, true, fontSetting[5]);
+                            new StringBuilder(t), cs.R, cs.G, cs.B, 100, true, fontSetting.Length >= 6 ? fontSetting[5] : "L");
                           WindowsAPI.Win32API.DeleteObject(testft);
                           WindowsAPI.Win32API.SelectObject(hdc, ftn);
                           WindowsAPI.Win32API.SetTextColor(hdc,
@@ -1362,16 +1362,20 @@ namespace EasyGrid
 
                               testft = WindowsAPI.Win32API.SetFont(hdc, int.Parse(fontSetting[2]), new StringBuilder(fontSetting[0]), fs);
 
-                              rubiText = fontSetting[3];
-                              alignRUBI = fontSetting[5];
+                              if (fontSetting.Length >= 4)
+                                rubiText = fontSetting[3];
+                              if (fontSetting.Length >= 6)
+                                alignRUBI = fontSetting[5];
                             }
 
                             Color cs = ss;
-                            // Unlike the plain-text branch, indexes 3 and 4 are read
-                            // unconditionally here. Any exception is swallowed by the catch below,
-                            // so the cell is just left incomplete.
-                            cs = GetColorCode(fontSetting[3]);
-                            rubiText = fontSetting[4];
+                            // As in the plain-text branch, the colour and the ruby text come with
+                            // five parameters or more.
+                            if (fontSetting.Length >= 5)
+                            {
+                              cs = GetColorCode(fontSetting[3]);
+                              rubiText = fontSetting[4];
+                            }
 
                             //フォントサイズを取るため見栄えは悪いが一時的に位置を下にずらす。
                             Point tSize = Win32API.getTextSize(hdc, new StringBuilder("A"));
