@@ -519,6 +519,50 @@ namespace Tests
             }
         }
 
+        [Fact]
+        public void CellImagesAndIconsAreDrawnInTheirOwnColumn()
+        {
+            string file = System.IO.Path.GetTempFileName();
+            var ds = new DataSet();
+            var t = ds.Tables.Add();
+            foreach (var c in new[] { "ID", "Icon", "Img", "FULLPATH" }) t.Columns.Add(c);
+            t.Rows.Add("", "#ICON#", "#IMG#a[0]", file);
+            t.Rows.Add("", "#LICON#|" + file + "|x", "", file);
+            var g = new EasyGrid.EasyGrid { Size = new Size(400, 200), FileIconDraw = true };
+            var red = new Bitmap(16, 16);
+            using (var gr = Graphics.FromImage(red))
+            {
+                gr.Clear(Color.White);
+                gr.FillRectangle(Brushes.Red, 2, 2, 12, 12);
+            }
+            ((ImageList)typeof(EasyGrid.EasyGrid).GetField("_imgList", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(g)).Images.Add(red);
+            g.lineHeight = 60;
+            g.columnsString = "150,100,100";
+            g.textAlignString = "L,L,R";
+            g.DataSet = ds;
+
+            // The icons are read by threads: paint until both are there.
+            Bitmap bmp = new Bitmap(g.Width, g.Height);
+            Func<int, int, int, int, int> marks = (x0, y0, x1, y1) => Pixels(bmp, x0, y0, x1, y1, c => c.ToArgb() != bmp.GetPixel(x0, y0).ToArgb());
+            Func<int, int, int> drawn = (y0, y1) => marks(1, y0, 148, y1) + marks(151, y0, 248, y1);
+            for (int i = 0; i < 100 && (drawn(62, 110) == 0 || drawn(122, 152) == 0); i++)
+            {
+                System.Threading.Thread.Sleep(50);
+                g.DrawToBitmap(bmp, new Rectangle(0, 0, g.Width, g.Height));
+            }
+            // The small icon sits in the middle of the Icon column, the large one too, with its caption
+            // under it; the first column stays empty.
+            Assert.True(marks(192, 62, 208, 78) > 0);
+            Assert.True(marks(184, 122, 216, 152) > 0);
+            Assert.Equal(0, marks(1, 62, 148, 110) + marks(1, 122, 148, 178));
+            Assert.True(Ink(bmp, 151, 154, 175, 178) > 0);
+            Assert.Equal(0, Ink(bmp, 180, 154, 249, 178));
+            // The right-aligned image ends at the right of the Img column.
+            Assert.Equal(Color.Red.ToArgb(), bmp.GetPixel(340, 90).ToArgb());
+            bmp.Dispose();
+            System.IO.File.Delete(file);
+        }
+
         static int Pixels(Bitmap bmp, int x0, int y0, int x1, int y1, Func<Color, bool> which)
         {
             int n = 0;

@@ -551,7 +551,7 @@ namespace EasyGrid
                         xx = xx + (Math.Abs((ex - xx) - _imgList.ImageSize.Width) / 2);
 
                       if (_gData.itemPoint[c].align == "R")
-                        xx = ex - (Math.Abs(ex - _imgList.ImageSize.Width));
+                        xx = ex - _imgList.ImageSize.Width;
 
                     }
 
@@ -713,12 +713,11 @@ namespace EasyGrid
                         Thread th = new Thread(new ThreadStart(icl.IconLoad));
                         th.Start();
                       }
-                      // The x position is half the free width of the column, without the column's
-                      // left offset added.
+                      // The icon is centred in the column: wid is half the column's free width.
                       int wid = (_gData.itemPoint[c].width - 16) / 2;
                       if (IconHistory.Contains(sbFontColor.ToString()) && IconHistory[sbFontColor.ToString()] != null && ((Icon)IconHistory[sbFontColor.ToString()]).Handle != IntPtr.Zero)
                       {
-                        WindowsAPI.Win32API.DrawIconEx(hdc, wid,
+                        WindowsAPI.Win32API.DrawIconEx(hdc, _gData.itemPoint[c].left + wid,
                            _gData.itemPoint[c].top + linetop + 1, ((Icon)IconHistory[sbFontColor.ToString()]).Handle,
                            16, 16, 0, 0, (uint)WindowsAPI.Win32API.DI_NORMAL);
                       }
@@ -772,12 +771,11 @@ namespace EasyGrid
                       int wid = (_gData.itemPoint[c].width - 32) / 2;
                       if (IconHistory.Contains(sbFontColor.ToString()) && IconHistory[sbFontColor.ToString()] != null && ((Icon)IconHistory[sbFontColor.ToString()]).Handle != IntPtr.Zero)
                       {
-                        WindowsAPI.Win32API.DrawIconEx(hdc, wid,
+                        WindowsAPI.Win32API.DrawIconEx(hdc, _gData.itemPoint[c].left + wid,
                             _gData.itemPoint[c].top + linetop + 1, ((Icon)IconHistory[sbFontColor.ToString()]).Handle,
                             32, 32, 0, 0, (uint)WindowsAPI.Win32API.DI_NORMAL);
                       }
-                      // The caption position is 32 pixels lower to sit under the icon, but the
-                      // text passed in is the whole cell string sb, not sbCaption.
+                      // The caption is drawn 32 pixels lower, under the icon.
                       if (sbCaption.ToString() != "")
                       {
                         //アイコンの下
@@ -786,7 +784,7 @@ namespace EasyGrid
                      _gData.itemPoint[c].top + linetop + 1 + 32,
                      _gData.itemPoint[c].left + _gData.itemPoint[c].width - 1,
                      _gData.itemPoint[c].top + _gData.itemPoint[c].height + linetop - 1,
-                     ftn, sb, ss.R, ss.G,
+                     ftn, sbCaption, ss.R, ss.G,
                      ss.B, shadeLevel, false, _gData.itemPoint[c].align);
                       }
                     }
