@@ -579,8 +579,8 @@ namespace EasyGrid
                             , yy, f2.Width, f2.Height, hdcS, 0, 0, f2.Width, f2.Height, rgb);
 
                           f2.Dispose();
+                          WindowsAPI.Win32API.DeleteDC(hdcS);
                           WindowsAPI.Win32API.DeleteObject(b);
-                          WindowsAPI.Win32API.DeleteObject(hdcS);
                         }
                         maxWidth++;
                       }
@@ -660,8 +660,8 @@ namespace EasyGrid
                           int yy = _gData.itemPoint[c].top + linetop + 1;
                           WindowsAPI.Win32API.StretchBlt(hdc, xx, yy, FileGraph[sbIcon.ToString()].Width, FileGraph[sbIcon.ToString()].Height
                             , m_hDC, 0, 0, FileGraph[sbIcon.ToString()].Width, FileGraph[sbIcon.ToString()].Height, Win32API.SRCCOPY);
+                          WindowsAPI.Win32API.DeleteDC(m_hDC);
                           WindowsAPI.Win32API.DeleteObject(m_pBitmap);
-                          WindowsAPI.Win32API.DeleteObject(m_hDC);
                         }
                         catch
                         {

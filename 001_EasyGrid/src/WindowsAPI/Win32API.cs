@@ -228,6 +228,18 @@ namespace EasyGrid.WindowsAPI
             return false;
         }
 
+        /// <summary>
+        /// CreateCompatibleDC で作ったメモリ DC を消す(選ばれていたビットマップの写しも解放する)。
+        /// </summary>
+        public static bool DeleteDC(IntPtr hdc)
+        {
+            DcState s;
+            if (!states.TryGetValue(hdc, out s) || !s.Memory) return false;
+            states.Remove(hdc);
+            if (s.Bitmap != null) s.Bitmap.Dispose();
+            return true;
+        }
+
         public static bool DestroyIcon(IntPtr hIcon)
         {
             return DisposeImage(hIcon);
