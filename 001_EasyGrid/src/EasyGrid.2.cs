@@ -396,6 +396,7 @@ namespace EasyGrid
         Graphics g = this.CreateGraphics();
         Win32API.FillRect(g.GetHdc(), 0, this.Height - hscrBar.Height, this.Width, this.Height, this.BackColor, 100);
         g.ReleaseHdc();
+        g.Dispose();
       }
 
       redraw();
@@ -1293,6 +1294,10 @@ namespace EasyGrid
 			finally
       {
         Drawing = false;
+        // The work Graphics, and the screen's when this paint made it, are freed after their hdcs.
+        if (API_WorkGra != null) API_WorkGra.Dispose();
+        if (GraW != null) GraW.Dispose();
+        if (e == null && g != null) g.Dispose();
       }
 		}
 
