@@ -259,6 +259,14 @@ namespace Tests {
             Raise(pic, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, 10, 10, 0));
             Raise(pic, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0));
             hand.PerformClick();
+            using (Bitmap wide = new Bitmap(800, 400))
+            using (MemoryStream ms = new MemoryStream()) {
+                wide.Save(ms, System.Drawing.Imaging.ImageFormat.Png);
+                d.LoadStream("w", ms.ToArray());
+            }
+            for (int i = 0; i < 40 && pic.Height > 0; i++) ((Button)top.Controls["btnZoomDown"]).PerformClick();
+            Assert.True(pic.Width > 0 && pic.Height > 0);               // zoom out stops short of an empty box
+            ((Button)top.Controls["btnFit"]).PerformClick();
             byte[] png;
             using (Bitmap bmp = new Bitmap(300, 600))
             using (Graphics g = Graphics.FromImage(bmp))
@@ -275,7 +283,7 @@ namespace Tests {
             ((Button)top.Controls["btnZoomUp"]).PerformClick();
             Assert.Equal((int)((int)(body.Height / 2 * 1.2m) * 1.2m), pic.Width);
             keepsProportions();
-            for (int i = 0; i < 40; i++) ((Button)top.Controls["btnZoomDown"]).PerformClick();   // down to nothing
+            for (int i = 0; i < 40; i++) ((Button)top.Controls["btnZoomDown"]).PerformClick();   // as far down as it goes
             ((Button)top.Controls["btnFit"]).PerformClick();
             Assert.Equal(body.Height / 2, pic.Width);
             keepsProportions();

@@ -555,12 +555,12 @@ namespace CalriRen.cls.Component
             // 保持ピクチャーへセット(拡大表示対策)
             if (bmpBackGroundPic != null)
                 bmpBackGroundPic.Dispose();
-            // A zero width would make the Bitmap constructor throw, so the rebuild stops there, and
-            // nothing is drawn until the next fit.
+            // A zero width or height would make the Bitmap constructor throw, so the rebuild stops
+            // there, and nothing is drawn until the next fit.
             if (bmpPicture != null)
             {
-                // Widthチェック(動的に計算で注意)
-                if (pictureBox1.Width == 0)
+                // Width・Heightチェック(動的に計算で注意)
+                if (pictureBox1.Width == 0 || pictureBox1.Height == 0)
                 {
                     bmpBackGroundPic = null;
                     return;
@@ -759,6 +759,9 @@ namespace CalriRen.cls.Component
             }
             else
             {
+                // 幅・高さ0の Bitmap は作れないので、それ以上は縮小しない
+                if ((int)((decimal)pictureBox1.Width / _statusMain.zoomRate) == 0 || (int)((decimal)pictureBox1.Height / _statusMain.zoomRate) == 0)
+                    return;
                 pictureBox1.Width = (int)((decimal)pictureBox1.Width / _statusMain.zoomRate);
                 pictureBox1.Height = (int)((decimal)pictureBox1.Height / _statusMain.zoomRate);
             }
