@@ -423,9 +423,9 @@ namespace CalriRen.Controls {
 			//var を先に置換
 			string[] _var = _stringExt.getMatch(val, "\\[[$][^\\[\\]]*[^\\]]*\\]+");
 			for (int ib = 0;ib < _var.Length;ib++) {
-				string hKey = _var[ib].TrimStart('[').TrimEnd(']').ToString();
+				string hKey = _var[ib].TrimStart('[').TrimEnd(']');
 				if (hensu.ContainsKey(hKey)) {
-					val = val.Replace(_var[ib].ToString(), hensu[hKey].ToString());
+					val = val.Replace(_var[ib], hensu[hKey].ToString());
 				}
 			}
 

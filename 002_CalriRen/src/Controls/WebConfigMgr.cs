@@ -28,7 +28,7 @@ namespace CalriRen.Controls {
 				}
 				DataRow dr = _param.Tables[0].NewRow();
 				for(int i = 0;i < keys.Length;i++) {
-					dr[keys[i]] = ConfigurationManager.AppSettings[keys[i].ToString()];
+					dr[keys[i]] = ConfigurationManager.AppSettings[keys[i]];
 				}
 				this._param.Tables[0].Rows.Add(dr);
 			}
