@@ -223,8 +223,8 @@ namespace CalriRen.Controls {
 				string[] lineComp
 				 = mline.Replace("\r\n", "").Replace(";", "~").Replace("\t", " ").Replace("{", "~{~").Replace("}", "~}~").Split('~');
 				int brace = 1;
-				foreach (string alis in lineComp) {
-					string wk = alis.Trim();
+				foreach (string part in lineComp) {
+					string wk = part.Trim();
 					if (wk.Trim() == "") {
 						continue;
 					}
@@ -270,9 +270,9 @@ namespace CalriRen.Controls {
 							if ((_macro.Count > i + 2)) {
 								//if節の閉じ括弧まで読み飛ばし、elseがあればelse節へ
 								int brck = int.Parse(_stringExt.csvSplit(_macro[i + 1].ToString())[1]);
-								for(int i3 = i+2; i3 < _macro.Count; i3++){
-									if (_macro[i3].ToString() == "},"+brck.ToString()){
-										i = (i3 + 2 < _macro.Count && _macro[i3 + 1].ToString().IndexOf("else") >= 0) ? i3 + 2 : i3;
+								for(int closeIndex = i+2; closeIndex < _macro.Count; closeIndex++){
+									if (_macro[closeIndex].ToString() == "},"+brck.ToString()){
+										i = (closeIndex + 2 < _macro.Count && _macro[closeIndex + 1].ToString().IndexOf("else") >= 0) ? closeIndex + 2 : closeIndex;
 										break;
 									}
 								}
@@ -286,9 +286,9 @@ namespace CalriRen.Controls {
 						if (_macro[i + 1].ToString()[0] == '{') {
 							brck = int.Parse(_macro[i + 1].ToString().Split(',')[1]);
 						}
-						for (int i3 = i + 2;i3 < _macro.Count;i3++) {
-							if (_macro[i3].ToString() == "}," + brck.ToString()) {
-								i = i3;
+						for (int closeIndex = i + 2;closeIndex < _macro.Count;closeIndex++) {
+							if (_macro[closeIndex].ToString() == "}," + brck.ToString()) {
+								i = closeIndex;
 								break;
 							}
 						}
@@ -331,42 +331,42 @@ namespace CalriRen.Controls {
 		/// <returns></returns>
 		private bool conditionCheck(string cond) {
 			bool ret = false;
-			string[] cond2;
+			string[] operands;
 			clsStringExtension _stringExt = new clsStringExtension();
-			cond2
+			operands
 			 = cond.Replace("==", "*").Replace("!=", "*").Replace(">=", "*").Replace("<=", "*").Replace(">", "*").Replace("<", "*").Split('*');
-			cond2[0] = cond2[0].TrimStart('\"').TrimEnd('\"');
-			cond2[1] = cond2[1].TrimStart('\"').TrimEnd('\"');
-			cond2[0] = cond2[0].TrimStart('\'').TrimEnd('\'');
-			cond2[1] = cond2[1].TrimStart('\'').TrimEnd('\'');
-			cond2[0] = cond2[0].Trim();
-			cond2[1] = cond2[1].Trim();
+			operands[0] = operands[0].TrimStart('\"').TrimEnd('\"');
+			operands[1] = operands[1].TrimStart('\"').TrimEnd('\"');
+			operands[0] = operands[0].TrimStart('\'').TrimEnd('\'');
+			operands[1] = operands[1].TrimStart('\'').TrimEnd('\'');
+			operands[0] = operands[0].Trim();
+			operands[1] = operands[1].Trim();
 			try {
 				if (cond.IndexOf("==") >= 0) {
-					if ((_stringExt.getMatch(cond2[0], "^([+-]?[0-9][0-9]*)(\\.[0-9]*[0-9])?$")).Length == 1
-					 && (_stringExt.getMatch(cond2[1], "^([+-]?[0-9][0-9]*)(\\.[0-9]*[0-9])?$")).Length == 1) {
-						if (decimal.Parse(cond2[0]) == decimal.Parse(cond2[1])) {
+					if ((_stringExt.getMatch(operands[0], "^([+-]?[0-9][0-9]*)(\\.[0-9]*[0-9])?$")).Length == 1
+					 && (_stringExt.getMatch(operands[1], "^([+-]?[0-9][0-9]*)(\\.[0-9]*[0-9])?$")).Length == 1) {
+						if (decimal.Parse(operands[0]) == decimal.Parse(operands[1])) {
 							ret = true;
 						}
 					} else {
-						if (cond2[0] == cond2[1]) {
+						if (operands[0] == operands[1]) {
 							ret = true;
 						}
 					}
 				} else if (cond.IndexOf("!=") >= 0) {
-					if ((_stringExt.getMatch(cond2[0], "^([+-]?[0-9][0-9]*)(\\.[0-9]*[0-9])?$")).Length == 1
-					 && (_stringExt.getMatch(cond2[1], "^([+-]?[0-9][0-9]*)(\\.[0-9]*[0-9])?$")).Length == 1) {
-						if (decimal.Parse(cond2[0]) != decimal.Parse(cond2[1])) {
+					if ((_stringExt.getMatch(operands[0], "^([+-]?[0-9][0-9]*)(\\.[0-9]*[0-9])?$")).Length == 1
+					 && (_stringExt.getMatch(operands[1], "^([+-]?[0-9][0-9]*)(\\.[0-9]*[0-9])?$")).Length == 1) {
+						if (decimal.Parse(operands[0]) != decimal.Parse(operands[1])) {
 							ret = true;
 						}
 					} else {
-						if (cond2[0] != cond2[1]) {
+						if (operands[0] != operands[1]) {
 							ret = true;
 						}
 					}
 				} else if (cond.IndexOf(">=") >= 0) {
 					try {
-						if (int.Parse(cond2[0]) >= int.Parse(cond2[1])) {
+						if (int.Parse(operands[0]) >= int.Parse(operands[1])) {
 							ret = true;
 						}
 					}
@@ -374,7 +374,7 @@ namespace CalriRen.Controls {
 					}
 				} else if (cond.IndexOf("<=") >= 0) {
 					try {
-						if (int.Parse(cond2[0]) <= int.Parse(cond2[1])) {
+						if (int.Parse(operands[0]) <= int.Parse(operands[1])) {
 							ret = true;
 						}
 					}
@@ -382,23 +382,23 @@ namespace CalriRen.Controls {
 					}
 				} else if (cond.IndexOf(">") >= 0) {
 					try {
-						if (int.Parse(cond2[0]) > int.Parse(cond2[1])) {
+						if (int.Parse(operands[0]) > int.Parse(operands[1])) {
 							ret = true;
 						}
 					}
 					catch {
-						if (cond2[0].CompareTo(cond2[1]) > 0) {
+						if (operands[0].CompareTo(operands[1]) > 0) {
 							ret = true;
 						}
 					}
 				} else if (cond.IndexOf("<") >= 0) {
 					try {
-						if (int.Parse(cond2[0]) < int.Parse(cond2[1])) {
+						if (int.Parse(operands[0]) < int.Parse(operands[1])) {
 							ret = true;
 						}
 					}
 					catch {
-						if (cond2[0].CompareTo(cond2[1]) < 0) {
+						if (operands[0].CompareTo(operands[1]) < 0) {
 							ret = true;
 						}
 					}
@@ -430,33 +430,33 @@ namespace CalriRen.Controls {
 			}
 
 			string[] wkst = val.Split('$');
-			ArrayList tmp = new ArrayList();
+			ArrayList varNames = new ArrayList();
 
 			if (wkst.Length <= 1) {
 				return val;
 			}
 
 			for (int i = 1;i < wkst.Length;i++) {
-				string axz = "$" + wkst[i].Split(' ', '\\', '+', '-', '*', '%', '&', '=', '!', '(', ')', '\'', ',', '>', '<', '"')[0];
-				if (axz.Substring(axz.Length - 1, 1) == "_") {
-					axz = axz.Substring(0, axz.Length - 1);
+				string varName = "$" + wkst[i].Split(' ', '\\', '+', '-', '*', '%', '&', '=', '!', '(', ')', '\'', ',', '>', '<', '"')[0];
+				if (varName.Substring(varName.Length - 1, 1) == "_") {
+					varName = varName.Substring(0, varName.Length - 1);
 				}
-				if (hensu.ContainsKey(axz)) {
-					tmp.Add(axz);
+				if (hensu.ContainsKey(varName)) {
+					varNames.Add(varName);
 				}
 			}
 
-			for (int i = 0;i < tmp.Count - 1;i++) {
-				for (int j = i + 1;j < tmp.Count;j++) {
-					if (tmp[i].ToString().Length < tmp[j].ToString().Length) {
-						string str = tmp[i].ToString();
-						tmp[i] = tmp[j].ToString();
-						tmp[j] = str;
+			for (int i = 0;i < varNames.Count - 1;i++) {
+				for (int j = i + 1;j < varNames.Count;j++) {
+					if (varNames[i].ToString().Length < varNames[j].ToString().Length) {
+						string str = varNames[i].ToString();
+						varNames[i] = varNames[j].ToString();
+						varNames[j] = str;
 					}
 				}
 			}
-			for (int i = 0;i < tmp.Count;i++) {
-				val = val.Replace(tmp[i].ToString(), hensu[tmp[i].ToString()].ToString());
+			for (int i = 0;i < varNames.Count;i++) {
+				val = val.Replace(varNames[i].ToString(), hensu[varNames[i].ToString()].ToString());
 			}
 
 			return val;
