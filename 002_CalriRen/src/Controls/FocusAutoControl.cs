@@ -251,63 +251,63 @@ namespace CalriRen.Controls {
 		/// <param name="ac">制御が含まれるコントロール</param>
 		private void GetAllControlsTabSort(Control ac) {
 			MainControl = ac;
-			List<Control> temp = new List<Control>();
+			List<Control> remaining = new List<Control>();
 			int index = 0;
-			int i2;
+			int minTabIndex;
 			foreach (Control c in ac.Controls) {
-				temp.Add(c);
+				remaining.Add(c);
 			}
 
-			while (temp.Count > 0) {
-				i2 = 1000;
+			while (remaining.Count > 0) {
+				minTabIndex = 1000;
 
-				for (int i = 0 ; i < temp.Count ; i++) {
-					if (temp[i].TabIndex < i2) {
-						i2 = temp[i].TabIndex;
+				for (int i = 0 ; i < remaining.Count ; i++) {
+					if (remaining[i].TabIndex < minTabIndex) {
+						minTabIndex = remaining[i].TabIndex;
 						index = i;
 					}
 				}
 
-				if (temp[index].Controls.Count > 0) {
+				if (remaining[index].Controls.Count > 0) {
 					bool hitNameControl
-					= StringExtention.CompWordInWordArgs(temp[index].GetType().Name
+					= StringExtention.CompWordInWordArgs(remaining[index].GetType().Name
 					 , new string[] { "gradationCalendar" });
 					//複合コンポーネントは、除外する
 					if (!hitNameControl) {
-						bool hitContainerCtrlName = StringExtention.CompWordInWordArgs(temp[index].GetType().Name
+						bool hitContainerCtrlName = StringExtention.CompWordInWordArgs(remaining[index].GetType().Name
 						, new string[] { "EasyGrid" });
 						if (!hitContainerCtrlName) {
-							GetAllControlsTabSort(temp[index]);
+							GetAllControlsTabSort(remaining[index]);
 						} else {
-							ControlTabSort.Add(temp[index]);
-							temp[index].KeyDown += KeyDown;
-							temp[index].GotFocus += FocusAutoControl_Enter;
-							temp[index].LostFocus += FocusAutoControl_Leave;
-							temp[index].EnabledChanged += FocusAutoControl_EnabledChanged;
-							OrigBackColor[temp[index].Name] = temp[index].BackColor;
-							OrigForeColor[temp[index].Name] = temp[index].ForeColor;
+							ControlTabSort.Add(remaining[index]);
+							remaining[index].KeyDown += KeyDown;
+							remaining[index].GotFocus += FocusAutoControl_Enter;
+							remaining[index].LostFocus += FocusAutoControl_Leave;
+							remaining[index].EnabledChanged += FocusAutoControl_EnabledChanged;
+							OrigBackColor[remaining[index].Name] = remaining[index].BackColor;
+							OrigForeColor[remaining[index].Name] = remaining[index].ForeColor;
 						}
 					}
 				} else {
-					if (temp[index].GetType().GetProperty("TabStop") != null) {
-						if (temp[index].TabStop || (!temp[index].TabStop && temp[index].GetType().Name == "RadioButton")) {
-							ControlTabSort.Add(temp[index]);
-							temp[index].KeyDown += KeyDown;
-							temp[index].GotFocus += FocusAutoControl_Enter;
-							temp[index].LostFocus += FocusAutoControl_Leave;
-							temp[index].EnabledChanged += FocusAutoControl_EnabledChanged;
-							OrigBackColor[temp[index].Name] = temp[index].BackColor;
-							OrigForeColor[temp[index].Name] = temp[index].ForeColor;
+					if (remaining[index].GetType().GetProperty("TabStop") != null) {
+						if (remaining[index].TabStop || (!remaining[index].TabStop && remaining[index].GetType().Name == "RadioButton")) {
+							ControlTabSort.Add(remaining[index]);
+							remaining[index].KeyDown += KeyDown;
+							remaining[index].GotFocus += FocusAutoControl_Enter;
+							remaining[index].LostFocus += FocusAutoControl_Leave;
+							remaining[index].EnabledChanged += FocusAutoControl_EnabledChanged;
+							OrigBackColor[remaining[index].Name] = remaining[index].BackColor;
+							OrigForeColor[remaining[index].Name] = remaining[index].ForeColor;
 						} else {
 							//色退避のみ行う。
 							//（backcolorは、取得可能だが、foreColorは、取得不能だった為、色退避方法を画一化する）
-							OrigBackColor[temp[index].Name] = temp[index].BackColor;
-							OrigForeColor[temp[index].Name] = temp[index].ForeColor;
+							OrigBackColor[remaining[index].Name] = remaining[index].BackColor;
+							OrigForeColor[remaining[index].Name] = remaining[index].ForeColor;
 						}
 					}
 				}
 
-				temp.RemoveAt(index);
+				remaining.RemoveAt(index);
 
 			}
 		}
