@@ -398,7 +398,6 @@ namespace CalriRen.Controls {
 				FocusHistoryCallFunc.RemoveAt(0);
 			}
 
-			Color c = _TargetBackColor;
 			if ((sender as Control).Focused) {
 				if ((sender as Control).Enabled) {
 					_EnableBackColor[(sender as Control).Name] = (sender as Control).BackColor;
@@ -413,7 +412,7 @@ namespace CalriRen.Controls {
 					, new string[] { "PreviousEasyGrid", "EasyGrid", "Button" });
 
 				if (!hitNameControl && !NoChange.Contains((sender as Control).Name)) {
-					(sender as Control).BackColor = c;
+					(sender as Control).BackColor = _TargetBackColor;
 				}
 			}
 		}
