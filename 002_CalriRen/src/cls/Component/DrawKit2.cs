@@ -207,10 +207,10 @@ namespace CalriRen.cls.Component
         /// <param name="md">メニュー配置パターン</param>
         public void MenuDock(MENU_DOCK md)
         {
-            int separator_X = 0;
-            int button_X = 0;
-            int separator_Y = 0;
-            int button_Y = 0;
+            int step_X = 0;
+            int offset_X = 0;
+            int offset_Y = 0;
+            int step_Y = 0;
             // 配置
             if (md == MENU_DOCK.Top)
             {
@@ -218,15 +218,15 @@ namespace CalriRen.cls.Component
                 // The bar is 40 pixels thick either way; only the direction of the button steps
                 // changes.
                 pnlTop.Height = 40;
-                separator_X = 36;
-                button_Y = 0;
+                step_X = 36;
+                step_Y = 0;
             }
             else
             {
                 pnlTop.Dock = DockStyle.Left;
                 pnlTop.Width = 40;
-                separator_X = 0;
-                button_Y = 36;
+                step_X = 0;
+                step_Y = 36;
             }
 
             // ボタン再配置
@@ -238,20 +238,20 @@ namespace CalriRen.cls.Component
                 Control cp = getToolButton("M" + i.ToString());
                 if (cp == null)
                     break;
-                cp.Left = 3 + button_X;
-                cp.Top = 3 + separator_Y;
+                cp.Left = 3 + offset_X;
+                cp.Top = 3 + offset_Y;
 
                 // 配置向上
-                button_X = button_X + separator_X;
-                // button_X and separator_Y hold the running position, while separator_X and
-                // button_Y hold the step. In the top layout the lefts come out as 3, 39 and 75,
+                offset_X = offset_X + step_X;
+                // offset_X and offset_Y hold the running position, while step_X and
+                // step_Y hold the step. In the top layout the lefts come out as 3, 39 and 75,
                 // then 111 for the M4 separator. The separator adds 40 more, so M5 lands at 187.
-                separator_Y = separator_Y + button_Y;
+                offset_Y = offset_Y + step_Y;
                 // 分割線の場合は追加で移動距離を加算
                 if (cp is Panel)
                 {
-                    button_X = button_X + (separator_X != 0 ? 40 : 0);
-                    separator_Y = separator_Y + (button_Y != 0 ? 40 : 0);
+                    offset_X = offset_X + (step_X != 0 ? 40 : 0);
+                    offset_Y = offset_Y + (step_Y != 0 ? 40 : 0);
                 }
             }
         }
