@@ -642,14 +642,14 @@ namespace CalriRen.cls.Component
                         GraphicsUnit.Pixel);
 
             // カーソル表示位置をチェックマーク描画位置に変換
-            System.Drawing.Point tmpPoint = GetPicturePointToBmpPoint(pictureBox1.PointToClient(Cursor.Position));
+            System.Drawing.Point markPoint = GetPicturePointToBmpPoint(pictureBox1.PointToClient(Cursor.Position));
             // Instead of a full Refresh, only the old tracker's rectangle is restored from
             // bmpBackGroundPic, and then all marks are redrawn. Subtracting the mark's size puts
             // the cursor at the bottom-right corner of the mark's box.
-            tmpPoint.X = tmpPoint.X - (int)_statusMain.bmpCheckWH.Width;
-            tmpPoint.Y = tmpPoint.Y - (int)_statusMain.bmpCheckWH.Height;
+            markPoint.X = markPoint.X - (int)_statusMain.bmpCheckWH.Width;
+            markPoint.Y = markPoint.Y - (int)_statusMain.bmpCheckWH.Height;
             // Tracks情報更新
-            _dicItemData[_baseFileName][tracksNo].XY = tmpPoint;
+            _dicItemData[_baseFileName][tracksNo].XY = markPoint;
 
             // 描画
             itemDraw(g);
@@ -665,11 +665,11 @@ namespace CalriRen.cls.Component
             if (bmpPicture == null)
                 return;
             // ドラグ開始位置を図面のどこかに置いて作画する為、ドラッグ時の座標をチェックマーク描画位置に変換
-            System.Drawing.Point tmpPoint = GetPicturePointToBmpPoint(pictureBox1.PointToClient(Cursor.Position));
+            System.Drawing.Point markPoint = GetPicturePointToBmpPoint(pictureBox1.PointToClient(Cursor.Position));
             // This uses the same offset as drawCursorTracks, so a placed mark lands where the
             // tracker was shown.
-            tmpPoint.X = tmpPoint.X - (int)_statusMain.bmpCheckWH.Width;
-            tmpPoint.Y = tmpPoint.Y - (int)_statusMain.bmpCheckWH.Height;
+            markPoint.X = markPoint.X - (int)_statusMain.bmpCheckWH.Width;
+            markPoint.Y = markPoint.Y - (int)_statusMain.bmpCheckWH.Height;
             // ✔追加
             int no = 1;
             // A real mark takes one more than the largest no already in the list, while the
@@ -689,23 +689,23 @@ namespace CalriRen.cls.Component
             // tests skip it, itemDraw paints it gray, and cursorCheckDelete removes it when Check
             // mode is left.
             Item.no = (!noAdd ? no : 99999); // ドラッグ情報は最後に移動
-            Item.XY = tmpPoint;
+            Item.XY = markPoint;
             _dicItemData[_baseFileName].Add(Item);
 
             // 再描画
             pictureBox1.Refresh();
 
             // トレースを移動
-            if (chkHLine.Checked && tmpPoint.X > 0)
+            if (chkHLine.Checked && markPoint.X > 0)
             {
                 // The horizontal guide goes just below the mark and the vertical one 5 pixels left
                 // of it. Adding the picture box offset turns picture coordinates into pnlBody
                 // coordinates, where the guides live.
-                pnlScaleHorizon.Top = GetBmpPointToPicturePoint(tmpPoint).Y + (int)_statusMain.picCheckWH.Height + pictureBox1.Top;
+                pnlScaleHorizon.Top = GetBmpPointToPicturePoint(markPoint).Y + (int)_statusMain.picCheckWH.Height + pictureBox1.Top;
             }
-            if (chkVLine.Checked && tmpPoint.X > 0)
+            if (chkVLine.Checked && markPoint.X > 0)
             {
-                pnlScaleVertical.Left = GetBmpPointToPicturePoint(tmpPoint).X - 5 + pictureBox1.Left;
+                pnlScaleVertical.Left = GetBmpPointToPicturePoint(markPoint).X - 5 + pictureBox1.Left;
             }
         }
         /// <summary>
@@ -713,10 +713,10 @@ namespace CalriRen.cls.Component
         /// </summary>
         private void checkDelete()
         {
-            int no = getCheckFromMouseposition();
-            if (no >= 0)
+            int index = getCheckFromMouseposition();
+            if (index >= 0)
             {
-                _dicItemData[_baseFileName].RemoveAt(no);
+                _dicItemData[_baseFileName].RemoveAt(index);
                 pictureBox1.Refresh();
             }
         }
@@ -800,20 +800,20 @@ namespace CalriRen.cls.Component
         /// <returns>xy座標</returns>
         private System.Drawing.Point GetBmpPointToPicturePoint(System.Drawing.Point BmpXY)
         {
-            System.Drawing.Point tmpPoint = new System.Drawing.Point(BmpXY.X, BmpXY.Y);
+            System.Drawing.Point picturePoint = new System.Drawing.Point(BmpXY.X, BmpXY.Y);
 
             // 対象のWidthの変換比率を保持
             float ZoomWidth = (float)pictureBox1.Width / (float)bmpPicture.Width;
             // 対象のHeightの変換比率を保持
             float ZoomHeight = (float)pictureBox1.Height / (float)bmpPicture.Height;
             // point情報を取得
-            tmpPoint.X = (int)(tmpPoint.X * ZoomWidth);
+            picturePoint.X = (int)(picturePoint.X * ZoomWidth);
             // The conversion truncates toward zero. With a 2000x1000 image shown 500x250, image
             // point (1003, 401) maps to (250, 100), so a round trip can lose up to 3 image pixels
             // at this ratio.
-            tmpPoint.Y = (int)(tmpPoint.Y * ZoomHeight);
+            picturePoint.Y = (int)(picturePoint.Y * ZoomHeight);
 
-            return tmpPoint;
+            return picturePoint;
         }
         /// <summary>
         /// 画面表示後の座標を画像Tracksの座標に変換する
@@ -822,19 +822,19 @@ namespace CalriRen.cls.Component
         /// <returns>z座標</returns>
         private System.Drawing.Point GetPicturePointToBmpPoint(System.Drawing.Point PictureXY)
         {
-            System.Drawing.Point tmpPoint = new System.Drawing.Point(PictureXY.X, PictureXY.Y);
+            System.Drawing.Point bmpPoint = new System.Drawing.Point(PictureXY.X, PictureXY.Y);
 
             // 対象のWidthの変換比率を保持
             float ZoomWidth = (float)bmpPicture.Width / (float)pictureBox1.Width;
             // 対象のHeightの変換比率を保持
             float ZoomHeight = (float)bmpPicture.Height / (float)pictureBox1.Height;
             // point情報を取得
-            tmpPoint.X = (int)(tmpPoint.X * ZoomWidth);
+            bmpPoint.X = (int)(bmpPoint.X * ZoomWidth);
             // This is the inverse of GetBmpPointToPicturePoint, so the ratios here are image size
             // over display size.
-            tmpPoint.Y = (int)(tmpPoint.Y * ZoomHeight);
+            bmpPoint.Y = (int)(bmpPoint.Y * ZoomHeight);
 
-            return tmpPoint;
+            return bmpPoint;
         }
         /// <summary>
         /// TracksNo情報を取得
@@ -890,7 +890,7 @@ namespace CalriRen.cls.Component
             if (bmpPicture == null)
                 return -1;
             // カーソル表示位置をチェックマーク描画位置に変換
-            System.Drawing.Point tmpPoint = GetPicturePointToBmpPoint(pictureBox1.PointToClient(Cursor.Position));
+            System.Drawing.Point cursorPoint = GetPicturePointToBmpPoint(pictureBox1.PointToClient(Cursor.Position));
 
             // 図面詳細情報
             for(int i=0;i<_dicItemData[_baseFileName].Count;i++)
@@ -902,8 +902,8 @@ namespace CalriRen.cls.Component
 
                 // The hit test runs in image coordinates with strict bounds, and the first match
                 // in list order wins. Among overlapping marks, the earliest added is picked.
-                if ((data.XY.X < tmpPoint.X) && (data.XY.X + _statusMain.bmpCheckWH.Width > tmpPoint.X))
-                    if ((data.XY.Y < tmpPoint.Y) && (data.XY.Y + _statusMain.bmpCheckWH.Height > tmpPoint.Y))
+                if ((data.XY.X < cursorPoint.X) && (data.XY.X + _statusMain.bmpCheckWH.Width > cursorPoint.X))
+                    if ((data.XY.Y < cursorPoint.Y) && (data.XY.Y + _statusMain.bmpCheckWH.Height > cursorPoint.Y))
                         return i;
             }
 
