@@ -315,13 +315,13 @@ namespace EasyGrid
     /// </summary>
     private void btnMake_Click(object sender, EventArgs e)
     {
-      string str1 = "";
+      string widths = "";
       for (int index = 0; index < int.Parse(this.txtColumns.Text); ++index)
-        str1 += "50,";
-      string str2 = str1.Substring(0, str1.Length - 1);
-      string str3 = str2;
+        widths += "50,";
+      string layout = widths.Substring(0, widths.Length - 1);
+      string line = layout;
       for (int index = 0; index < int.Parse(this.txtLine.Text) - 1; ++index)
-        str2 += "&" + str3;
+        layout += "&" + line;
       if (this.easyGrid1.IsGridDataSet())
         this.easyGrid1.DataSet.Tables[0].Clear();
       this.ColumnsData.Clear();
@@ -331,7 +331,7 @@ namespace EasyGrid
       this.easyGrid1.controlString = "";
       this.easyGrid1.textAlignString = "";
       this.easyGrid1.FixedColumns = 0;
-      this.easyGrid1.columnsString = str2;
+      this.easyGrid1.columnsString = layout;
       this.ToColumnsData(this.easyGrid1.columnsString, ref this.ColumnsData);
       this.HColumnsData.Clear();
       if (this.easyGrid1.headerColumnsString != "")
@@ -351,61 +351,59 @@ namespace EasyGrid
     {
       if (ColumnsString == "")
         return;
-      string str = ColumnsString;
       // Slice boundaries are the union of the running width sums of every row. Key 0 is always
       // present, so the first slice starts at zero.
-      SortedList<int, int> sortedList = new SortedList<int, int>();
-      List<int> intList = new List<int>();
-      List<string> stringList = new List<string>();
-      foreach (string line in str.Split('&'))
+      SortedList<int, int> boundarySet = new SortedList<int, int>();
+      List<int> boundaries = new List<int>();
+      List<string> lines = new List<string>();
+      foreach (string line in ColumnsString.Split('&'))
       {
-        stringList.Add(line);
+        lines.Add(line);
         CData.Add("");
-        int num = 0;
-        sortedList[0] = 0;
-        foreach (string index1 in line.Split(','))
+        int rightEdge = 0;
+        boundarySet[0] = 0;
+        foreach (string cell in line.Split(','))
         {
-          num += int.Parse(index1.Replace("*", ""));
-          sortedList[num] = num;
+          rightEdge += int.Parse(cell.Replace("*", ""));
+          boundarySet[rightEdge] = rightEdge;
         }
       }
-      foreach (int index in sortedList.Keys)
-        intList.Add(index);
+      foreach (int boundary in boundarySet.Keys)
+        boundaries.Add(boundary);
       // Example: "100&50,50" gives boundaries 0, 50 and 100, slices of 50 and 50, and the rows
       // "50,:50" and "50,50".
-      for (int index1 = 0; index1 < stringList.Count; ++index1)
+      for (int row = 0; row < lines.Count; ++row)
       {
-        int num1 = 1;
-        for (int index3 = 0; index3 < stringList[index1].Split(',').Length; ++index3)
+        int nextSlice = 1;
+        for (int cellNo = 0; cellNo < lines[row].Split(',').Length; ++cellNo)
         {
-          string str2 = "";
+          string cellSlices = "";
           // A '*' on the cell is repeated on each of its slices.
-          int num2 = stringList[index1].Split(',')[index3].IndexOf("*") < 0 ? 0 : 1;
-          bool flag1 = num2 != 0;
-          int num3 = int.Parse(stringList[index1].Split(',')[index3].Replace("*", ""));
-          bool flag2 = false;
-          for (int index4 = num1; index4 < intList.Count; ++index4)
+          bool covered = lines[row].Split(',')[cellNo].IndexOf("*") >= 0;
+          int remaining = int.Parse(lines[row].Split(',')[cellNo].Replace("*", ""));
+          bool spilled = false;
+          for (int slice = nextSlice; slice < boundaries.Count; ++slice)
           {
-            int num4;
-            // flag2 makes every slice after the first go through the ':' branch once the cell has
+            int sliceWidth;
+            // spilled makes every slice after the first go through the ':' branch once the cell has
             // spilled past its first slice.
-            if (num3 <= (num4 = intList[index4] - intList[index4 - 1]) && !flag2)
+            if (remaining <= (sliceWidth = boundaries[slice] - boundaries[slice - 1]) && !spilled)
             {
-              str2 = str2 + "" + (flag1 ? "*" : "") + num4.ToString() + ",";
-              ++num1;
+              cellSlices = cellSlices + "" + (covered ? "*" : "") + sliceWidth.ToString() + ",";
+              ++nextSlice;
               break;
             }
-            num3 -= num4;
-            str2 = str2 + (str2 == "" ? "" + (flag1 ? "*" : "") + num4.ToString() : ":" + (flag1 ? "*" : "") + num4.ToString()) + ",";
-            ++num1;
-            flag2 = true;
-            if (num3 == 0)
+            remaining -= sliceWidth;
+            cellSlices = cellSlices + (cellSlices == "" ? "" + (covered ? "*" : "") + sliceWidth.ToString() : ":" + (covered ? "*" : "") + sliceWidth.ToString()) + ",";
+            ++nextSlice;
+            spilled = true;
+            if (remaining == 0)
               break;
           }
-          CData[index1] = CData[index1] + str2;
+          CData[row] = CData[row] + cellSlices;
         }
         // Drops the trailing ',' of the row.
-        CData[index1] = CData[index1].Substring(0, CData[index1].Length - 1);
+        CData[row] = CData[row].Substring(0, CData[row].Length - 1);
       }
     }
 
@@ -419,71 +417,54 @@ namespace EasyGrid
       try
       {
         this.easyGrid1.ListDataSetClear();
-        string str1 = "";
-        string str2 = "";
-        string str3 = "";
-        string[] strArray = this.easyGrid1.controlString.Split(',');
-        int num1 = int.Parse(this.txtColumns.Text);
-        int num2 = int.Parse(this.txtLine.Text);
-        int index1;
-        for (index1 = 0; index1 < int.Parse(this.txtColumns.Text) * int.Parse(this.txtLine.Text); ++index1)
+        string columnLine = "";
+        string sampleLine = "";
+        string addedHeaders = "";
+        string[] controls = this.easyGrid1.controlString.Split(',');
+        int column;
+        for (column = 0; column < int.Parse(this.txtColumns.Text) * int.Parse(this.txtLine.Text); ++column)
         {
-          str1 = str1 + index1.ToString() + "\t";
-          if (index1 < strArray.Length)
+          columnLine = columnLine + column.ToString() + "\t";
+          if (column < controls.Length)
           {
             // Sample values follow the control code. Date codes get the current time and 'P' gets
             // 50. Codes starting with "ED" (both "ED" and "EDC") get 1234. Everything else gets
             // "C" plus the 1-based index.
-            if (strArray[index1].IndexOf("D") == 0)
+            if (controls[column].IndexOf("D") == 0)
             {
-              string str4 = str2;
-              DateTime now = DateTime.Now;
-              string str5 = now.ToString("yyyy/MM/dd HH:mm:ss");
-              str2 = str4 + str5 + "\t";
+              sampleLine = sampleLine + DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss") + "\t";
             }
-            else if (strArray[index1].IndexOf("P") == 0)
-              str2 += "50\t";
-            else if (strArray[index1].IndexOf("ED") == 0)
-              str2 += "1234\t";
+            else if (controls[column].IndexOf("P") == 0)
+              sampleLine += "50\t";
+            else if (controls[column].IndexOf("ED") == 0)
+              sampleLine += "1234\t";
             else
-              str2 = str2 + "C" + (index1 + 1).ToString() + "\t";
+              sampleLine = sampleLine + "C" + (column + 1).ToString() + "\t";
           }
           else
-            str2 = str2 + "C" + (index1 + 1).ToString() + "\t";
+            sampleLine = sampleLine + "C" + (column + 1).ToString() + "\t";
         }
         // Header names are padded with "H" plus the 1-based column number for every display column
         // past those already in headerString; '&' counts as a separator there. Example: an empty
         // headerString with three display columns gives "H1,H2,H3".
-        for (int index2 = 0; index2 < this.easyGrid1.DispColumnsCount; ++index2)
+        for (int dispColumn = 0; dispColumn < this.easyGrid1.DispColumnsCount; ++dispColumn)
         {
           if (this.easyGrid1.headerString == "")
           {
-            string str4 = str3;
-            string str5 = "H";
-            int num4 = index2 + 1;
-            string str6 = num4.ToString();
-            string str7 = str5 + str6 + ",";
-            str3 = str4 + str7;
+            addedHeaders = addedHeaders + "H" + (dispColumn + 1).ToString() + ",";
           }
-          else if (this.easyGrid1.headerString.Replace("&", ",").Split(',').Length - 1 < index2)
+          else if (this.easyGrid1.headerString.Replace("&", ",").Split(',').Length - 1 < dispColumn)
           {
-            string str4 = str3;
-            string str5 = "H";
-            int num4 = index2 + 1;
-            string str6 = num4.ToString();
-            string str7 = str5 + str6 + ",";
-            str3 = str4 + str7;
+            addedHeaders = addedHeaders + "H" + (dispColumn + 1).ToString() + ",";
           }
         }
-        string str8 = str1.Substring(0, str1.Length - 1);
-        string str9 = str2.Substring(0, str2.Length - 1);
-        if (this.easyGrid1.headerString != "" && str3 != "")
-          str3 = "," + str3;
-        EasyGrid easyGrid = this.easyGrid1;
-        string str = easyGrid.headerString + (str3 != "" ? str3.Substring(0, str3.Length - 1) : "");
-        easyGrid.headerString = str;
-        this.easyGrid1.ListDataSetColumns(str8);
-        this.easyGrid1.ListDataSetAdd(str9);
+        string columnNames = columnLine.Substring(0, columnLine.Length - 1);
+        string sampleValues = sampleLine.Substring(0, sampleLine.Length - 1);
+        if (this.easyGrid1.headerString != "" && addedHeaders != "")
+          addedHeaders = "," + addedHeaders;
+        this.easyGrid1.headerString = this.easyGrid1.headerString + (addedHeaders != "" ? addedHeaders.Substring(0, addedHeaders.Length - 1) : "");
+        this.easyGrid1.ListDataSetColumns(columnNames);
+        this.easyGrid1.ListDataSetAdd(sampleValues);
         this.easyGrid1.MakeListDataSet();
         this.easyGrid1.setFocus(-1, 0);
         this.easyGrid1.redraw();
@@ -505,35 +486,35 @@ namespace EasyGrid
     /// </summary>
     private int ColumnsToWidth(List<string> CData, int col)
     {
-      int index1 = 0;
-      int num1 = -1;
-      int num2 = 0;
-      for (int index2 = 0; index2 < CData.Count; ++index2)
+      int visibleCell = 0;
+      int foundCell = -1;
+      int width = 0;
+      for (int row = 0; row < CData.Count; ++row)
       {
-        string[] strArray = CData[index2].Split(',');
-        for (int index3 = 0; index3 < strArray.Length; ++index3)
+        string[] cells = CData[row].Split(',');
+        for (int slice = 0; slice < cells.Length; ++slice)
         {
-          if (strArray[index3].IndexOf(":") != 0 && strArray[index3].IndexOf("*") != 0)
+          if (cells[slice].IndexOf(":") != 0 && cells[slice].IndexOf("*") != 0)
           {
-            if (col == index1)
+            if (col == visibleCell)
             {
-              num1 = index1;
-              this._targPosX = index3;
-              this._targPosY = index2;
-              num2 = int.Parse(strArray[index3].Replace("*", "").Replace(":", ""));
+              foundCell = visibleCell;
+              this._targPosX = slice;
+              this._targPosY = row;
+              width = int.Parse(cells[slice].Replace("*", "").Replace(":", ""));
               break;
             }
-            ++index1;
+            ++visibleCell;
           }
         }
-        if (num1 >= 0)
+        if (foundCell >= 0)
         {
-          for (int index3 = this._targPosX + 1; index3 < strArray.Length && !(strArray[index3].IndexOf(":") != 0); ++index3)
-            num2 += int.Parse(strArray[index3].Replace("*", "").Replace(":", ""));
+          for (int slice = this._targPosX + 1; slice < cells.Length && !(cells[slice].IndexOf(":") != 0); ++slice)
+            width += int.Parse(cells[slice].Replace("*", "").Replace(":", ""));
           break;
         }
       }
-      return num2;
+      return width;
     }
 
     private void easyGrid1_item_Click(object sender, ItemEventArgs e)
@@ -553,28 +534,23 @@ namespace EasyGrid
     /// </summary>
     private string ToColumnsString(List<string> CData)
     {
-      string str1 = "";
-      for (int index1 = 0; index1 < CData.Count; ++index1)
+      string columnsString = "";
+      for (int row = 0; row < CData.Count; ++row)
       {
-        string[] strArray = CData[index1].Split(',');
-        for (int index2 = 0; index2 < strArray.Length; ++index2)
+        string[] cells = CData[row].Split(',');
+        for (int slice = 0; slice < cells.Length; ++slice)
         {
-          if (strArray[index2].IndexOf(":") != 0)
+          if (cells[slice].IndexOf(":") != 0)
           {
-            int num = 0;
-            for (int index3 = index2 + 1; index3 < strArray.Length && !(strArray[index3].IndexOf(":") != 0); ++index3)
-              num += int.Parse(strArray[index3].Replace(":", "").Replace("*", ""));
-            string str2 = str1;
-            string str3 = strArray[index2].IndexOf("*") == 0 ? "*" : "";
-            int num1 = num + int.Parse(strArray[index2].Replace("*", ""));
-            string str4 = num1.ToString();
-            string str5 = str3 + str4 + ",";
-            str1 = str2 + str5;
+            int continuedWidth = 0;
+            for (int next = slice + 1; next < cells.Length && !(cells[next].IndexOf(":") != 0); ++next)
+              continuedWidth += int.Parse(cells[next].Replace(":", "").Replace("*", ""));
+            columnsString = columnsString + (cells[slice].IndexOf("*") == 0 ? "*" : "") + (continuedWidth + int.Parse(cells[slice].Replace("*", ""))).ToString() + ",";
           }
         }
-        str1 = str1.Substring(0, str1.Length - 1) + "&";
+        columnsString = columnsString.Substring(0, columnsString.Length - 1) + "&";
       }
-      return str1.Substring(0, str1.Length - 1);
+      return columnsString.Substring(0, columnsString.Length - 1);
     }
 
     /// <summary>
@@ -583,22 +559,22 @@ namespace EasyGrid
     /// </summary>
     private void btnPixel_Click(object sender, EventArgs e)
     {
-      for (int index1 = 0; index1 < this.ColumnsData.Count; ++index1)
+      for (int row = 0; row < this.ColumnsData.Count; ++row)
       {
-        string[] strArray = this.ColumnsData[index1].Split(',');
-        for (int index2 = 0; index2 < strArray.Length; ++index2)
+        string[] cells = this.ColumnsData[row].Split(',');
+        for (int slice = 0; slice < cells.Length; ++slice)
         {
-          if (index2 == this._targPosX)
+          if (slice == this._targPosX)
           {
-            if (strArray[index2].IndexOf("*") == 0)
-              strArray[index2] = "*" + this.txtPixel.Text;
-            else if (strArray[index2].IndexOf(":") == 0)
-              strArray[index2] = ":" + this.txtPixel.Text;
+            if (cells[slice].IndexOf("*") == 0)
+              cells[slice] = "*" + this.txtPixel.Text;
+            else if (cells[slice].IndexOf(":") == 0)
+              cells[slice] = ":" + this.txtPixel.Text;
             else
-              strArray[index2] = this.txtPixel.Text;
+              cells[slice] = this.txtPixel.Text;
           }
         }
-        this.ColumnsData[index1] = this.ColumnsLineSplitBuilt(strArray);
+        this.ColumnsData[row] = this.ColumnsLineSplitBuilt(cells);
       }
       string columnsString = this.ToColumnsString(this.ColumnsData);
       if (this.easyGrid1.IsGridDataSet())
@@ -609,10 +585,10 @@ namespace EasyGrid
 
     private string ColumnsLineSplitBuilt(string[] spl)
     {
-      string str = "";
+      string line = "";
       foreach (string s in spl)
-        str = str + s + ",";
-      return str.Substring(0, str.Length - 1);
+        line = line + s + ",";
+      return line.Substring(0, line.Length - 1);
     }
 
     /// <summary>
@@ -621,10 +597,10 @@ namespace EasyGrid
     /// </summary>
     private int ColumnsRightLength(List<string> CData, int col, int row)
     {
-      int num = 1;
+      int span = 1;
       for (int index = col + 1; index < CData[row].Split(',').Length && !(CData[row].Split(',')[index].IndexOf(":") != 0); ++index)
-        ++num;
-      return num;
+        ++span;
+      return span;
     }
 
     /// <summary>
@@ -643,11 +619,11 @@ namespace EasyGrid
         CData = this.ColumnsData;
       if (this._targPosY < 0 || CData.Count <= this._targPosY + 1)
         return;
-      int num1 = this.ColumnsRightLength(CData, this._targPosX, this._targPosY);
+      int span = this.ColumnsRightLength(CData, this._targPosX, this._targPosY);
       for (int index = this._targPosY + 1; index < CData.Count; ++index)
       {
         string[] strArray = CData[index].Split(',');
-        if (num1 != this.ColumnsRightLength(CData, this._targPosX, index))
+        if (span != this.ColumnsRightLength(CData, this._targPosX, index))
           break;
         if (strArray[this._targPosX].IndexOf("*") != 0 && strArray[this._targPosX].IndexOf(":") != 0)
         {
@@ -740,17 +716,17 @@ namespace EasyGrid
         CData = this.ColumnsData;
       if (this._targPosY < 0)
         return;
-      string[] strArray1 = CData[this._targPosY].Split(',');
-      for (int index = this._targPosX + 1; index < strArray1.Length && !(strArray1[index].IndexOf(":") != 0); ++index)
-        strArray1[index] = strArray1[index].Replace(":", "");
-      CData[this._targPosY] = this.ColumnsLineSplitBuilt(strArray1);
+      string[] cells = CData[this._targPosY].Split(',');
+      for (int index = this._targPosX + 1; index < cells.Length && !(cells[index].IndexOf(":") != 0); ++index)
+        cells[index] = cells[index].Replace(":", "");
+      CData[this._targPosY] = this.ColumnsLineSplitBuilt(cells);
       for (int index = this._targPosY + 1; index < this.ColumnsData.Count; ++index)
       {
-        string[] strArray2 = CData[index].Split(',');
-        if (strArray2[this._targPosX].IndexOf("*") != 0)
+        string[] belowCells = CData[index].Split(',');
+        if (belowCells[this._targPosX].IndexOf("*") != 0)
           break;
-        strArray2[this._targPosX] = strArray2[this._targPosX].Replace("*", "");
-        CData[index] = this.ColumnsLineSplitBuilt(strArray2);
+        belowCells[this._targPosX] = belowCells[this._targPosX].Replace("*", "");
+        CData[index] = this.ColumnsLineSplitBuilt(belowCells);
       }
       string columnsString = this.ToColumnsString(CData);
       if (sender.ToString().IndexOf("ヘッダー") >= 0)
@@ -781,20 +757,19 @@ namespace EasyGrid
       for (int index = 0; index < this.ColumnsData.Count; ++index)
       {
         string[] strArray = this.ColumnsData[index].Split(',');
-        string str1 = "";
-        for (int index1 = 0; index1 < strArray.Length; ++index1)
+        string line = "";
+        for (int slice = 0; slice < strArray.Length; ++slice)
         {
           if (Add)
           {
-            if (index1 == InsertColumnsNo)
-              str1 += "50,";
+            if (slice == InsertColumnsNo)
+              line += "50,";
           }
-          else if (index1 == InsertColumnsNo)
+          else if (slice == InsertColumnsNo)
             continue;
-          str1 = str1 + strArray[index1] + ",";
+          line = line + strArray[slice] + ",";
         }
-        string str2 = str1.Substring(0, str1.Length - 1);
-        this.ColumnsData[index] = str2;
+        this.ColumnsData[index] = line.Substring(0, line.Length - 1);
       }
       string columnsString = this.ToColumnsString(this.ColumnsData);
       if (this.easyGrid1.IsGridDataSet())
@@ -810,16 +785,14 @@ namespace EasyGrid
     /// </summary>
     private void 行追加ToolStripMenuItem_Click(object sender, EventArgs e)
     {
-      string str1 = this.easyGrid1.columnsString;
-      string[] strArray1 = str1.Split('&');
-      string str2 = str1 + "&" + strArray1[strArray1.Length - 1];
-      this.easyGrid1.columnsString = str2;
-      string str3 = this.easyGrid1.headerColumnsString;
-      if (str3 != "")
+      string columnsString = this.easyGrid1.columnsString;
+      string[] lines = columnsString.Split('&');
+      this.easyGrid1.columnsString = columnsString + "&" + lines[lines.Length - 1];
+      string headerColumnsString = this.easyGrid1.headerColumnsString;
+      if (headerColumnsString != "")
       {
-        string[] strArray2 = this.easyGrid1.headerColumnsString.Split('&');
-        string str4 = str3 + "&" + strArray2[strArray2.Length - 1];
-        this.easyGrid1.headerColumnsString = str4;
+        string[] headerLines = this.easyGrid1.headerColumnsString.Split('&');
+        this.easyGrid1.headerColumnsString = headerColumnsString + "&" + headerLines[headerLines.Length - 1];
       }
       this.ColumnsData.Clear();
       this.ToColumnsData(this.easyGrid1.columnsString, ref this.ColumnsData);
@@ -845,30 +818,29 @@ namespace EasyGrid
     {
       if (this._targPosX < 0 || this._targPosY < 0)
         return;
-      string str1 = this.easyGrid1.columnsString;
-      string[] strArray = str1.Split('&');
-      if (strArray.Length == 1)
+      string[] lines = this.easyGrid1.columnsString.Split('&');
+      if (lines.Length == 1)
         return;
-      string str2 = "";
-      for (int index = 0; index < strArray.Length; ++index)
+      string keptLines = "";
+      for (int index = 0; index < lines.Length; ++index)
       {
-        if (index != this._targPosY || strArray[index].IndexOf("*") >= 0)
-          str2 = str2 + strArray[index] + "&";
+        if (index != this._targPosY || lines[index].IndexOf("*") >= 0)
+          keptLines = keptLines + lines[index] + "&";
       }
-      string[] strArray2 = this.easyGrid1.headerColumnsString.Split('&');
-      string str3 = "";
-      for (int index = 0; index < strArray2.Length; ++index)
+      string[] headerLines = this.easyGrid1.headerColumnsString.Split('&');
+      string keptHeaderLines = "";
+      for (int index = 0; index < headerLines.Length; ++index)
       {
-        if (index != this._targPosY || strArray[this._targPosY].IndexOf("*") >= 0)
-          str3 = str3 + strArray2[index] + "&";
+        if (index != this._targPosY || lines[this._targPosY].IndexOf("*") >= 0)
+          keptHeaderLines = keptHeaderLines + headerLines[index] + "&";
       }
-      this.easyGrid1.columnsString = str2.Substring(0, str2.Length - 1);
+      this.easyGrid1.columnsString = keptLines.Substring(0, keptLines.Length - 1);
       this.ColumnsData.Clear();
       this.ToColumnsData(this.easyGrid1.columnsString, ref this.ColumnsData);
       this.HColumnsData.Clear();
       if (this.easyGrid1.headerColumnsString != "")
       {
-        this.easyGrid1.headerColumnsString = str3.TrimEnd('&');
+        this.easyGrid1.headerColumnsString = keptHeaderLines.TrimEnd('&');
         this.ToColumnsData(this.easyGrid1.headerColumnsString, ref this.HColumnsData);
       }
       this.txtLine.Text = this.ColumnsData.Count.ToString();
@@ -914,18 +886,18 @@ namespace EasyGrid
     /// </summary>
     private string GetAlign()
     {
-      string str1 = "";
+      string defaults = "";
       for (int index = 0; index < this.easyGrid1.DispColumnsCount; ++index)
-        str1 += "M,";
-      string str2 = str1.Substring(0, str1.Length - 1);
+        defaults += "M,";
+      string aligns = defaults.Substring(0, defaults.Length - 1);
       if (this.easyGrid1.textAlignString != "")
       {
-        string str3 = this.easyGrid1.textAlignString;
-        for (int length = str3.Split(',').Length; length < this.easyGrid1.DispColumnsCount; ++length)
-          str3 += ",";
-        str2 = str3;
+        string stored = this.easyGrid1.textAlignString;
+        for (int length = stored.Split(',').Length; length < this.easyGrid1.DispColumnsCount; ++length)
+          stored += ",";
+        aligns = stored;
       }
-      return str2;
+      return aligns;
     }
 
     /// <summary>
@@ -934,18 +906,18 @@ namespace EasyGrid
     /// </summary>
     private string GetControl()
     {
-      string str1 = "";
+      string defaults = "";
       for (int index = 0; index < this.easyGrid1.DispColumnsCount; ++index)
-        str1 += ",";
-      string str2 = str1.Substring(0, str1.Length - 1);
+        defaults += ",";
+      string controls = defaults.Substring(0, defaults.Length - 1);
       if (this.easyGrid1.controlString != "")
       {
-        string str3 = this.easyGrid1.controlString;
-        for (int length = str3.Split(',').Length; length < this.easyGrid1.DispColumnsCount; ++length)
-          str3 += ",";
-        str2 = str3;
+        string stored = this.easyGrid1.controlString;
+        for (int length = stored.Split(',').Length; length < this.easyGrid1.DispColumnsCount; ++length)
+          stored += ",";
+        controls = stored;
       }
-      return str2;
+      return controls;
     }
 
     /// <summary>
@@ -962,11 +934,10 @@ namespace EasyGrid
         strArray[this.easyGrid1.activeCell.X] = "M";
       if (sender.ToString() == "右寄せ")
         strArray[this.easyGrid1.activeCell.X] = "R";
-      string str2 = "";
+      string aligns = "";
       foreach (string s in strArray)
-        str2 = str2 + s + ",";
-      string str3 = str2.Substring(0, str2.Length - 1);
-      this.easyGrid1.textAlignString = str3;
+        aligns = aligns + s + ",";
+      this.easyGrid1.textAlignString = aligns.Substring(0, aligns.Length - 1);
       this.easyGrid1.redraw();
     }
 
@@ -1005,11 +976,10 @@ namespace EasyGrid
         strArray[this.easyGrid1.activeCell.X] = "D5";
       if (sender.ToString() == "無し")
         strArray[this.easyGrid1.activeCell.X] = "";
-      string str2 = "";
+      string controls = "";
       foreach (string s in strArray)
-        str2 = str2 + s + ",";
-      string str3 = str2.Substring(0, str2.Length - 1);
-      this.easyGrid1.controlString = str3;
+        controls = controls + s + ",";
+      this.easyGrid1.controlString = controls.Substring(0, controls.Length - 1);
       this.MakeDataSet();
     }
 
