@@ -31,7 +31,7 @@ namespace EasyGrid
       foreach (KnownColor kc in Enum.GetValues(typeof (KnownColor)))
       {
         if (kc != KnownColor.Transparent)
-          this.lstColor.Items.Add((object) kc);
+          this.lstColor.Items.Add(kc);
       }
       this.lstColor.SelectedIndex = 0;
     }
@@ -47,9 +47,9 @@ namespace EasyGrid
       KnownColor kc = (KnownColor) this.lstColor.Items[e.Index];
       Rectangle rect = new Rectangle(e.Bounds.Left + 2, e.Bounds.Top + 2, 30, e.Bounds.Height - 4);
       using (SolidBrush brush = new SolidBrush(Color.FromKnownColor(kc)))
-        e.Graphics.FillRectangle((Brush) brush, rect);
+        e.Graphics.FillRectangle(brush, rect);
       e.Graphics.DrawRectangle(Pens.Black, rect);
-      TextRenderer.DrawText((IDeviceContext) e.Graphics, kc.ToString(), e.Font, new Point(rect.Right + 4, e.Bounds.Top + 2), e.ForeColor);
+      TextRenderer.DrawText(e.Graphics, kc.ToString(), e.Font, new Point(rect.Right + 4, e.Bounds.Top + 2), e.ForeColor);
       e.DrawFocusRectangle();
     }
 
@@ -89,14 +89,14 @@ namespace EasyGrid
       this.btnCancel.TabIndex = 2;
       this.btnCancel.Text = "キャンセル";
       this.btnCancel.UseVisualStyleBackColor = true;
-      this.AcceptButton = (IButtonControl) this.btnOK;
-      this.CancelButton = (IButtonControl) this.btnCancel;
+      this.AcceptButton = this.btnOK;
+      this.CancelButton = this.btnCancel;
       this.AutoScaleDimensions = new SizeF(6f, 12f);
       this.AutoScaleMode = AutoScaleMode.Font;
       this.ClientSize = new Size(260, 385);
-      this.Controls.Add((Control) this.lstColor);
-      this.Controls.Add((Control) this.btnOK);
-      this.Controls.Add((Control) this.btnCancel);
+      this.Controls.Add(this.lstColor);
+      this.Controls.Add(this.btnOK);
+      this.Controls.Add(this.btnCancel);
       this.FormBorderStyle = FormBorderStyle.SizableToolWindow;
       this.MaximizeBox = false;
       this.MinimizeBox = false;

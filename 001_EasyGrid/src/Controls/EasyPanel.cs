@@ -925,7 +925,7 @@ namespace EasyGrid.Controls
                     //'左
                     int cl;
                     // The span is split into two halves. The left half runs from c1 to c2.
-                    cl = (int)((ex - sx) / 2);
+                    cl = (ex - sx) / 2;
                     for (int wk = 0; wk < cl; wk++)
                     {
                         // t1段階目の色を計算
