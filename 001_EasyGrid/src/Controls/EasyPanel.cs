@@ -1121,7 +1121,7 @@ namespace EasyGrid.Controls
             FontKey = WindowsAPI.Win32API.SetFont(hdc, (int)ft.Size, new StringBuilder(ft.FontFamily.Name), ft.Style);
             // Background mode 1 is the GDI transparent mode, so the panel's fill shows behind the
             // glyphs.
-            WindowsAPI.Win32API.SetBkMode(hdc, 1);
+            WindowsAPI.Win32API.SetBkMode(hdc, WindowsAPI.Win32API.TRANSPARENT);
             WindowsAPI.Win32API.SetTextColor(hdc, WindowsAPI.Win32API.ColorRef(col, 100));
             // align is "L", "C" or "R", as passed by the callers.
             WindowsAPI.Win32API.ExtTextOut(hdc, sx, sy, ex, ey, new StringBuilder(msg), align);
