@@ -195,20 +195,20 @@ namespace EasyGrid
                 _AllString = value;
 
                 string[] sAny;
-                int itmp = 0;
-                string sss;
+                int controlWidth = 0;
+                string converted;
 
                 // もし、リソースが古い場合は、Buttonを入れて変換
                 if (_AllString.Split(';').Length == 19)
                 {
-                    itmp = int.Parse(_AllString.Split(';')[18]);
-                    sss = "";
+                    controlWidth = int.Parse(_AllString.Split(';')[18]);
+                    converted = "";
                     for (int i = 0; i < 18 ; i++)
                     {
-                        sss+= _AllString.Split(';')[i] + ";";
+                        converted+= _AllString.Split(';')[i] + ";";
                     }
-                    sss += "10;True;ButtonShadow;ButtonFace;ButtonHighlight;MenuText;LightYellow;MintCream;Blue;LightSteelBlue;IndianRed;LightSteelBlue;" + itmp + ";False;False";
-                    _AllString = sss;
+                    converted += "10;True;ButtonShadow;ButtonFace;ButtonHighlight;MenuText;LightYellow;MintCream;Blue;LightSteelBlue;IndianRed;LightSteelBlue;" + controlWidth + ";False;False";
+                    _AllString = converted;
                 }
                 // Any count other than 19 is parsed as it stands; fewer than 31 fields makes the
                 // indexing below throw IndexOutOfRangeException.
