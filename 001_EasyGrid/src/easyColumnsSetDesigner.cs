@@ -271,7 +271,7 @@ namespace EasyGrid
     /// </summary>
     private Color GetColorCode(string cbuf)
     {
-      string[] strArray = cbuf.Split(',');
+      string[] rgb = cbuf.Split(',');
       Color color = Color.FromName(cbuf);
       if (color.ToArgb() != 0)
         return color;
@@ -279,8 +279,8 @@ namespace EasyGrid
         return Color.FromArgb(Convert.ToInt16(cbuf.Substring(1, 2), 16), Convert.ToInt16(cbuf.Substring(3, 2), 16), Convert.ToInt16(cbuf.Substring(5, 2), 16));
       if (cbuf.Length == 8)
         return Color.FromArgb(Convert.ToInt32(cbuf.Substring(0, 2), 16), Convert.ToInt32(cbuf.Substring(2, 2), 16), Convert.ToInt32(cbuf.Substring(4, 2), 16), Convert.ToInt32(cbuf.Substring(6, 2), 16));
-      if (strArray.Length == 3)
-        return Color.FromArgb(int.Parse(strArray[0].ToString().Trim()), int.Parse(strArray[1].ToString().Trim()), int.Parse(strArray[2].ToString().Trim()));
+      if (rgb.Length == 3)
+        return Color.FromArgb(int.Parse(rgb[0].ToString().Trim()), int.Parse(rgb[1].ToString().Trim()), int.Parse(rgb[2].ToString().Trim()));
       if (cbuf.Length == 3)
         return Color.FromArgb(int.Parse(cbuf[0].ToString().Trim().Trim('#')), int.Parse(cbuf[1].ToString().Trim().Trim('#')), int.Parse(cbuf[2].ToString().Trim().Trim('#')));
       return Color.Black;
@@ -622,13 +622,13 @@ namespace EasyGrid
       int span = this.ColumnsRightLength(CData, this._targPosX, this._targPosY);
       for (int index = this._targPosY + 1; index < CData.Count; ++index)
       {
-        string[] strArray = CData[index].Split(',');
+        string[] cells = CData[index].Split(',');
         if (span != this.ColumnsRightLength(CData, this._targPosX, index))
           break;
-        if (strArray[this._targPosX].IndexOf("*") != 0 && strArray[this._targPosX].IndexOf(":") != 0)
+        if (cells[this._targPosX].IndexOf("*") != 0 && cells[this._targPosX].IndexOf(":") != 0)
         {
-          strArray[this._targPosX] = "*" + strArray[this._targPosX];
-          CData[index] = this.ColumnsLineSplitBuilt(strArray);
+          cells[this._targPosX] = "*" + cells[this._targPosX];
+          CData[index] = this.ColumnsLineSplitBuilt(cells);
         }
       }
       string columnsString = this.ToColumnsString(CData);
@@ -660,13 +660,13 @@ namespace EasyGrid
         CData = this.ColumnsData;
       if (this._targPosY < 0)
         return;
-      string[] strArray = CData[this._targPosY].Split(',');
-      for (int index = this._targPosX + 1; index < strArray.Length; ++index)
+      string[] cells = CData[this._targPosY].Split(',');
+      for (int index = this._targPosX + 1; index < cells.Length; ++index)
       {
-        if (strArray[index].IndexOf(":") != 0)
+        if (cells[index].IndexOf(":") != 0)
         {
-          strArray[index] = ":" + strArray[index];
-          CData[this._targPosY] = this.ColumnsLineSplitBuilt(strArray);
+          cells[index] = ":" + cells[index];
+          CData[this._targPosY] = this.ColumnsLineSplitBuilt(cells);
           break;
         }
       }
@@ -756,9 +756,9 @@ namespace EasyGrid
         return;
       for (int index = 0; index < this.ColumnsData.Count; ++index)
       {
-        string[] strArray = this.ColumnsData[index].Split(',');
+        string[] cells = this.ColumnsData[index].Split(',');
         string line = "";
-        for (int slice = 0; slice < strArray.Length; ++slice)
+        for (int slice = 0; slice < cells.Length; ++slice)
         {
           if (Add)
           {
@@ -767,7 +767,7 @@ namespace EasyGrid
           }
           else if (slice == InsertColumnsNo)
             continue;
-          line = line + strArray[slice] + ",";
+          line = line + cells[slice] + ",";
         }
         this.ColumnsData[index] = line.Substring(0, line.Length - 1);
       }
@@ -927,15 +927,15 @@ namespace EasyGrid
     /// </summary>
     private void 左寄せToolStripMenuItem_Click(object sender, EventArgs e)
     {
-      string[] strArray = this.GetAlign().Split(',');
+      string[] codes = this.GetAlign().Split(',');
       if (sender.ToString() == "左寄せ")
-        strArray[this.easyGrid1.activeCell.X] = "L";
+        codes[this.easyGrid1.activeCell.X] = "L";
       if (sender.ToString() == "中央寄せ")
-        strArray[this.easyGrid1.activeCell.X] = "M";
+        codes[this.easyGrid1.activeCell.X] = "M";
       if (sender.ToString() == "右寄せ")
-        strArray[this.easyGrid1.activeCell.X] = "R";
+        codes[this.easyGrid1.activeCell.X] = "R";
       string aligns = "";
-      foreach (string s in strArray)
+      foreach (string s in codes)
         aligns = aligns + s + ",";
       this.easyGrid1.textAlignString = aligns.Substring(0, aligns.Length - 1);
       this.easyGrid1.redraw();
@@ -947,37 +947,37 @@ namespace EasyGrid
     /// </summary>
     private void ContextControlClick(object sender, EventArgs e)
     {
-      string[] strArray = this.GetControl().Split(',');
+      string[] codes = this.GetControl().Split(',');
       if (sender.ToString() == "TextBox")
-        strArray[this.easyGrid1.activeCell.X] = "E";
+        codes[this.easyGrid1.activeCell.X] = "E";
       if (sender.ToString() == "数値TextBox")
-        strArray[this.easyGrid1.activeCell.X] = "ED";
+        codes[this.easyGrid1.activeCell.X] = "ED";
       if (sender.ToString() == "数値カンマ付TextBox")
-        strArray[this.easyGrid1.activeCell.X] = "EDC";
+        codes[this.easyGrid1.activeCell.X] = "EDC";
       if (sender.ToString() == "CheckBox")
-        strArray[this.easyGrid1.activeCell.X] = "C";
+        codes[this.easyGrid1.activeCell.X] = "C";
       if (sender.ToString() == "ComboBox")
-        strArray[this.easyGrid1.activeCell.X] = "M";
+        codes[this.easyGrid1.activeCell.X] = "M";
       if (sender.ToString() == "ProgressBar")
-        strArray[this.easyGrid1.activeCell.X] = "P";
+        codes[this.easyGrid1.activeCell.X] = "P";
       if (sender.ToString() == "Button")
-        strArray[this.easyGrid1.activeCell.X] = "B";
+        codes[this.easyGrid1.activeCell.X] = "B";
       if (sender.ToString() == "yyyy/MM/dd")
-        strArray[this.easyGrid1.activeCell.X] = "D0";
+        codes[this.easyGrid1.activeCell.X] = "D0";
       if (sender.ToString() == "yyyy-MM-dd")
-        strArray[this.easyGrid1.activeCell.X] = "D1";
+        codes[this.easyGrid1.activeCell.X] = "D1";
       if (sender.ToString() == "yyyy年MM月dd日")
-        strArray[this.easyGrid1.activeCell.X] = "D2";
+        codes[this.easyGrid1.activeCell.X] = "D2";
       if (sender.ToString() == "yyyy/MM/dd HH:mm:ss")
-        strArray[this.easyGrid1.activeCell.X] = "D3";
+        codes[this.easyGrid1.activeCell.X] = "D3";
       if (sender.ToString() == "yyyy-MM-dd HH:mm:ss")
-        strArray[this.easyGrid1.activeCell.X] = "D4";
+        codes[this.easyGrid1.activeCell.X] = "D4";
       if (sender.ToString() == "yyyy年MM月dd日 HH時mm分ss秒")
-        strArray[this.easyGrid1.activeCell.X] = "D5";
+        codes[this.easyGrid1.activeCell.X] = "D5";
       if (sender.ToString() == "無し")
-        strArray[this.easyGrid1.activeCell.X] = "";
+        codes[this.easyGrid1.activeCell.X] = "";
       string controls = "";
-      foreach (string s in strArray)
+      foreach (string s in codes)
         controls = controls + s + ",";
       this.easyGrid1.controlString = controls.Substring(0, controls.Length - 1);
       this.MakeDataSet();
