@@ -8,7 +8,7 @@ namespace EasyGrid.Model
 {
     /// <summary>
     /// グリッドの状態（データ・レイアウト・表示設定）
-    /// 初期値は EasyGrid.5.cs の DefaultValue と easyColumnsSet の既定 AllString に合わせる
+    /// 初期値は EasyGrid.Properties.cs の DefaultValue と easyColumnsSet の既定 AllString に合わせる
     /// </summary>
     public class gridData
     {
