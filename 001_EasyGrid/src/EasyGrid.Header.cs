@@ -4,7 +4,7 @@ using System.Text;
 using System.Windows.Forms;
 
 using EasyGrid.Model;
-using WindowsAPI;
+using EasyGrid.WindowsAPI;
 
 namespace EasyGrid
 {

@@ -8,7 +8,7 @@ using System.ComponentModel.Design;
 using System.Threading;
 using System.Collections.Generic;
 using EasyGrid.Model;
-using WindowsAPI;
+using EasyGrid.WindowsAPI;
 using System.Drawing.Drawing2D;
 
 namespace EasyGrid

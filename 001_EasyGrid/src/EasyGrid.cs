@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Diagnostics;
-using WindowsAPI;
+using EasyGrid.WindowsAPI;
 using EasyGrid.Model;
 using System.Collections.Generic;
 using System.Data;

@@ -53,7 +53,7 @@ namespace EasyGrid.WindowsAPI
         [DllImport("gdiplus.dll")]
         private static extern int GdipDisposeImage(IntPtr image);
 
-        protected Win32API()
+        private Win32API()
         {
         }
 
@@ -521,19 +521,6 @@ namespace EasyGrid.WindowsAPI
                 g.DrawImage(bmp, x, y, cx == 0 ? bmp.Width : cx, cy == 0 ? bmp.Height : cy);
             }
             return true;
-        }
-    }
-}
-
-namespace WindowsAPI
-{
-    /// <summary>
-    /// using WindowsAPI; から使う名前(EasyGrid.WindowsAPI.Win32API と同じもの)
-    /// </summary>
-    public class Win32API : global::EasyGrid.WindowsAPI.Win32API
-    {
-        private Win32API()
-        {
         }
     }
 }
