@@ -712,12 +712,12 @@ namespace EasyGrid
             }
             if (MemorySafe == false)
             {
-                // 0x00CC0020 is SRCCOPY. Only the band of this row, lineHeight * columnsList.Count
-                // high, is copied from the bitmap to the screen.
+                // Only the band of this row, lineHeight * columnsList.Count high, is copied from
+                // the bitmap to the screen.
                 WindowsAPI.Win32API.BitBlt(hdc0, 0, (row - vscrBar.Value) * _gData.lineHeight * _gData.columnsList.Count,
                                            _gData.columnsAllWidth,
                                            _gData.lineHeight * _gData.columnsList.Count,
-                                           hdc, 0, (row - vscrBar.Value) * _gData.lineHeight * _gData.columnsList.Count, 0x00CC0020);
+                                           hdc, 0, (row - vscrBar.Value) * _gData.lineHeight * _gData.columnsList.Count, WindowsAPI.Win32API.SRCCOPY);
             }
             if (VirtualControl)
             {

@@ -419,7 +419,7 @@ namespace EasyGrid {
                         }
                         // GetHicon makes a new icon handle on every call, so it must be destroyed
                         // after each draw.
-                        Win32API.DrawIconEx(hdc, left, top, hIcon, 13, 13, 1, 0, 3);
+                        Win32API.DrawIconEx(hdc, left, top, hIcon, 13, 13, 1, 0, Win32API.DI_NORMAL);
                         Win32API.DestroyIcon(hIcon);
                         if ((value.ToUpper().IndexOf("DISABLE") >= 0) || (value.ToUpper().IndexOf("#READONLY") >= 0)) {
                             borderColor = Color.Gray;

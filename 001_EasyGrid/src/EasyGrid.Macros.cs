@@ -212,7 +212,7 @@ namespace EasyGrid
             }
             try
             {
-                pen1 = Win32API.CreatePen(0, 1, Win32API.ColorRef(SystemColors.InactiveCaption, 100));
+                pen1 = Win32API.CreatePen(PS_SOLID, 1, Win32API.ColorRef(SystemColors.InactiveCaption, 100));
                 FillGradation(hdc, csx, csy, cex, cey, Color.White, Color.DarkGray, BACK_GRADATION.gNormal);
 
                 //上
@@ -282,7 +282,7 @@ namespace EasyGrid
             }
             try
             {
-                pen1 = Win32API.CreatePen(0, 1, Win32API.ColorRef(SystemColors.InactiveCaption, 100));
+                pen1 = Win32API.CreatePen(PS_SOLID, 1, Win32API.ColorRef(SystemColors.InactiveCaption, 100));
                 FillGradation(hdc, csx, csy, cex, cey, color1, color2, BACK_GRADATION.gNormal);
 
                 //上
@@ -312,9 +312,9 @@ namespace EasyGrid
                 hBrush2 = Win32API.CreateSolidBrush(Win32API.ColorRef(Color.Silver));
                 hBrush3 = Win32API.CreateSolidBrush(Win32API.ColorRef(Color.GhostWhite));
 
-                pen1 = Win32API.CreatePen(0, 1, Win32API.ColorRef(SystemColors.InactiveCaption, 100));
-                pen2 = Win32API.CreatePen(0, 1, Win32API.ColorRef(Color.Black, 100));
-                pen3 = Win32API.CreatePen(0, 1, Win32API.ColorRef(Color.Gray, 100));
+                pen1 = Win32API.CreatePen(PS_SOLID, 1, Win32API.ColorRef(SystemColors.InactiveCaption, 100));
+                pen2 = Win32API.CreatePen(PS_SOLID, 1, Win32API.ColorRef(Color.Black, 100));
+                pen3 = Win32API.CreatePen(PS_SOLID, 1, Win32API.ColorRef(Color.Gray, 100));
                 if (controlEnabled)
                 {
                     FillGradation(hdc, csx, csy, cex, cey, Color.GhostWhite, Color.Silver, BACK_GRADATION.gNormal);

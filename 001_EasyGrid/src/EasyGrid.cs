@@ -1253,13 +1253,12 @@ namespace EasyGrid
         //workから実画面(W)へ転送
         if (MemorySafe == false)
         {
-          // Copies the work buffer to the screen; 0x00CC0020 is the plain source-copy raster
-          // operation.
+          // Copies the work buffer to the screen.
           Win32API.BitBlt(
             hdc, 0, 0,
                     this.Width - (HscrollBarVisible ? vscrBar.Width : 0), this.Height - (HscrollBarVisible ? hscrBar.Height : 0),
                     hdcW, 0, 0,
-                    0x00CC0020);
+                    Win32API.SRCCOPY);
         }
 
         if (_DebugMode)
