@@ -1139,7 +1139,7 @@ namespace EasyGrid
         }
         private ItemEventArgs ItemEventArgsMake(MouseButtons Button)
         {
-            ItemEventArgs e = new ItemEventArgs()
+            return new ItemEventArgs()
             {
                 row = activeCell.Y,
                 col = activeCell.X,
@@ -1147,11 +1147,10 @@ namespace EasyGrid
                 field = _gData.item.Tables[0].Columns[activeCell.X].ColumnName,
                 Button = Button,
             };
-            return e;
         }
         private ItemEventArgs ItemEventArgsMake(int row, int col, string field, MouseButtons Button)
         {
-            ItemEventArgs e = new ItemEventArgs()
+            return new ItemEventArgs()
             {
                 row = row,
                 col = col,
@@ -1159,7 +1158,6 @@ namespace EasyGrid
                 field = field,
                 Button = Button,
             };
-            return e;
         }
 
 

@@ -68,9 +68,8 @@ namespace EasyGrid
 					}
 					else
 					{
-						Color backColor = _gData.headBackColor;
 						WindowsAPI.Win32API.FillRect(hdc, 0, i * _gData.lineHeight, _gData.columnsAllWidth,
-							(1+i)* _gData.lineHeight, backColor, 100);
+							(1+i)* _gData.lineHeight, _gData.headBackColor, 100);
 					}
 				}
 				sb.Append("Point巡回\n");
@@ -81,8 +80,7 @@ namespace EasyGrid
 					// and border are drawn on top of the fill.
 					if (i == _gData.titleReverse)
 					{
-						Color backColor = _gData.headBackLightColor;
-						WindowsAPI.Win32API.FillRect(hdc, point[i].left, point[i].top, point[i].left + point[i].width - 1, point[i].top + point[i].height, backColor, 100);
+						WindowsAPI.Win32API.FillRect(hdc, point[i].left, point[i].top, point[i].left + point[i].width - 1, point[i].top + point[i].height, _gData.headBackLightColor, 100);
 					}
 				}
 				sb.Append("Header文字描画\n");

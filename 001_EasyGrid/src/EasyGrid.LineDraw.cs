@@ -1194,7 +1194,7 @@ namespace EasyGrid
                               // testft stays zero.
                               if (fontSetting.Length >= 3)
                               {
-                                FontStyle fs = (FontStyle)(fontSetting[1] == "Normal" ? FontStyle.Regular :
+                                FontStyle fs = (fontSetting[1] == "Normal" ? FontStyle.Regular :
                                   (fontSetting[1] == "Bold" ? FontStyle.Bold :
                                   (fontSetting[1] == "Italic" ? FontStyle.Italic :
                                   (fontSetting[1] == "Underline" ? FontStyle.Underline : FontStyle.Regular))));
@@ -1247,7 +1247,7 @@ namespace EasyGrid
                           // With four, the fourth is the ruby text; without an align it is "L".
                           if (fontSetting.Length >= 3)
                           {
-                            FontStyle fs = (FontStyle)(fontSetting[1] == "Normal" ? FontStyle.Regular :
+                            FontStyle fs = (fontSetting[1] == "Normal" ? FontStyle.Regular :
                               (fontSetting[1] == "Bold" ? FontStyle.Bold :
                               (fontSetting[1] == "Italic" ? FontStyle.Italic :
                               (fontSetting[1] == "Underline" ? FontStyle.Underline : FontStyle.Regular))));
@@ -1308,7 +1308,7 @@ namespace EasyGrid
                               IntPtr testft = IntPtr.Zero;
                               if (fontSetting.Length >= 3)
                               {
-                                FontStyle fs = (FontStyle)(fontSetting[1] == "Normal" ? FontStyle.Regular :
+                                FontStyle fs = (fontSetting[1] == "Normal" ? FontStyle.Regular :
                                   (fontSetting[1] == "Bold" ? FontStyle.Bold :
                                   (fontSetting[1] == "Italic" ? FontStyle.Italic :
                                   (fontSetting[1] == "Underline" ? FontStyle.Underline : FontStyle.Regular))));
@@ -1353,7 +1353,7 @@ namespace EasyGrid
                             IntPtr testft = IntPtr.Zero;
                             if (fontSetting.Length >= 3)
                             {
-                              FontStyle fs = (FontStyle)(fontSetting[1] == "Normal" ? FontStyle.Regular :
+                              FontStyle fs = (fontSetting[1] == "Normal" ? FontStyle.Regular :
                                 (fontSetting[1] == "Bold" ? FontStyle.Bold :
                                 (fontSetting[1] == "Italic" ? FontStyle.Italic :
                                 (fontSetting[1] == "Underline" ? FontStyle.Underline : FontStyle.Regular))));

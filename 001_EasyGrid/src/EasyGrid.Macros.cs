@@ -387,7 +387,7 @@ namespace EasyGrid
                     for (int i = sSposition; i < sSposition + sMaxHeight; i++)
                     {
                         string path = _gData.item.Tables[0].Rows[i]["FULLPATH"].ToString();
-                        string exe = Path.GetExtension(path.ToString()).ToUpper();
+                        string exe = Path.GetExtension(path).ToUpper();
                         if (exe == ".JPG" || exe == ".JPEG" || exe == ".JPE" || exe == ".GIF" || exe == ".BMP" || exe == ".TIF" || exe == ".PNG")
                         {
                             if (!FileGraph.ContainsKey(path))

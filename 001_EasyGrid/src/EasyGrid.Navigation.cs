@@ -1185,7 +1185,7 @@ namespace EasyGrid
             // 400 gives 412 / 400 = 1.03.
             int maxValue = _gData.itemPoint[lstMaxRightB[0]].O_left + _gData.itemPoint[lstMaxRightB[0]].O_width;
             double scrollVisible = scrollBarVisible ? vscrBar.Width : 0;
-            double ZoomMul = ((double)(Width - scrollVisible) / maxValue);
+            double ZoomMul = ((Width - scrollVisible) / maxValue);
             if (Width - (int)scrollVisible <= 0)
             {
                 return;

@@ -159,9 +159,9 @@ namespace EasyGrid
             //176,196,222
             else if (cArray.Length == 3)
                 return Color.FromArgb(
-                    int.Parse(cArray[0].ToString().Trim()),
-                    int.Parse(cArray[1].ToString().Trim()),
-                    int.Parse(cArray[2].ToString().Trim()));
+                    int.Parse(cArray[0].Trim()),
+                    int.Parse(cArray[1].Trim()),
+                    int.Parse(cArray[2].Trim()));
             else if (cbuf.Length == 3)
                 return Color.FromArgb(int.Parse(cbuf[0].ToString().Trim().Trim('#')),
                                             int.Parse(cbuf[1].ToString().Trim().Trim('#')),
@@ -1177,7 +1177,7 @@ namespace EasyGrid
             {
                 if (BaseDS == null || BaseDS.Tables.Count == 0 || BaseDS.Tables[0].Rows.Count == 0)
                     return 0;
-                int icount = System.Convert.ToInt32(BaseDS.Tables[0].Rows.Count);
+                int icount = BaseDS.Tables[0].Rows.Count;
                 // Ceiling division: 101 rows at 25 per page gives (101+24)/25 = 5 pages.
                 // PageMaxLine must be non-zero or this divides by zero.
                 return (icount + PageMaxLine - 1) / PageMaxLine;
