@@ -209,12 +209,12 @@ namespace EasyGrid
             this.Cursor = getHeaderBorderPos(e.X, e.Y) >= 0 ? Cursors.VSplit : Cursors.Default;
 
             Point pt = getMouseXYtoDataSetPos(e.X, e.Y, true);
-            if (pt.X < 0 || pt.Y < (headerDisplay ? 1 : 0) || pt.Y >= Count + (headerDisplay ? 1 : 0) || (pt.X == fx && pt.Y == fy))
+            if (pt.X < 0 || pt.Y < (headerDisplay ? 1 : 0) || pt.Y >= Count + (headerDisplay ? 1 : 0) || (pt.X == mouseOverX && pt.Y == mouseOverY))
             {
                 return;
             }
-            fx = pt.X;
-            fy = pt.Y;
+            mouseOverX = pt.X;
+            mouseOverY = pt.Y;
             if (MouseOverCellPosition != null && pt.X < _gData.item.Tables[0].Columns.Count)
             {
                 MouseOverCellPosition(this, ItemEventArgsMake(pt.Y - (headerDisplay ? 1 : 0), pt.X, _gData.item.Tables[0].Columns[pt.X].ColumnName, e.Button));
@@ -239,8 +239,8 @@ namespace EasyGrid
         /// </summary>
         private void EasyGrid_MouseLeave(object sender, EventArgs e)
         {
-            fx = -1;
-            fy = -1;
+            mouseOverX = -1;
+            mouseOverY = -1;
         }
 
         /// <summary>

@@ -21,8 +21,8 @@ namespace EasyGrid
 
     gridData _gData = new gridData();
 
-		int fx = -1;
-		int fy = -1;
+		int mouseOverX = -1;
+		int mouseOverY = -1;
 		bool fc = true;				// フォーカス移動可能
 		IntPtr hBrushV = IntPtr.Zero;	// ブラシ
 		IntPtr hBrushH = IntPtr.Zero;	// ブラシ
@@ -577,24 +577,24 @@ namespace EasyGrid
     /// <param name="clm"></param>
     public void ColumnsShow(int clm)
     {
-      int find;
+      int width;
 
-      find = GetColumnsWidth(clm);
+      width = GetColumnsWidth(clm);
 
       if (_gData.headerPoint != null)
       {
-        ColumnsShowSub(find, clm, ref _gData.headerPoint);
+        ColumnsShowSub(width, clm, ref _gData.headerPoint);
       }
-      ColumnsShowSub(find, clm, ref _gData.itemPoint);
+      ColumnsShowSub(width, clm, ref _gData.itemPoint);
     }
 
     /// <summary>
     /// 指定列の表示サブ
     /// </summary>
-    /// <param name="find"></param>
+    /// <param name="width"></param>
     /// <param name="clm"></param>
     /// <param name="ip"></param>
-    void ColumnsShowSub(int find, int clm, ref ITEM_POINT[] ip)
+    void ColumnsShowSub(int width, int clm, ref ITEM_POINT[] ip)
 		{
 			for (int i = 0; i < ip.Length; i++)
 			{
@@ -613,7 +613,7 @@ namespace EasyGrid
 
 				if (ip[i].ColumnNo > clm)
 				{
-					ip[i].left += find;
+					ip[i].left += width;
 				}
 			}
 		}
@@ -625,7 +625,7 @@ namespace EasyGrid
     /// <returns></returns>
     int GetColumnsWidth(int clm)
     {
-      int find = 0;
+      int width = 0;
       int PervNo = -1;
 
       for (int i = 0; i < _gData.itemPoint.Length; i++)
@@ -639,11 +639,11 @@ namespace EasyGrid
           {
             break;
           }
-          find += _gData.itemPoint[i].O_width;
+          width += _gData.itemPoint[i].O_width;
           PervNo = i;
         }
       }
-      return find;
+      return width;
     }
 
     /// <summary>
@@ -652,24 +652,24 @@ namespace EasyGrid
     /// <param name="clm"></param>
     public void ColumnsHide(int clm)
     {
-      int find;
+      int width;
 
-      find = GetColumnsWidth(clm);
+      width = GetColumnsWidth(clm);
 
       if (_gData.headerPoint != null)
       {
-        ColumnsHideSub(find, clm, ref _gData.headerPoint);
+        ColumnsHideSub(width, clm, ref _gData.headerPoint);
       }
-      ColumnsHideSub(find, clm, ref _gData.itemPoint);
+      ColumnsHideSub(width, clm, ref _gData.itemPoint);
     }
 
     /// <summary>
     /// 指定列を非表示にする下請け
     /// </summary>
-    /// <param name="find"></param>
+    /// <param name="width"></param>
     /// <param name="clm"></param>
     /// <param name="ip"></param>
-    void ColumnsHideSub(int find, int clm, ref ITEM_POINT[] ip)
+    void ColumnsHideSub(int width, int clm, ref ITEM_POINT[] ip)
 		{
 			for (int i = 0; i < ip.Length; i++)
 			{
@@ -688,7 +688,7 @@ namespace EasyGrid
 				// ColumnsShowSub adds back.
 				if (ip[i].ColumnNo > clm)
 				{
-					ip[i].left -= find;
+					ip[i].left -= width;
 				}
 			}
 		}
@@ -706,7 +706,7 @@ namespace EasyGrid
 
 
       // 確認用
-      bool zokin = true;
+      bool canResize = true;
 
       // 縮小の幅
       int oldWidth = ip[clm].width;
@@ -745,7 +745,7 @@ namespace EasyGrid
               // サイズ変更後の幅限界の時
               if (ip[i].width + widthSub < 3)
               {
-                zokin = false;
+                canResize = false;
                 break;
               }
 
@@ -762,7 +762,7 @@ namespace EasyGrid
         }
 
         // 悪影響があった時は元に戻す
-        if (!zokin)
+        if (!canResize)
         {
           foreach (int j in toMemoryChangeFind)
           {
@@ -847,12 +847,12 @@ namespace EasyGrid
 						// widths. A leading '*' marks a cell that continues the cell above, so no
 						// new item is made for it and only its width is added to the running left
 						// position.
-						string[] str = arList[i].ToString().Split(',');
+						string[] widths = arList[i].ToString().Split(',');
 
             // columnsAllWidth is reset on each line and used as the running left position, so
             // after the loop it holds the width of the last line only.
             _gData.columnsAllWidth = 0;
-						foreach (string v in str)
+						foreach (string v in widths)
 						{
 							// 固定幅以外(今は無し) 
 							if (v[0] != '*')
@@ -861,9 +861,9 @@ namespace EasyGrid
 								int cnt = 0;
                 // Counts how many following lines have '*' at this same left position; that count
                 // sets how many lines tall the cell is.
-                for (int ass = i + 1; ass < arList.Count; ass++)
+                for (int nextLine = i + 1; nextLine < arList.Count; nextLine++)
 								{
-                  if (getColumnAster(ass, _gData.columnsAllWidth, arList) == false)
+                  if (getColumnAster(nextLine, _gData.columnsAllWidth, arList) == false)
 									{
 										break;
 									}
