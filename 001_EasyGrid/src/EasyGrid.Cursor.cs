@@ -167,10 +167,10 @@ namespace EasyGrid
                 // px, so my = 95 maps to screen row 2.
                 int row = my / (_gData.lineHeight * _gData.columnsList.Count);
 
-                int FixedRow = (row + this.vscrBar.Value);
+                int testRow = (row + this.vscrBar.Value);
                 // With Direct the raw screen row is used when testing against the fixed rows,
                 // ignoring the scroll bar position.
-                FixedRow = Direct ? row : FixedRow;
+                testRow = Direct ? row : testRow;
 
                 // A click on the header line (screen row 0 at scroll 0 while the header is shown)
                 // yields (-1, -1).
@@ -197,7 +197,7 @@ namespace EasyGrid
 
                             // Rows inside the fixed area do not scroll, so their index is the
                             // screen row. All other rows add the scroll bar value.
-                            if (FixedRow <= (this.FixedRow - (headerDisplay ? 0 : 1)))
+                            if (testRow <= (this.FixedRow - (headerDisplay ? 0 : 1)))
                             {
                                 y = row - (ToBack ? 1 : 0);
                                 break;
@@ -560,13 +560,13 @@ namespace EasyGrid
                         // NormalControl editors are keyed by column index and screen row, joined by
                         // a comma. For example, column 1, row 23 gives "1,23" and column 12, row 3
                         // gives "12,3".
-                        string Keys = _gData.activeCell.X.ToString() + "," + (_gData.activeCell.Y - vscrBar.Value).ToString();
-                        if (_gData.ctrlObj.ContainsKey(Keys))
+                        string key = _gData.activeCell.X.ToString() + "," + (_gData.activeCell.Y - vscrBar.Value).ToString();
+                        if (_gData.ctrlObj.ContainsKey(key))
                         {
-                            (_gData.ctrlObj[Keys] as System.Windows.Forms.Control).Focus();
-                            if (_gData.ctrlObj[Keys] is TextBox)
+                            (_gData.ctrlObj[key] as System.Windows.Forms.Control).Focus();
+                            if (_gData.ctrlObj[key] is TextBox)
                             {
-                                (_gData.ctrlObj[Keys] as TextBox).SelectAll();
+                                (_gData.ctrlObj[key] as TextBox).SelectAll();
                             }
                         }
                     }
@@ -1043,7 +1043,7 @@ namespace EasyGrid
                     }
                     g0.ReleaseHdc(); g0.Dispose(); markSet(_gData.activeCell.Y);
 
-                    bool flg = false;
+                    bool columnsChanged = false;
                     if (_gData.itemPoint[activeCell.X].left > 0)
                     {
                         if (_gData.itemPoint[activeCell.X].width == 0)
@@ -1056,7 +1056,7 @@ namespace EasyGrid
                                     {
                                         if (_gData.itemPoint[j].width == 0)
                                         {
-                                            ColumnsShow(i); flg = true;
+                                            ColumnsShow(i); columnsChanged = true;
                                             break;
                                         }
                                     }
@@ -1069,7 +1069,7 @@ namespace EasyGrid
                         {
                             if (this.Width < (_gData.itemPoint[activeCell.X].left + _gData.itemPoint[activeCell.X].width))
                             {
-                                ColumnsHide(i); flg = true;
+                                ColumnsHide(i); columnsChanged = true;
                             }
                             else
                             {
@@ -1084,7 +1084,7 @@ namespace EasyGrid
                             if (_gData.itemPoint[i].width == 0)
                             {
                                 ColumnsShow(_gData.itemPoint[i].ColumnNo);
-                                flg = true;
+                                columnsChanged = true;
                             }
                         }
                     }
@@ -1101,7 +1101,7 @@ namespace EasyGrid
                     {
                         cancelEvent = false;
                     }
-                    if (flg)
+                    if (columnsChanged)
                     {
                         redraw();
                     }
@@ -1175,18 +1175,18 @@ namespace EasyGrid
             {
                 // Same column-plus-row string key as in markSet, but using the data row without
                 // subtracting the scroll position.
-                string Keys = activeCell.X.ToString() + "," + _gData.activeCell.Y.ToString();
-                if (_gData.ctrlObj.Contains(Keys))
+                string key = activeCell.X.ToString() + "," + _gData.activeCell.Y.ToString();
+                if (_gData.ctrlObj.Contains(key))
                 {
-                    if (_gData.ctrlObj[Keys] is TextBox)
+                    if (_gData.ctrlObj[key] is TextBox)
                     {
-                        if ((_gData.ctrlObj[Keys] as TextBox).Visible && (_gData.ctrlObj[Keys] as TextBox).Enabled)
+                        if ((_gData.ctrlObj[key] as TextBox).Visible && (_gData.ctrlObj[key] as TextBox).Enabled)
                         {
-                            if ((_gData.ctrlObj[Keys] as TextBox).SelectionLength == 0)
+                            if ((_gData.ctrlObj[key] as TextBox).SelectionLength == 0)
                             {
                                 if (Right == false)
                                 {
-                                    if ((_gData.ctrlObj[Keys] as TextBox).SelectionStart == 0)
+                                    if ((_gData.ctrlObj[key] as TextBox).SelectionStart == 0)
                                     {
                                         this.tx.Focus();
                                     }
@@ -1197,7 +1197,7 @@ namespace EasyGrid
                                 }
                                 else
                                 {
-                                    if ((_gData.ctrlObj[Keys] as TextBox).SelectionStart == (_gData.ctrlObj[Keys] as TextBox).Text.Length)
+                                    if ((_gData.ctrlObj[key] as TextBox).SelectionStart == (_gData.ctrlObj[key] as TextBox).Text.Length)
                                     {
                                         this.tx.Focus();
                                     }
@@ -1217,18 +1217,18 @@ namespace EasyGrid
             }
             else
             {
-                string Keys = "vir";
-                if (_gData.ctrlObj.Contains(Keys))
+                string key = "vir";
+                if (_gData.ctrlObj.Contains(key))
                 {
-                    if (_gData.ctrlObj[Keys] is TextBox)
+                    if (_gData.ctrlObj[key] is TextBox)
                     {
-                        if ((_gData.ctrlObj[Keys] as TextBox).Visible && (_gData.ctrlObj[Keys] as TextBox).Enabled)
+                        if ((_gData.ctrlObj[key] as TextBox).Visible && (_gData.ctrlObj[key] as TextBox).Enabled)
                         {
-                            if ((_gData.ctrlObj[Keys] as TextBox).SelectionLength == 0)
+                            if ((_gData.ctrlObj[key] as TextBox).SelectionLength == 0)
                             {
                                 if (Right == false)
                                 {
-                                    if ((_gData.ctrlObj[Keys] as TextBox).SelectionStart == 0)
+                                    if ((_gData.ctrlObj[key] as TextBox).SelectionStart == 0)
                                     {
                                         this.tx.Focus();
                                     }
@@ -1239,7 +1239,7 @@ namespace EasyGrid
                                 }
                                 else
                                 {
-                                    if ((_gData.ctrlObj[Keys] as TextBox).SelectionStart == (_gData.ctrlObj[Keys] as TextBox).Text.Length)
+                                    if ((_gData.ctrlObj[key] as TextBox).SelectionStart == (_gData.ctrlObj[key] as TextBox).Text.Length)
                                     {
                                         this.tx.Focus();
                                     }
