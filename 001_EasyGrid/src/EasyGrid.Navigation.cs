@@ -217,17 +217,17 @@ namespace EasyGrid
         /// </summary>
         public void cursorShiftEnter()
         {
-            bool buf = _gData.KeyShift;
+            bool keepShift = _gData.KeyShift;
             _gData.KeyShift = true;
             cursorEnter();
-            _gData.KeyShift = buf;
+            _gData.KeyShift = keepShift;
         }
         /// <summary>
         /// セルを下へ移動
         /// </summary>
         public void cursorEnter()
         {
-            bool flagColumnChange = false;
+            bool lastCellReached = false;
             // bufPoint holds the cell from before tx.Focus and EditDispose run. The Enter move
             // below runs only if the active cell is still the same after them.
             Point bufPoint = activeCell;
@@ -262,8 +262,8 @@ namespace EasyGrid
                     // moving. Values containing #0, #2, #NOVISIBLE: or #READONLY: block the click.
                     if (_gData.itemPoint[activeCell.X].editMark == "B")
                     {
-                        string ss = getValue(activeCell.Y, activeCell.X);
-                        if (ss.IndexOf("#0") >= 0 || ss.IndexOf("#2") >= 0 || ss.IndexOf("#NOVISIBLE:") >= 0 || ss.IndexOf("#READONLY:") >= 0)
+                        string value = getValue(activeCell.Y, activeCell.X);
+                        if (value.IndexOf("#0") >= 0 || value.IndexOf("#2") >= 0 || value.IndexOf("#NOVISIBLE:") >= 0 || value.IndexOf("#READONLY:") >= 0)
                         {
                             //読込みONLY
                             //不可視
@@ -272,7 +272,7 @@ namespace EasyGrid
                         if (itemControlClick != null)
                         {
                             // The "#1" marker is removed so the button shows only its caption.
-                            btnVirtual.Text = ss.Replace("#1", "");
+                            btnVirtual.Text = value.Replace("#1", "");
                             itemControlClick(btnVirtual, ItemEventArgsMake());
                         }
 
@@ -299,7 +299,7 @@ namespace EasyGrid
                         // index. The DataTable sort is used for this. Example: items at (left,
                         // top) 0:(100,0), 1:(0,0), 2:(0,20) give the order 1, 0, 2.
                         List<int> lst = new List<int>();
-                        int o = 0;
+                        int activePos = 0;
                         DataSet ds = new DataSet();
                         ds.Tables.Add();
                         ds.Tables[0].Columns.Add("LEFT", Type.GetType("System.Int32"));
@@ -320,21 +320,21 @@ namespace EasyGrid
                             lst.Add((int)row["NO"]);
                         }
 
-                        // o is the position of the active item in that order. It stays 0 if the
+                        // activePos is the position of the active item in that order. It stays 0 if the
                         // active item is not found.
                         for (int i = 0; i < lst.Count; i++)
                         {
                             if (_gData.activeCell.X == lst[i])
                             {
-                                o = i;
+                                activePos = i;
                                 break;
                             }
                         }
                         //編集モードで入っていれば
-                        int p = -1;
-                        // p is the first editable item in reading order that is not in
+                        int firstEditable = -1;
+                        // firstEditable is the first editable item in reading order that is not in
                         // _dicEnterSkipColumns. A wrap to the next row lands here. Button items
-                        // never count for p. The ED and EDC checks are already covered by the E
+                        // never count for firstEditable. The ED and EDC checks are already covered by the E
                         // prefix test.
                         for (int i = 0; i < lst.Count; i++)
                         {
@@ -347,16 +347,16 @@ namespace EasyGrid
                             {
                                 if (!_dicEnterSkipColumns.ContainsKey(lst[i]))
                                 {
-                                    p = lst[i];
+                                    firstEditable = lst[i];
                                     break;
                                 }
                             }
                         }
-                        int q = -1;
-                        int s = 0;
-                        // q is the last editable item, and s is its position in the order. Buttons
+                        int lastEditable = -1;
+                        int lastEditablePos = 0;
+                        // lastEditable is the last editable item, and lastEditablePos is its position in the order. Buttons
                         // count here unless _EnterButtonSkip is set. Shift+Enter from the start of
-                        // a row lands on q.
+                        // a row lands on lastEditable.
                         for (int i = lst.Count - 1; i >= 0; i--)
                         {
                             if (_gData.itemPoint[lst[i]].editMark.IndexOf("C") == 0 ||
@@ -370,14 +370,14 @@ namespace EasyGrid
                             {
                                 if (!_dicEnterSkipColumns.ContainsKey(lst[i]))
                                 {
-                                    q = lst[i];
-                                    s = i;
+                                    lastEditable = lst[i];
+                                    lastEditablePos = i;
                                     break;
                                 }
                             }
                         }
                         // No column can take the cursor, so the cell stays where it is.
-                        if (p == q && p == -1)
+                        if (firstEditable == lastEditable && firstEditable == -1)
                         {
                             //対象がいない場合はなし
                             return;
@@ -393,25 +393,25 @@ namespace EasyGrid
                                 if (!checkNumDimentionInNum(getNumDimention(EnterMoveDownTargetColumns), activeCell.X))
                                 {
                                     //エンター縦送り試験
-                                    if (o == lst.Count - 1)
+                                    if (activePos == lst.Count - 1)
                                     {
                                         // The last item of the last row: the cursor stays.
-                                        // flagColumnChange also stops the read-only skip at the
+                                        // lastCellReached also stops the read-only skip at the
                                         // end of this method.
                                         if (activeCell.Y + 1 == Count)
                                         {
                                             //移動している列で最後＆移動している行で最後の場合はEvent終了
 
-                                            flagColumnChange = true;
+                                            lastCellReached = true;
                                             goto SKIP_MOVE;
                                         }
                                     }
                                     // A later editable item exists in this row. Cells whose value
                                     // marks them #READONLY or #NOVISIBLE are passed over.
-                                    if (o < s)
+                                    if (activePos < lastEditablePos)
                                     {
-                                        bool f = false;
-                                        for (int n = o + 1; n < lst.Count; n++)
+                                        bool found = false;
+                                        for (int n = activePos + 1; n < lst.Count; n++)
                                         {
                                             //エンター次項目スキップがONであれば次へ
                                             if (_gData.itemPoint[lst[n]].editMark.IndexOf("C") == 0 ||
@@ -433,23 +433,23 @@ namespace EasyGrid
                                                 }
                                                 if (!_dicEnterSkipColumns.ContainsKey(lst[n]))
                                                 {
-                                                    f = true;
+                                                    found = true;
                                                     _gData.activeCell.X = lst[n];
                                                     break;
                                                 }
                                             }
                                         }
-                                        if (!f && activeCell.Y + 1 == Count)
+                                        if (!found && activeCell.Y + 1 == Count)
                                         {
                                             goto SKIP_MOVE;
                                         }
-                                        // Nothing is left in this row, so the cursor wraps to p on
+                                        // Nothing is left in this row, so the cursor wraps to firstEditable on
                                         // the next row. If that row is below the visible area, the
                                         // increment is undone, because moveDown increments and
                                         // scrolls by itself.
-                                        if (!f)
+                                        if (!found)
                                         {
-                                            _gData.activeCell.X = p;
+                                            _gData.activeCell.X = firstEditable;
                                             //縦の最後
                                             _gData.activeCell.Y++;
                                             if (BottomLineNum + vscrBar.Value < _gData.activeCell.Y)
@@ -465,7 +465,7 @@ namespace EasyGrid
                                         {
                                             goto SKIP_MOVE;
                                         }
-                                        _gData.activeCell.X = p;
+                                        _gData.activeCell.X = firstEditable;
                                         //縦の最後
                                         _gData.activeCell.Y++;
                                         if (BottomLineNum + vscrBar.Value < _gData.activeCell.Y)
@@ -500,15 +500,15 @@ namespace EasyGrid
                         }
                         else
                         {
-                            // Shift+Enter moves back to the previous editable item, or to q on the
+                            // Shift+Enter moves back to the previous editable item, or to lastEditable on the
                             // row above. Unlike the forward search, this search never counts
                             // buttons.
-                            if (o != p || activeCell.Y != 0)
+                            if (activePos != firstEditable || activeCell.Y != 0)
                             {
-                                if (lst[o] > p)
+                                if (lst[activePos] > firstEditable)
                                 {
-                                    bool f = false;
-                                    for (int n = o - 1; n >= 0; n--)
+                                    bool found = false;
+                                    for (int n = activePos - 1; n >= 0; n--)
                                     {
                                         //エンター次項目スキップがONであれば次へ
                                         if (_gData.itemPoint[lst[n]].editMark.IndexOf("C") == 0 ||
@@ -528,18 +528,18 @@ namespace EasyGrid
                                             }
                                             if (!_dicEnterSkipColumns.ContainsKey(lst[n]))
                                             {
-                                                f = true;
+                                                found = true;
                                                 _gData.activeCell.X = lst[n];
                                                 break;
                                             }
                                         }
                                     }
-                                    if (!f)
+                                    if (!found)
                                     {
                                         //以下行がない場合は何もしない
                                         if (activeCell.Y > 0)
                                         {
-                                            _gData.activeCell.X = q;
+                                            _gData.activeCell.X = lastEditable;
                                             _gData.activeCell.Y--;
                                             // moveUp does its own decrement and scrolls when the
                                             // row reaches the top, so the decrement here is undone
@@ -554,7 +554,7 @@ namespace EasyGrid
                                 }
                                 else if (activeCell.Y > 0)
                                 {
-                                    _gData.activeCell.X = q;
+                                    _gData.activeCell.X = lastEditable;
                                     _gData.activeCell.Y--;
                                     if (vscrBar.Value <= _gData.activeCell.Y)
                                     {
@@ -629,7 +629,7 @@ namespace EasyGrid
                             }
                         }
 
-                        bool flagErrow = false;
+                        bool columnsChanged = false;
 
                         // Horizontal fix-up after the move. An item right of column 0 first gets
                         // all hidden columns shown. Then columns from FixedColumns onward are
@@ -648,7 +648,7 @@ namespace EasyGrid
                                             if (_gData.itemPoint[n].width == 0)
                                             {
                                                 ColumnsShow(cha);
-                                                flagErrow = true;
+                                                columnsChanged = true;
                                                 break;
                                             }
                                         }
@@ -664,7 +664,7 @@ namespace EasyGrid
                                     break;
                                 }
                                 ColumnsHide(cc);
-                                flagErrow = true;
+                                columnsChanged = true;
                             }
                         }
                         else
@@ -675,7 +675,7 @@ namespace EasyGrid
                                 if (_gData.itemPoint[c].width == 0)
                                 {
                                     ColumnsShow(_gData.itemPoint[c].ColumnNo);
-                                    flagErrow = true;
+                                    columnsChanged = true;
                                 }
                             }
                         }
@@ -694,7 +694,7 @@ namespace EasyGrid
                         {
                             cancelEvent = false;
                         }
-                        if (flagErrow)
+                        if (columnsChanged)
                         {
                             redraw();
                         }
@@ -724,14 +724,14 @@ namespace EasyGrid
                 }
                 // A cell whose value holds #READONLY or #NOVISIBLE cannot be edited. If Enter
                 // landed on such a cell in a new row, cursorEnter runs again to step past it.
-                // flagColumnChange marks the end of the grid and stops that recursion. The
+                // lastCellReached marks the end of the grid and stops that recursion. The
                 // recursion can go as deep as the number of such rows in a row.
                 if (getValue(activeCell.Y, activeCell.X).IndexOf("#READONLY") >= 0 || getValue(activeCell.Y, activeCell.X).IndexOf("#NOVISIBLE") >= 0)
                 {
                     if (activeCellY != _gData.activeCell.Y)
                     {
                         //編集行となっている場合は飛ばされるようにする
-                        if (VirtualModeNoEditView && !flagColumnChange)
+                        if (VirtualModeNoEditView && !lastCellReached)
                         {
                             cursorEnter();
                         }
@@ -758,17 +758,17 @@ namespace EasyGrid
                 {
                     if (_gData.itemPoint[activeCell.X].editMark == "C")
                     {
-                        string buf = getValue(activeCell.Y, activeCell.X);
+                        string value = getValue(activeCell.Y, activeCell.X);
                         // DISABLE, #2, #READONLY and #NOVISIBLE values leave the box unchanged.
-                        if (buf.IndexOf("DISABLE") >= 0 || buf.IndexOf("#2") >= 0 || buf.IndexOf("#READONLY") >= 0 || buf.IndexOf("#NOVISIBLE") >= 0)
+                        if (value.IndexOf("DISABLE") >= 0 || value.IndexOf("#2") >= 0 || value.IndexOf("#READONLY") >= 0 || value.IndexOf("#NOVISIBLE") >= 0)
                         {
                             return;
                         }
-                        string key1 = _gData.activeCell.X.ToString() + "," + (_gData.activeCell.Y - vscrBar.Value).ToString();
+                        string key = _gData.activeCell.X.ToString() + "," + (_gData.activeCell.Y - vscrBar.Value).ToString();
 
-                        if (_gData.ctrlObj.ContainsKey(key1) && _gData.ctrlObj[key1] is CheckBox)
+                        if (_gData.ctrlObj.ContainsKey(key) && _gData.ctrlObj[key] is CheckBox)
                         {
-                            (_gData.ctrlObj[key1] as CheckBox).Checked = (_gData.ctrlObj[key1] as CheckBox).Checked ? false : true;
+                            (_gData.ctrlObj[key] as CheckBox).Checked = (_gData.ctrlObj[key] as CheckBox).Checked ? false : true;
                         }
                     }
                 }
@@ -776,8 +776,8 @@ namespace EasyGrid
                 {
                     if (_gData.itemPoint[activeCell.X].editMark == "C")
                     {
-                        string buf = getValue(activeCell.Y, activeCell.X);
-                        if (buf.IndexOf("DISABLE") >= 0 || buf.IndexOf("#2") >= 0 || buf.IndexOf("#READONLY") >= 0 || buf.IndexOf("#NOVISIBLE") >= 0)
+                        string value = getValue(activeCell.Y, activeCell.X);
+                        if (value.IndexOf("DISABLE") >= 0 || value.IndexOf("#2") >= 0 || value.IndexOf("#READONLY") >= 0 || value.IndexOf("#NOVISIBLE") >= 0)
                         {
                             return;
                         }
@@ -860,10 +860,10 @@ namespace EasyGrid
             if (VisibleToolTip)
             {
                 Graphics graphics = this.CreateGraphics();
-                SizeF stringF = graphics.MeasureString(getValueExt(activeCell.Y, activeCell.X), this.Font);
+                SizeF textSize = graphics.MeasureString(getValueExt(activeCell.Y, activeCell.X), this.Font);
                 // The tooltip shows only when the measured text is wider than its column. It also
                 // appears only on non-editable cells that are not icons.
-                if (stringF.Width > _gData.itemPoint[activeCell.X].width)
+                if (textSize.Width > _gData.itemPoint[activeCell.X].width)
                 {
                     if (_gData.itemPoint[activeCell.X].editMark == "")
                     {
@@ -950,26 +950,26 @@ namespace EasyGrid
         {
             // Tab order is walked from the topmost parent. It goes forward, through tab stops
             // only, into nested controls, and wraps around.
-            Control Sp = this;
-            while (Sp.Parent != null)
+            Control topParent = this;
+            while (topParent.Parent != null)
             {
-                Sp = Sp.Parent;
+                topParent = topParent.Parent;
             }
-            Sp.SelectNextControl(this, true, true, true, true);
+            topParent.SelectNextControl(this, true, true, true, true);
 
             Cursor.Position = new Point(Cursor.Position.X, Cursor.Position.Y);
         }
 
         private void PrevControl()
         {
-            Control Sp = this;
-            while (Sp.Parent != null)
+            Control topParent = this;
+            while (topParent.Parent != null)
             {
-                Sp = Sp.Parent;
+                topParent = topParent.Parent;
             }
             // The topmost parent must be a Form. Otherwise the cast gives null and reading
             // ActiveControl throws.
-            Sp.SelectNextControl((Sp as Form).ActiveControl, false, true, true, true);
+            topParent.SelectNextControl((topParent as Form).ActiveControl, false, true, true, true);
 
             Cursor.Position = new Point(Cursor.Position.X, Cursor.Position.Y);
         }
@@ -1051,7 +1051,7 @@ namespace EasyGrid
 
         private void ColumnsSizeReset()
         {
-            ITEM_POINT[] bip = _gData.itemPoint;
+            ITEM_POINT[] keepItemPoint = _gData.itemPoint;
 
             // PointMakeStoped stays set while both width strings are written back. It is cleared
             // just before the redraw.
@@ -1063,7 +1063,7 @@ namespace EasyGrid
 
             // itemPoint is put back after the header string is assigned. The item string is then
             // built from the same array as before.
-            _gData.itemPoint = bip;
+            _gData.itemPoint = keepItemPoint;
             columnsString = ColumnsSizeResetStringMake(_gData.columnsWidthString, _gData.itemPoint);
 
             if (HeaderColumnsWidthChange != null)
