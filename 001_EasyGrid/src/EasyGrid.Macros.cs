@@ -127,27 +127,27 @@ namespace EasyGrid
         {
             // Splitting on both brackets, "#BAR_RANGE(80,100)" gives ["#BAR_RANGE", "80,100", ""].
             // Fewer than three parts means there was no closing bracket, and the result is null.
-            string[] danks = buf.Split('(', ')');
-            if (danks.Length < 3)
+            string[] parts = buf.Split('(', ')');
+            if (parts.Length < 3)
             {
                 return null;
             }
             else
             {
-                return danks[1];
+                return parts[1];
             }
         }
         private string[] GetMacroParams(string buf)
         {
-            string[] danks = buf.Split('(', ')');
-            if (danks.Length < 3)
+            string[] parts = buf.Split('(', ')');
+            if (parts.Length < 3)
             {
                 return null;
             }
             else
             {
                 // Example: "#BAR_COLOR(Blue,Navy)" gives ["Blue", "Navy"].
-                return danks[1].Split(',');
+                return parts[1].Split(',');
             }
         }
         private void VProgressDraw(IntPtr hdc,
@@ -159,7 +159,7 @@ namespace EasyGrid
             Color OverColor1 = Color.Red;
             Color OverColor2 = Color.DarkRed;
             IntPtr pen1 = (IntPtr)0;
-            int dankcount = 0;
+            int value = 0;
             decimal maxpoint = 100;
             decimal point = 100;
 
@@ -172,24 +172,24 @@ namespace EasyGrid
 
             if (_gData.dcTextDispControl.ContainsKey("#BAR_COLOR"))
             {
-                string[] danks = GetMacroParams(_gData.dcTextDispControl["#BAR_COLOR"]);
+                string[] colors = GetMacroParams(_gData.dcTextDispControl["#BAR_COLOR"]);
                 // A bar colour needs exactly a start and an end colour for the gradient. With only
                 // one value the defaults stay.
-                if (danks.Length >= 2)
+                if (colors.Length >= 2)
                 {
-                    BarColor1 = GetColorCode(danks[0]);
-                    BarColor2 = GetColorCode(danks[1]);
+                    BarColor1 = GetColorCode(colors[0]);
+                    BarColor2 = GetColorCode(colors[1]);
                 }
             }
             if (_gData.dcTextDispControl.ContainsKey("#BAR_RANGE"))
             {
-                string[] danks = GetMacroParams(_gData.dcTextDispControl["#BAR_RANGE"]);
-                if (danks.Length >= 2)
+                string[] range = GetMacroParams(_gData.dcTextDispControl["#BAR_RANGE"]);
+                if (range.Length >= 2)
                 {
                     // The first value is the threshold above which the bar is drawn in the over
                     // colours. The second is the value that fills the whole width.
-                    point = int.Parse(danks[0]);
-                    maxpoint = int.Parse(danks[1]);
+                    point = int.Parse(range[0]);
+                    maxpoint = int.Parse(range[1]);
                 }
             }
             if (_gData.dcTextDispControl.Count > 0)
@@ -204,11 +204,11 @@ namespace EasyGrid
             try
             {
                 // Non-numeric or leftover macro text falls back to a half-filled bar (50).
-                dankcount = int.Parse(DispText);
+                value = int.Parse(DispText);
             }
             catch
             {
-                dankcount = 50;
+                value = 50;
             }
             try
             {
@@ -226,26 +226,26 @@ namespace EasyGrid
 
                 // The bar uses the width inside the one-pixel frame. Example: csx 0, cex 102 gives
                 // 100 px. With value 95 and max 100 that is 95 px.
-                decimal dankSize = cex - csx - 2;
-                dankSize *= (decimal)dankcount / maxpoint;
+                decimal barWidth = cex - csx - 2;
+                barWidth *= (decimal)value / maxpoint;
                 // A value at or below the threshold draws as one normal-coloured bar.
-                if (point >= dankcount)
+                if (point >= value)
                 {
-                    FillGradation(hdc, csx + 1, csy + 1, csx + (int)dankSize, cey - 1, BarColor1, BarColor2, BACK_GRADATION.gNormal);
+                    FillGradation(hdc, csx + 1, csy + 1, csx + (int)barWidth, cey - 1, BarColor1, BarColor2, BACK_GRADATION.gNormal);
                 }
                 else
                 {
-                    dankSize = cex - csx - 2;
+                    barWidth = cex - csx - 2;
                     // With threshold 80, max 100 and inner width 100, the normal part is 80 px.
                     // The over part is 95 − 80 = 15 px.
-                    dankSize *= point / maxpoint;
-                    FillGradation(hdc, csx + 1, csy + 1, csx + (int)dankSize, cey - 1, BarColor1, BarColor2, BACK_GRADATION.gNormal);
-                    decimal poinSize = cex - csx - 2;
-                    poinSize *= (decimal)dankcount / maxpoint;
-                    poinSize -= dankSize;
+                    barWidth *= point / maxpoint;
+                    FillGradation(hdc, csx + 1, csy + 1, csx + (int)barWidth, cey - 1, BarColor1, BarColor2, BACK_GRADATION.gNormal);
+                    decimal overWidth = cex - csx - 2;
+                    overWidth *= (decimal)value / maxpoint;
+                    overWidth -= barWidth;
                     // The over part starts one pixel left of the normal part's end, so the two
                     // fills touch without a gap.
-                    FillGradation(hdc, csx + 1 + (int)dankSize - 1, csy + 1, csx + (int)dankSize + (int)poinSize, cey - 1, OverColor1, OverColor2, BACK_GRADATION.gNormal);
+                    FillGradation(hdc, csx + 1 + (int)barWidth - 1, csy + 1, csx + (int)barWidth + (int)overWidth, cey - 1, OverColor1, OverColor2, BACK_GRADATION.gNormal);
                 }
             }
             finally
@@ -343,20 +343,20 @@ namespace EasyGrid
                 int dcsy = csy + ((cey - csy) - fontSize.Y) / 2;
                 int dcex = cex - 2;
                 int dcey = cey - 2;
-                int rcolor1 = 0;
-                int rcolor2 = 0;
-                int rcolor3 = 0;
+                int arrowR = 0;
+                int arrowG = 0;
+                int arrowB = 0;
 
                 // A disabled control draws the arrow in silver. Otherwise it stays black (0,0,0).
                 if (controlEnabled == false)
                 {
-                    rcolor1 = Color.Silver.R;
-                    rcolor2 = Color.Silver.G;
-                    rcolor3 = Color.Silver.B;
+                    arrowR = Color.Silver.R;
+                    arrowG = Color.Silver.G;
+                    arrowB = Color.Silver.B;
                 }
 
                 Win32API.DrawText(hdc, hdcC, dcsx, dcsy, dcex, dcey, hMFont, new StringBuilder("▼"),
-                                     rcolor1, rcolor2, rcolor3, 100, true, "M");
+                                     arrowR, arrowG, arrowB, 100, true, "M");
             }
             finally
             {
@@ -387,20 +387,20 @@ namespace EasyGrid
                     for (int i = sSposition; i < sSposition + sMaxHeight; i++)
                     {
                         string path = _gData.item.Tables[0].Rows[i]["FULLPATH"].ToString();
-                        string exe = Path.GetExtension(path).ToUpper();
-                        if (exe == ".JPG" || exe == ".JPEG" || exe == ".JPE" || exe == ".GIF" || exe == ".BMP" || exe == ".TIF" || exe == ".PNG")
+                        string ext = Path.GetExtension(path).ToUpper();
+                        if (ext == ".JPG" || ext == ".JPEG" || ext == ".JPE" || ext == ".GIF" || ext == ".BMP" || ext == ".TIF" || ext == ".PNG")
                         {
                             if (!FileGraph.ContainsKey(path))
                             {
                                 // A null placeholder is stored before loading, so the same path is
                                 // not loaded again while this one is in progress.
                                 FileGraph[path] = null;
-                                Bitmap gg = new Bitmap(path);
+                                Bitmap image = new Bitmap(path);
                                 // The scaled bitmap is handed over through Invoke, so FileGraph
                                 // and the redraw flag are changed on the UI thread. Thumbnails are
                                 // square, lineHeight on each side.
-                                this.Invoke(new delSetGraph(SetGraph), new object[] { path, new Bitmap(gg, lineHeight, lineHeight) });
-                                gg.Dispose();
+                                this.Invoke(new delSetGraph(SetGraph), new object[] { path, new Bitmap(image, lineHeight, lineHeight) });
+                                image.Dispose();
                             }
                         }
                         // If the view scrolled during loading, the loop restarts from the new top
@@ -768,9 +768,9 @@ namespace EasyGrid
                 e.DrawRectangle(new Pen(new SolidBrush(Color.Black)), maxLeft, PrintOffSet - 1, maxRight - maxLeft - 1, (PrintOffSet) + (_gData.lineHeight * _gData.columnsList.Count));
                 return;
             }
-            catch (Exception f)
+            catch (Exception ex)
             {
-                throw new Exception(getFuncName() + " : " + f.Message);
+                throw new Exception(getFuncName() + " : " + ex.Message);
             }
             finally
             {
