@@ -50,8 +50,8 @@ namespace EasyGrid
       IntPtr  eupen = IntPtr.Zero;//書き込み線
       IntPtr sspen = IntPtr.Zero;//書き込み線
       string align   = "";
-      int f = 0;
-      bool bgf = false;
+      int textInset = 0;
+      bool rowFilled = false;
       bool loadGraph = false;
 
       try
@@ -173,12 +173,12 @@ namespace EasyGrid
               // before it is parsed.
               if (IsBackColor)
               {
-                bool linef = false;
+                bool backColorFound = false;
                 sbIcon.Length = 0;
                 if (_gData.item.Tables[0].Columns.Contains("BACK_COLOR"))
                 {
                   sbIcon.Append(_gData.item.Tables[0].Rows[rownum]["BACK_COLOR"].ToString());
-                  linef = true;
+                  backColorFound = true;
                 }
 
                 // Index 1 reuses the value read from BACK_COLOR above; from 2 on, the numbered
@@ -188,7 +188,7 @@ namespace EasyGrid
                   if(i>=2)
                     if (_gData.item.Tables[0].Columns.Contains("BACK_COLOR"+i))
                     {
-                      linef = true;
+                      backColorFound = true;
                       sbIcon.Length = 0;
                       sbIcon.Append(_gData.item.Tables[0].Rows[rownum]["BACK_COLOR"+i].ToString());
                     }
@@ -216,7 +216,7 @@ namespace EasyGrid
 
                 // If the table has none of these columns, IsBackColor is turned off so later
                 // paints skip the lookup.
-                if (!linef) IsBackColor = false;
+                if (!backColorFound) IsBackColor = false;
               }
             }
             Color currentRowColor = rowColor;
@@ -224,7 +224,7 @@ namespace EasyGrid
             //行の情報
             //行色の方法2
             bool masterRow = false;
-            bgf = false;
+            rowFilled = false;
 
             // reverseRow is indexed by data row (r minus one when a header is shown) and holds a
             // bool per row marking it as reversed (marked).
@@ -260,7 +260,7 @@ namespace EasyGrid
                       if (_gData.selectionMode == SELECTION_MODE.sCell)
                       {
                         // activeCell.X of -1 means no active column, so nothing is highlighted and
-                        // bgf stays false; the plain fill below then paints the row.
+                        // rowFilled stays false; the plain fill below then paints the row.
                         if (_gData.activeCell.X != -1)
                         {
                           //色を選択行の色に
@@ -326,7 +326,7 @@ namespace EasyGrid
                           WindowsAPI.Win32API.FillRectEx(hdc, _gData.itemPoint[_gData.activeCell.X].left, _gData.itemPoint[_gData.activeCell.X].top + linetop,
                             _gData.itemPoint[_gData.activeCell.X].left + _gData.itemPoint[_gData.activeCell.X].width,
                             _gData.itemPoint[_gData.activeCell.X].top + _gData.itemPoint[_gData.activeCell.X].height + linetop, m_GridFillBrushR);
-                          bgf = true;
+                          rowFilled = true;
 
                           if (RowColorBlend)
                           {
@@ -386,7 +386,7 @@ namespace EasyGrid
                             }
                             // 行の描画
                             WindowsAPI.Win32API.FillRectEx(hdc, 0, 0 + linetop, width, height + linetop, m_GridFillBrushS);
-                            bgf = true;
+                            rowFilled = true;
 
                             WindowsAPI.Win32API.DeleteObject(m_GridFillBrushS);
                             m_GridFillBrushS = IntPtr.Zero;
@@ -398,10 +398,10 @@ namespace EasyGrid
                 }
               }
             }
-            // bgf tells whether a cursor or selection fill already covered the row. Rows without
+            // rowFilled tells whether a cursor or selection fill already covered the row. Rows without
             // one get the plain background, but only when no gradient is in use, so the gradient
             // painted earlier stays visible.
-            if (!bgf)
+            if (!rowFilled)
             {
               if ((int)backGradation == 0)
               {
@@ -423,7 +423,7 @@ namespace EasyGrid
           //データ内容の描画
           if (_gData.columnsList.Count > 0)
           {
-            f = 0;
+            textInset = 0;
             // Same as rownum above: the data row index, one less than r when a header is shown.
             int rownum = r - scrollPos - (_gData.headerDisplay ? 1 : 0) + (scrollPos);
             //テーブルが1行も無い場合は抜ける
@@ -526,11 +526,11 @@ namespace EasyGrid
                 if (_gData.itemPoint[c].editMark == "" || DesignMode
                   || (_gData.itemPoint[c].editMark.IndexOf("C") != 0 && inputMode == INPUT_MODE.iVirtual))
                 {
-                  Color ss;
+                  Color textColor;
                   if (sbFontColor.ToString() != "")
-                    ss = GetColorCode(sbFontColor.ToString());
+                    textColor = GetColorCode(sbFontColor.ToString());
                   else
-                    ss = _gData.foreColor;
+                    textColor = _gData.foreColor;
 
                   // Text starting with #IMG# lists image-list indexes as name[n] parts separated
                   // by ';' or ':'. The nth part that has an index is drawn n image widths to the
@@ -566,21 +566,21 @@ namespace EasyGrid
                         int ix = int.Parse(imgIndex[1].Split(new char[] { ']' })[0]);
                         if (_imgList.Images.Count > ix)
                         {
-                          var f2 = new System.Drawing.Bitmap(_imgList.Images[ix]);
-                          var b = f2.GetHbitmap();
+                          var image = new System.Drawing.Bitmap(_imgList.Images[ix]);
+                          var hBitmap = image.GetHbitmap();
                           IntPtr hdcS = IntPtr.Zero;
                           hdcS = WindowsAPI.Win32API.CreateCompatibleDC(IntPtr.Zero);
-                          WindowsAPI.Win32API.SelectObject(hdcS, b);
+                          WindowsAPI.Win32API.SelectObject(hdcS, hBitmap);
                           // The top-left pixel of each image is used as its transparent colour in
                           // TransparentBlt.
                           int rgb = WindowsAPI.Win32API.GetPixel(hdcS, 0, 0);
 
-                          WindowsAPI.Win32API.TransparentBlt(hdc, xx + (maxWidth * f2.Width)
-                            , yy, f2.Width, f2.Height, hdcS, 0, 0, f2.Width, f2.Height, rgb);
+                          WindowsAPI.Win32API.TransparentBlt(hdc, xx + (maxWidth * image.Width)
+                            , yy, image.Width, image.Height, hdcS, 0, 0, image.Width, image.Height, rgb);
 
-                          f2.Dispose();
+                          image.Dispose();
                           WindowsAPI.Win32API.DeleteDC(hdcS);
-                          WindowsAPI.Win32API.DeleteObject(b);
+                          WindowsAPI.Win32API.DeleteObject(hBitmap);
                         }
                         maxWidth++;
                       }
@@ -784,8 +784,8 @@ namespace EasyGrid
                      _gData.itemPoint[c].top + linetop + 1 + 32,
                      _gData.itemPoint[c].left + _gData.itemPoint[c].width - 1,
                      _gData.itemPoint[c].top + _gData.itemPoint[c].height + linetop - 1,
-                     ftn, sbCaption, ss.R, ss.G,
-                     ss.B, shadeLevel, false, _gData.itemPoint[c].align);
+                     ftn, sbCaption, textColor.R, textColor.G,
+                     textColor.B, shadeLevel, false, _gData.itemPoint[c].align);
                       }
                     }
                   }
@@ -893,16 +893,16 @@ namespace EasyGrid
                           right,
                           bottom, sspen);
 
-                          // f = 1 moves the text one pixel inward on each side so it stays inside
+                          // textInset = 1 moves the text one pixel inward on each side so it stays inside
                           // the box border. It is reset to 0 only once per row, so later cells in
                           // the same row keep the shift.
-                          f = 1;
+                          textInset = 1;
                         }
                       }
                     }
                     //*Editコントロールの描画
                     //*該当タグが入っていた場合の描画
-                    int cTag = 0;
+                    int buttonWidth = 0;
                     /* 該当タグが入っていた場合の描画 */
                     if (_gData.VirtualModeNoEditView ||
                        (activeCell.Y == rownum && (activeCell.X == c && !_gData.VirtualModeNoEditView) || DesignMode))
@@ -932,9 +932,9 @@ namespace EasyGrid
                             !_gData.dcTextDispControl.ContainsKey("#READONLY"));
                           WindowsAPI.Win32API.SelectObject(hdc, ftn);
                         }
-                        // cTag reserves 15 pixels on the right for the combo button, so text does
+                        // buttonWidth reserves 15 pixels on the right for the combo button, so text does
                         // not run under it.
-                        cTag = 15;
+                        buttonWidth = 15;
 
                         //Dの場合は、yyyy/mm/ddに変換する。
                         if (_gData.itemPoint[c].editMark.IndexOf("D") == 0)
@@ -1082,9 +1082,9 @@ namespace EasyGrid
                         }
                       }
 
-                      int left = _gData.itemPoint[c].left + 1 + f;
+                      int left = _gData.itemPoint[c].left + 1 + textInset;
                       int top = _gData.itemPoint[c].top + linetop + 1;
-                      int right = _gData.itemPoint[c + span].left + _gData.itemPoint[c + span].width - 1 - cTag - f;
+                      int right = _gData.itemPoint[c + span].left + _gData.itemPoint[c + span].width - 1 - buttonWidth - textInset;
                       int bottom = _gData.itemPoint[c].top + _gData.itemPoint[c].height + linetop - 1 + wUp;
 
                       //タグ情報を外したコードに変更する
@@ -1144,11 +1144,11 @@ namespace EasyGrid
                       {
                         // SetTextColor is called only when the colour changes, and ccFont caches
                         // the colour currently set on the DC.
-                        if (ccFont != ss)
+                        if (ccFont != textColor)
                         {
-                          ccFont = ss;
+                          ccFont = textColor;
                           WindowsAPI.Win32API.SetTextColor(hdc,
-                           WindowsAPI.Win32API.ColorRef(ss, shadeLevel));
+                           WindowsAPI.Win32API.ColorRef(textColor, shadeLevel));
 
                         }
                         // Boost mode draws text with ExtTextOut in one call, ignoring margins,
@@ -1156,9 +1156,9 @@ namespace EasyGrid
                         if (BoostMode)
                         {
                           /* 高速モード（描画結果がおかしくなる場合がある）の場合 */
-                          WindowsAPI.Win32API.ExtTextOut(hdc, _gData.itemPoint[c].left + 1 + f,
+                          WindowsAPI.Win32API.ExtTextOut(hdc, _gData.itemPoint[c].left + 1 + textInset,
                             _gData.itemPoint[c].top + linetop + 1,
-                            _gData.itemPoint[c].left + _gData.itemPoint[c].width - 1 - cTag - f,
+                            _gData.itemPoint[c].left + _gData.itemPoint[c].width - 1 - buttonWidth - textInset,
                             _gData.itemPoint[c].top + _gData.itemPoint[c].height + linetop - 1, sb,
                             _gData.itemPoint[c].align);
                         }
@@ -1202,7 +1202,7 @@ namespace EasyGrid
                                 testft = WindowsAPI.Win32API.SetFont(hdc, int.Parse(fontSetting[2]), new StringBuilder(fontSetting[0]), fs);
                               }
 
-                              Color cs = ss;
+                              Color cs = textColor;
                               if (fontSetting.Length >= 4)
                               {
                                 cs = GetColorCode(fontSetting[3]);
@@ -1213,11 +1213,11 @@ namespace EasyGrid
                               WindowsAPI.Win32API.DrawTextEx(hdc, hdcC, left + _gData.TextMargin.Left, top + _gData.TopPadding + _gData.TextMargin.Top,
                                 right + _gData.TextMargin.Right, bottom + _gData.TextMargin.Bottom, testft,
                                 sb, false, _gData.itemPoint[c].align);
-                              // ss goes back to the cached colour, so later cells are not drawn in
+                              // textColor goes back to the cached colour, so later cells are not drawn in
                               // the #FONT colour.
-                              ss = ccFont;
+                              textColor = ccFont;
                               WindowsAPI.Win32API.SetTextColor(hdc,
-                                    WindowsAPI.Win32API.ColorRef(ss, shadeLevel));
+                                    WindowsAPI.Win32API.ColorRef(textColor, shadeLevel));
                               WindowsAPI.Win32API.SelectObject(hdc, ftn);
                               WindowsAPI.Win32API.DeleteObject(testft);
                             }
@@ -1235,7 +1235,7 @@ namespace EasyGrid
 
                         if (_gData.dcTextDispControl.ContainsKey("#RUBI"))
                         {
-                          string t = "";
+                          string rubiText = "";
                           string[] fontSetting = GetMacroParams(_gData.dcTextDispControl["#RUBI"]);
                           //フォント描画
                           for (int idx = 0; idx < fontSetting.Length; idx++)
@@ -1255,14 +1255,14 @@ namespace EasyGrid
                             testft = WindowsAPI.Win32API.SetFont(hdc, int.Parse(fontSetting[2]), new StringBuilder(fontSetting[0]), fs);
 
                             if (fontSetting.Length >= 4)
-                              t = fontSetting[3];
+                              rubiText = fontSetting[3];
                           }
 
-                          Color cs = ss;
+                          Color cs = textColor;
                           if (fontSetting.Length >= 5)
                           {
                             cs = GetColorCode(fontSetting[3]);
-                            t = fontSetting[4];
+                            rubiText = fontSetting[4];
                           }
 
                           //フォントサイズを取るため見栄えは悪いが一時的に位置を下にずらす。
@@ -1270,11 +1270,11 @@ namespace EasyGrid
 
                           WindowsAPI.Win32API.DrawText(hdc, hdcC, left, top - 1,
                             right, top + tSize.Y, testft,
-                            new StringBuilder(t), cs.R, cs.G, cs.B, 100, true, fontSetting.Length >= 6 ? fontSetting[5] : "L");
+                            new StringBuilder(rubiText), cs.R, cs.G, cs.B, 100, true, fontSetting.Length >= 6 ? fontSetting[5] : "L");
                           WindowsAPI.Win32API.DeleteObject(testft);
                           WindowsAPI.Win32API.SelectObject(hdc, ftn);
                           WindowsAPI.Win32API.SetTextColor(hdc,
-                                WindowsAPI.Win32API.ColorRef(ss, shadeLevel));
+                                WindowsAPI.Win32API.ColorRef(textColor, shadeLevel));
                         }
                       }
                       else
@@ -1316,7 +1316,7 @@ namespace EasyGrid
                                 testft = WindowsAPI.Win32API.SetFont(hdc, int.Parse(fontSetting[2]), new StringBuilder(fontSetting[0]), fs);
                               }
 
-                              Color cs = ss;
+                              Color cs = textColor;
                               if (fontSetting.Length >= 4)
                               {
                                 cs = GetColorCode(fontSetting[3]);
@@ -1334,8 +1334,8 @@ namespace EasyGrid
                             {
                               WindowsAPI.Win32API.DrawText(hdc, hdcC, left + _gData.TextMargin.Left, top + _gData.TopPadding + _gData.TextMargin.Top,
                                 right + _gData.TextMargin.Right, bottom + _gData.TextMargin.Bottom, ftn,
-                                sb, ss.R, ss.G,
-                                ss.B, 100, true, _gData.itemPoint[c].align);
+                                sb, textColor.R, textColor.G,
+                                textColor.B, 100, true, _gData.itemPoint[c].align);
                             }
                           }
 
@@ -1366,7 +1366,7 @@ namespace EasyGrid
                                 alignRUBI = fontSetting[5];
                             }
 
-                            Color cs = ss;
+                            Color cs = textColor;
                             // As in the plain-text branch, the colour and the ruby text come with
                             // five parameters or more.
                             if (fontSetting.Length >= 5)
@@ -1385,7 +1385,7 @@ namespace EasyGrid
                             WindowsAPI.Win32API.SelectObject(hdc, ftn);
 
                             WindowsAPI.Win32API.SetTextColor(hdc,
-                                  WindowsAPI.Win32API.ColorRef(ss, shadeLevel));
+                                  WindowsAPI.Win32API.ColorRef(textColor, shadeLevel));
                           }
                         }
                         catch
@@ -1451,14 +1451,14 @@ namespace EasyGrid
         //ブーストモードの時の罫線描画
         if (BoostMode && _gData.GridLine)
         {
-          // i is the position one past the last data row, counting the header.
-          int i = _gData.item.Tables[0].Rows.Count + (_gData.headerDisplay ? 1 : 0);
+          // endRow is the position one past the last data row, counting the header.
+          int endRow = _gData.item.Tables[0].Rows.Count + (_gData.headerDisplay ? 1 : 0);
 
           for (int r = srow; r <= erow; r++)
           {
             if (_gData.item.Tables.Count > 0)
             {
-              if (r > i) break;
+              if (r > endRow) break;
             }
 
             // Horizontal lines are placed relative to srow at one lineHeight per row, regardless
@@ -1477,7 +1477,7 @@ namespace EasyGrid
             WindowsAPI.Win32API.LineEx(hdc, _gData.itemPoint[c].left - 1,
                 _gData.lineHeight * _gData.columnsList.Count,
                  _gData.itemPoint[c].left - 1,
-                (i - scrollPos) * _gData.lineHeight * _gData.columnsList.Count, linepen);
+                (endRow - scrollPos) * _gData.lineHeight * _gData.columnsList.Count, linepen);
           }
         }
         //非同期読み込みの開始
