@@ -44,15 +44,15 @@ namespace EasyGrid
 					sb.Append("i = " + i.ToString() + " / clmCount = " + _gData.columnsList.Count.ToString() + "\n");
 					if (_gData.Gradation)
 					{
-						int light1 = _gData.headBackLightColor.R;
-						int light2 = _gData.headBackLightColor.G;
-						int light3 = _gData.headBackLightColor.B;
-						int dark1 = _gData.headBackDarkColor.R;
-						int dark2 = _gData.headBackDarkColor.G;
-						int dark3 = _gData.headBackDarkColor.B;
-						long dif1 = light1 - dark1;
-						long dif2 = light2 - dark2;
-						long dif3 = light3 - dark3;
+						int lightR = _gData.headBackLightColor.R;
+						int lightG = _gData.headBackLightColor.G;
+						int lightB = _gData.headBackLightColor.B;
+						int darkR = _gData.headBackDarkColor.R;
+						int darkG = _gData.headBackDarkColor.G;
+						int darkB = _gData.headBackDarkColor.B;
+						long difR = lightR - darkR;
+						long difG = lightG - darkG;
+						long difB = lightB - darkB;
 
 						sb.Append("Gradation\n");
 						for (int j = 0; j < _gData.lineHeight; j++)
@@ -60,9 +60,9 @@ namespace EasyGrid
 							// Row j blends from the light colour at j = 0 to the dark colour at j
 							// = lineHeight - 1. For example, light R 200, dark R 100 and
 							// lineHeight 11 give R = 200 - 500/10 = 150 at j = 5.
-							int R = light1 - ((int)(dif1 * j)) / (_gData.lineHeight - 1);
-							int G = light2 - ((int)(dif2 * j)) / (_gData.lineHeight - 1);
-							int B = light3 - ((int)(dif3 * j)) / (_gData.lineHeight - 1);
+							int R = lightR - ((int)(difR * j)) / (_gData.lineHeight - 1);
+							int G = lightG - ((int)(difG * j)) / (_gData.lineHeight - 1);
+							int B = lightB - ((int)(difB * j)) / (_gData.lineHeight - 1);
 							WindowsAPI.Win32API.Line(hdc, 0, j, _gData.columnsAllWidth, j, 1, R, G, B, WindowsAPI.Win32API.PENSTYLE.PS_SOLID);
 						}
 					}
@@ -144,15 +144,15 @@ namespace EasyGrid
 		private void FillGradation(IntPtr hdc, int sx,int sy, int ex, int ey,
 			Color c1, Color c2, BACK_GRADATION bg)
 		{
-			int light1 = c1.R;
-			int light2 = c1.G;
-			int light3 = c1.B;
-			int dark1 = c2.R;
-			int dark2 = c2.G;
-			int dark3 = c2.B;
-			long dif1 = light1 - dark1;
-			long dif2 = light2 - dark2;
-			long dif3 = light3 - dark3;
+			int lightR = c1.R;
+			int lightG = c1.G;
+			int lightB = c1.B;
+			int darkR = c2.R;
+			int darkG = c2.G;
+			int darkB = c2.B;
+			long difR = lightR - darkR;
+			long difG = lightG - darkG;
+			long difB = lightB - darkB;
 
 			_gData.flagSpanUD = false;
 			if (bg == BACK_GRADATION.gLeft)
@@ -161,9 +161,9 @@ namespace EasyGrid
 				{
 					// Column j runs from c1 at the left edge to c2 at ex - 1. With c1.R 255, c2.R
 					// 0 and a width of 256, j = 128 gives 255 - 32640/255 = 127.
-					int R = light1 - ((int)(dif1 * j)) / (ex - sx - 1);
-					int G = light2 - ((int)(dif2 * j)) / (ex - sx - 1);
-					int B = light3 - ((int)(dif3 * j)) / (ex - sx - 1);
+					int R = lightR - ((int)(difR * j)) / (ex - sx - 1);
+					int G = lightG - ((int)(difG * j)) / (ex - sx - 1);
+					int B = lightB - ((int)(difB * j)) / (ex - sx - 1);
 					WindowsAPI.Win32API.Line(hdc, sx + j, sy, sx + j, ey, 1, R, G, B, WindowsAPI.Win32API.PENSTYLE.PS_SOLID);
 				}
 			}
@@ -171,25 +171,25 @@ namespace EasyGrid
 			{
 				// The width is split in half. The left half runs from c1 to c2 and the right half
 				// runs back from c2 to c1. A width of 100 gives two 50-pixel halves.
-				int top = (ex - sx) / 2;
-				for (int j = 0; j < top; j++)
+				int half = (ex - sx) / 2;
+				for (int j = 0; j < half; j++)
 				{
-					int R = light1 - ((int)(dif1 * j)) / (top - 1);
-					int G = light2 - ((int)(dif2 * j)) / (top - 1);
-					int B = light3 - ((int)(dif3 * j)) / (top - 1);
+					int R = lightR - ((int)(difR * j)) / (half - 1);
+					int G = lightG - ((int)(difG * j)) / (half - 1);
+					int B = lightB - ((int)(difB * j)) / (half - 1);
 					WindowsAPI.Win32API.Line(hdc, sx + j, sy, sx + j, ey, 1, R, G, B, WindowsAPI.Win32API.PENSTYLE.PS_SOLID);
 				}
 
-				dif1 = dark1 - light1;
-				dif2 = dark2 - light2;
-				dif3 = dark3 - light3;
+				difR = darkR - lightR;
+				difG = darkG - lightG;
+				difB = darkB - lightB;
 
-				for (int j = 0; j < top; j++)
+				for (int j = 0; j < half; j++)
 				{
-					int R = dark1 - ((int)(dif1 * j)) / (top - 1);
-					int G = dark2 - ((int)(dif2 * j)) / (top - 1);
-					int B = dark3 - ((int)(dif3 * j)) / (top - 1);
-					WindowsAPI.Win32API.Line(hdc, sx + top + j, sy, sx + top + j, ey, 1, R, G, B, WindowsAPI.Win32API.PENSTYLE.PS_SOLID);
+					int R = darkR - ((int)(difR * j)) / (half - 1);
+					int G = darkG - ((int)(difG * j)) / (half - 1);
+					int B = darkB - ((int)(difB * j)) / (half - 1);
+					WindowsAPI.Win32API.Line(hdc, sx + half + j, sy, sx + half + j, ey, 1, R, G, B, WindowsAPI.Win32API.PENSTYLE.PS_SOLID);
 				}
 
 			}
@@ -198,9 +198,9 @@ namespace EasyGrid
 			{
 				for (int j = 0; j < ey - sy; j++)
 				{
-					int R = light1 - ((int)(dif1 * j)) / (ey - sy - 1);
-					int G = light2 - ((int)(dif2 * j)) / (ey - sy - 1);
-					int B = light3 - ((int)(dif3 * j)) / (ey - sy - 1);
+					int R = lightR - ((int)(difR * j)) / (ey - sy - 1);
+					int G = lightG - ((int)(difG * j)) / (ey - sy - 1);
+					int B = lightB - ((int)(difB * j)) / (ey - sy - 1);
 					WindowsAPI.Win32API.Line(hdc, sx, sy + j, ex, sy + j, 1, R, G, B, WindowsAPI.Win32API.PENSTYLE.PS_SOLID);
 				}
 			}
