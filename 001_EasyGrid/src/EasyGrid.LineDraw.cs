@@ -838,19 +838,19 @@ namespace EasyGrid
                         //NOVISIBLEタグがありLABELタグがない状態の場合は描画を行わない
                         if (!_gData.dcTextDispControl.ContainsKey("#NOVISIBLE") && !_gData.dcTextDispControl.ContainsKey("#LABEL"))
                         {
-                          int hh = tx.Height;
-                          // o is the free vertical space in the cell; it then becomes the offset
+                          int boxHeight = tx.Height;
+                          // boxOffset is the free vertical space in the cell; it then becomes the offset
                           // that centres a box of the edit control's height. A 40 pixel cell with
-                          // tx.Height 22 gives o = 38, then (38 - 22) / 2 - 1 = 7.
-                          int o = _gData.itemPoint[c].height + linetop - 1 - (linetop + 1);
+                          // tx.Height 22 gives boxOffset = 38, then (38 - 22) / 2 - 1 = 7.
+                          int boxOffset = _gData.itemPoint[c].height + linetop - 1 - (linetop + 1);
                           //中央寄せ移動座標の計算
-                          o = (o - hh) / 2 - 1;
+                          boxOffset = (boxOffset - boxHeight) / 2 - 1;
                           //四角形の描画
                           if (_gData.dcTextDispControl.ContainsKey("#READONLY"))
                           {
-                            WindowsAPI.Win32API.FillRectEx(hdc, _gData.itemPoint[c].left + 1, _gData.itemPoint[c].top + linetop + 1 + o,
+                            WindowsAPI.Win32API.FillRectEx(hdc, _gData.itemPoint[c].left + 1, _gData.itemPoint[c].top + linetop + 1 + boxOffset,
                             _gData.itemPoint[c].left + _gData.itemPoint[c].width - 2,
-                            _gData.itemPoint[c].top + linetop + 1 + o + hh, m_GridFillBrushX);
+                            _gData.itemPoint[c].top + linetop + 1 + boxOffset + boxHeight, m_GridFillBrushX);
                           }
                           else if ((activeCell.X == c && activeCell.Y == rownum)|| _gData.VirtualModeNoEditView)
                           {
@@ -858,25 +858,25 @@ namespace EasyGrid
                             IntPtr cBrush = IntPtr.Zero;
                             if (_gData.dcTextDispControl.ContainsKey("#TEXTBKCOLOR"))
                               cBrush = WindowsAPI.Win32API.CreateSolidBrush(WindowsAPI.Win32API.ColorRef(GetColorCode(GetMacroParamsOne(_gData.dcTextDispControl["#TEXTBKCOLOR"])),shadeLevel));
-                            WindowsAPI.Win32API.FillRectEx(hdc, _gData.itemPoint[c].left + 1, _gData.itemPoint[c].top + linetop + 1 + o,
+                            WindowsAPI.Win32API.FillRectEx(hdc, _gData.itemPoint[c].left + 1, _gData.itemPoint[c].top + linetop + 1 + boxOffset,
                             _gData.itemPoint[c].left + _gData.itemPoint[c].width - 2,
-                            _gData.itemPoint[c].top + linetop + 1 + o + hh
+                            _gData.itemPoint[c].top + linetop + 1 + boxOffset + boxHeight
                               , cBrush == IntPtr.Zero ? m_GridFillBrushG : cBrush);
                             if (cBrush != IntPtr.Zero)
                               WindowsAPI.Win32API.DeleteObject(cBrush);
                           }
                           else
                           {
-                            WindowsAPI.Win32API.FillRectEx(hdc, _gData.itemPoint[c].left + 1, _gData.itemPoint[c].top + linetop + 1 + o,
+                            WindowsAPI.Win32API.FillRectEx(hdc, _gData.itemPoint[c].left + 1, _gData.itemPoint[c].top + linetop + 1 + boxOffset,
                             _gData.itemPoint[c].left + _gData.itemPoint[c].width - 2,
-                            _gData.itemPoint[c].top + linetop + 1 + o + hh
+                            _gData.itemPoint[c].top + linetop + 1 + boxOffset + boxHeight
                               , m_GridFillBrushW);
                           }
 
                           int left = _gData.itemPoint[c].left + 1 + _gData.ControlMargin.Left;
-                          int top = _gData.itemPoint[c].top + linetop + 1 + o + _gData.ControlMargin.Top;
+                          int top = _gData.itemPoint[c].top + linetop + 1 + boxOffset + _gData.ControlMargin.Top;
                           int right = _gData.itemPoint[c].left + _gData.itemPoint[c].width - 2 + _gData.ControlMargin.Right;
-                          int bottom = _gData.itemPoint[c].top + linetop + 1 + o + hh + _gData.ControlMargin.Bottom;
+                          int bottom = _gData.itemPoint[c].top + linetop + 1 + boxOffset + boxHeight + _gData.ControlMargin.Bottom;
 
                           WindowsAPI.Win32API.LineEx(hdc, left, top,
                           right,
@@ -917,18 +917,18 @@ namespace EasyGrid
                       }
                       if (_gData.itemPoint[c].editMark.IndexOf("M") >= 0 || _gData.itemPoint[c].editMark.IndexOf("D") == 0)
                       {
-                        int hh = tx.Height;
-                        int o = _gData.itemPoint[c].height + linetop - 1 - (linetop + 1);
+                        int boxHeight = tx.Height;
+                        int boxOffset = _gData.itemPoint[c].height + linetop - 1 - (linetop + 1);
                         //中央寄せ移動座標の計算
-                        o = (o - hh) / 2 - 1;
+                        boxOffset = (boxOffset - boxHeight) / 2 - 1;
 
                         //NOVISIBLEタグがついている場合は四角の描画を行わない
                         if (!_gData.dcTextDispControl.ContainsKey("#NOVISIBLE"))
                         {
                           //コンボの描画
                           VComboDraw(hdc, hdcC, ftn, _gData.itemPoint[c].left + 1,
-                            _gData.itemPoint[c].top + linetop + 1 + o, _gData.itemPoint[c].left + _gData.itemPoint[c].width - 2,
-                            _gData.itemPoint[c].top + linetop + 1 + o + hh,
+                            _gData.itemPoint[c].top + linetop + 1 + boxOffset, _gData.itemPoint[c].left + _gData.itemPoint[c].width - 2,
+                            _gData.itemPoint[c].top + linetop + 1 + boxOffset + boxHeight,
                             !_gData.dcTextDispControl.ContainsKey("#READONLY"));
                           WindowsAPI.Win32API.SelectObject(hdc, ftn);
                         }
@@ -1001,16 +1001,16 @@ namespace EasyGrid
                     /*プログレスバータグの処理の場合 */
                     if (_gData.itemPoint[c].editMark.IndexOf("P") >= 0)
                     {
-                      int hh = tx.Height;
+                      int boxHeight = tx.Height;
 
-                      int o = _gData.itemPoint[c].height + linetop - 1 - (linetop + 1);
+                      int boxOffset = _gData.itemPoint[c].height + linetop - 1 - (linetop + 1);
                       //中央寄せ移動座標の計算
-                      o = (o - hh) / 2 - 1;
+                      boxOffset = (boxOffset - boxHeight) / 2 - 1;
 
                       //プログレスバーの描画
                       VProgressDraw(hdc, _gData.itemPoint[c].left + 1,
-                        _gData.itemPoint[c].top + linetop + 1 + o, _gData.itemPoint[c].left + _gData.itemPoint[c].width - 2,
-                        _gData.itemPoint[c].top + linetop + 1 + o + hh, sb.ToString());
+                        _gData.itemPoint[c].top + linetop + 1 + boxOffset, _gData.itemPoint[c].left + _gData.itemPoint[c].width - 2,
+                        _gData.itemPoint[c].top + linetop + 1 + boxOffset + boxHeight, sb.ToString());
                     }
                     /* Bar描画 */
                     if (sb.ToString().IndexOf("#BAR:") == 0)
