@@ -979,24 +979,24 @@ namespace EasyGrid
         /// </summary>
         private string ColumnsSizeResetStringMake(string CString, ITEM_POINT[] it)
         {
-            List<int> lst = new List<int>();
+            List<int> lineStarts = new List<int>();
             string returnString = "";
-            int t = -1;
+            int top = -1;
 
             for (int c = 0; c < it.Length; c++)
             {
-                if (t != it[c].top)
+                if (top != it[c].top)
                 {
-                    lst.Add(c);
-                    t = it[c].top;
+                    lineStarts.Add(c);
+                    top = it[c].top;
                 }
             }
-            lst.Add(it.Length);
+            lineStarts.Add(it.Length);
 
-            for (int n = 0; n < lst.Count - 1; n++)
+            for (int n = 0; n < lineStarts.Count - 1; n++)
             {
                 int sum = 0;
-                for (int m = lst[n]; m < lst[n + 1]; m++)
+                for (int m = lineStarts[n]; m < lineStarts[n + 1]; m++)
                 {
                     //start差
                     if (n > 0)
@@ -1030,7 +1030,7 @@ namespace EasyGrid
                 {
                     if (sum < it[z].O_left)
                     {
-                        for (int y = 0; y < lst[n + 1]; y++)
+                        for (int y = 0; y < lineStarts[n + 1]; y++)
                         {
                             if (sum <= it[y].O_left)
                             {
