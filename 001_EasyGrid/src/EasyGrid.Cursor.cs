@@ -668,14 +668,14 @@ namespace EasyGrid
                 return;
             }
             Graphics g = null;
-            Graphics g0 = this.CreateGraphics();
-            IntPtr hdc, hdc0 = g0.GetHdc();
-            Graphics g1 = null;
-            IntPtr hdc1 = IntPtr.Zero;
+            Graphics screenGraphics = this.CreateGraphics();
+            IntPtr hdc, screenHdc = screenGraphics.GetHdc();
+            Graphics apiWorkGraphics = null;
+            IntPtr apiWorkHdc = IntPtr.Zero;
             if (apiWorkBmp != null)
             {
-                g1 = Graphics.FromImage(apiWorkBmp);
-                hdc1 = g1.GetHdc();
+                apiWorkGraphics = Graphics.FromImage(apiWorkBmp);
+                apiWorkHdc = apiWorkGraphics.GetHdc();
             }
             if (MemorySafe == false)
             {
@@ -685,17 +685,17 @@ namespace EasyGrid
             }
             else
             {
-                hdc = hdc0;
+                hdc = screenHdc;
             }
             // Fixed rows are drawn at their screen position with no horizontal scroll. Other rows
             // use data indexes and the current scrollPos.
             if (row - vscrBar.Value <= (this._gData.FixedRow - (this.headerDisplay ? 0 : 1)))
             {
-                lineDraw(hdc, hdc1, row - vscrBar.Value, row - vscrBar.Value, _gData.activeCell.Y - vscrBar.Value, 0);
+                lineDraw(hdc, apiWorkHdc, row - vscrBar.Value, row - vscrBar.Value, _gData.activeCell.Y - vscrBar.Value, 0);
             }
             else
             {
-                lineDraw(hdc, hdc1, row, row, _gData.activeCell.Y, _gData.scrollPos);
+                lineDraw(hdc, apiWorkHdc, row, row, _gData.activeCell.Y, _gData.scrollPos);
             }
             //アクティブセル（カーソル行）のコントロール制御（Virtual)
             if (VirtualControl)
@@ -703,18 +703,18 @@ namespace EasyGrid
                 // controlEventCancel is set while controls are laid out, so their change events
                 // can be ignored during the redraw.
                 controlEventCancel = true;
-                controlDraw(hdc, hdc1, row - vscrBar.Value);
+                controlDraw(hdc, apiWorkHdc, row - vscrBar.Value);
             }
             if (apiWorkBmp != null)
             {
-                g1.ReleaseHdc();
-                g1.Dispose();
+                apiWorkGraphics.ReleaseHdc();
+                apiWorkGraphics.Dispose();
             }
             if (MemorySafe == false)
             {
                 // Only the band of this row, lineHeight * columnsList.Count high, is copied from
                 // the bitmap to the screen.
-                WindowsAPI.Win32API.BitBlt(hdc0, 0, (row - vscrBar.Value) * _gData.lineHeight * _gData.columnsList.Count,
+                WindowsAPI.Win32API.BitBlt(screenHdc, 0, (row - vscrBar.Value) * _gData.lineHeight * _gData.columnsList.Count,
                                            _gData.columnsAllWidth,
                                            _gData.lineHeight * _gData.columnsList.Count,
                                            hdc, 0, (row - vscrBar.Value) * _gData.lineHeight * _gData.columnsList.Count, WindowsAPI.Win32API.SRCCOPY);
@@ -729,8 +729,8 @@ namespace EasyGrid
                 g.Dispose();
             }
             // The screen DC is always released, since GetHdc was taken at the top.
-            g0.ReleaseHdc();
-            g0.Dispose();
+            screenGraphics.ReleaseHdc();
+            screenGraphics.Dispose();
         }
         /// <summary>
         /// Same as the overload above, but draws into DCs the caller already holds and skips the
@@ -1033,15 +1033,15 @@ namespace EasyGrid
                             moveDown();
                         }
                     }
-                    Graphics g0 = this.CreateGraphics();
-                    IntPtr hdc0 = g0.GetHdc();
+                    Graphics screenGraphics = this.CreateGraphics();
+                    IntPtr screenHdc = screenGraphics.GetHdc();
                     // The previous row is redrawn to clear its highlight. markSet then draws the
                     // new one.
                     if (activeCell.Y > 0)
                     {
                         BitBltLineDraw(activeCell.Y - 1, true);
                     }
-                    g0.ReleaseHdc(); g0.Dispose(); markSet(_gData.activeCell.Y);
+                    screenGraphics.ReleaseHdc(); screenGraphics.Dispose(); markSet(_gData.activeCell.Y);
 
                     bool columnsChanged = false;
                     if (_gData.itemPoint[activeCell.X].left > 0)
