@@ -791,7 +791,7 @@ namespace EasyGrid
     /// <param name="widthSub"></param>
     void ColumnsWidthChange(int clm, int widthSub)
     {
-      int vc = clm;
+      int itemNo = clm;
 
 			// ヘッダの枠線をクリックした場合
 			// 該当する子のメンバに変更する
@@ -803,21 +803,21 @@ namespace EasyGrid
 					// dragging a header resizes the matching data cell.
 					if (_gData.itemPoint[i].left + _gData.itemPoint[i].width == _gData.headerPoint[clm].left + _gData.headerPoint[clm].width)
 					{
-						vc = i;
+						itemNo = i;
 						break;
 					}
 				}
 
 				// No item ends exactly on the header edge; falls back to the first item crossing
 				// past the header's left edge.
-				if (clm == vc)
+				if (clm == itemNo)
         { 
           // ヘッダの接する子が見つからなかった時（ヘッダが子より上にはみ出す可能性がある）
           for (int i = 0; i < _gData.itemPoint.Length; i++)
           {
             if (_gData.itemPoint[i].left + _gData.itemPoint[i].width > _gData.headerPoint[clm].left)
             {
-              vc = i;
+              itemNo = i;
               break;
             }
           }
@@ -826,7 +826,7 @@ namespace EasyGrid
         ColumnsWidthChangeSub(ref _gData.headerPoint, clm, widthSub);
 			}
 
-      ColumnsWidthChangeSub(ref _gData.itemPoint, vc, widthSub);
+      ColumnsWidthChangeSub(ref _gData.itemPoint, itemNo, widthSub);
 		}
 
     /// <summary>
