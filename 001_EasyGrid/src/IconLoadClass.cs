@@ -18,9 +18,9 @@ namespace EasyGrid
         /// <param name="history">アイコン履歴</param>
         public IconLoadClass(string pathKey, ref Hashtable history)
         {
-            string[] p = pathKey.Split('\t');
-            _path = p[0];
-            _key = p.Length > 1 ? p[1] : p[0];
+            string[] parts = pathKey.Split('\t');
+            _path = parts[0];
+            _key = parts.Length > 1 ? parts[1] : parts[0];
             _history = history;
         }
 
