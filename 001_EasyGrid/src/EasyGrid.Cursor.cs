@@ -344,7 +344,7 @@ namespace EasyGrid
                 DataSet ds = _gData.item.Clone();
                 // The sort toggles: ASC becomes DESC, and anything else (empty, DESC) becomes ASC,
                 // so the first click on a column sorts ascending.
-                if (_gData.Sort[_gData.activeCell.X].ToString() == "ASC")
+                if (_gData.Sort[_gData.activeCell.X] == "ASC")
                 {
                     sort = _gData.item.Tables[0].Columns[_gData.activeCell.X].ColumnName + " DESC";
                     _gData.Sort[_gData.activeCell.X] = "DESC";
