@@ -5,9 +5,7 @@ using System.Drawing;
 using System.Drawing.Printing;
 using MireRia.Common;
 using System.Xml.Serialization;
-using sEasyControls.library.EasyGrid.Common;
 using System.Xml.Serialization.Advanced;
-using MireRia.Common.Model;
 
 namespace MireRia
 {
