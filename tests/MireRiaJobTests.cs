@@ -84,9 +84,9 @@ namespace Tests
             }
             return new MouseEventArgs(b, 1, p.X, p.Y, 0);
         }
-        void Down(Point p) { Call("pbImage_MouseDown", canvas, At(p)); }
-        void Move(Point p, MouseButtons b = MouseButtons.Left) { Call("pbImage_MouseMove", canvas, At(p, b)); }
-        void Up(Point p) { Call("pbImage_MouseUp", canvas, At(p)); }
+        void Down(Point p) { Call("pbMainImage_MouseDown", canvas, At(p)); }
+        void Move(Point p, MouseButtons b = MouseButtons.Left) { Call("pbMainImage_MouseMove", canvas, At(p, b)); }
+        void Up(Point p) { Call("pbMainImage_MouseUp", canvas, At(p)); }
         void Click(float xmm, float ymm) { Down(Px(xmm, ymm)); Up(Px(xmm, ymm)); }
         void Drag(float x1, float y1, float x2, float y2) { Down(Px(x1, y1)); Move(Px(x2, y2)); Up(Px(x2, y2)); }
         void Press(string button) { Call(button.StartsWith("btnZoom") || button == "btnHand" || button == "btnSelectItem" ? "EditButton_Click" : "AddButton_Click", Get<Control>(button), EventArgs.Empty); }
@@ -390,22 +390,22 @@ namespace Tests
             Press("btnHand");
             int left = canvas.Left;
             Down(new Point(50, 50));
-            Call("pbImage_MouseMove", canvas, new MouseEventArgs(MouseButtons.Left, 0, 30, 50, 0));
-            Call("pbImage_MouseUp", canvas, new MouseEventArgs(MouseButtons.Left, 1, 30, 50, 0));
+            Call("pbMainImage_MouseMove", canvas, new MouseEventArgs(MouseButtons.Left, 0, 30, 50, 0));
+            Call("pbMainImage_MouseUp", canvas, new MouseEventArgs(MouseButtons.Left, 1, 30, 50, 0));
             Assert.Equal(left - 20, canvas.Left);
         }
 
         [Fact]
         public void FrontBack_EachSideKeepsItsItems_SwitchingDropsTheSelection()
         {
-            Call("pbBackImage_Click", null, EventArgs.Empty);
+            Call("pbImageBack_Click", null, EventArgs.Empty);
             Press("btnRect");
             Drag(10, 10, 30, 30);
-            Call("pbMainImage_Click", null, EventArgs.Empty);
+            Call("pbImage_Click", null, EventArgs.Empty);
             Add(Front, Rect(10, 10, 5, 5, Color.White), Rect(30, 10, 5, 5, Color.White));
             Drag(5, 5, 40, 20);                                 // both front items selected
-            Call("pbBackImage_Click", null, EventArgs.Empty);
-            Call("pbMainImage_Click", null, EventArgs.Empty);
+            Call("pbImageBack_Click", null, EventArgs.Empty);
+            Call("pbImage_Click", null, EventArgs.Empty);
             Key(Keys.Delete);                                   // nothing is selected on the front any more
             Assert.Equal(2, Front.Count);
             Assert.Equal(DrawType.rect, Assert.Single(Back).dType);

@@ -627,7 +627,7 @@ namespace MireRia
             }
         }
 
-        private void pbMainImage_Click(object sender, EventArgs e) {
+        private void pbImage_Click(object sender, EventArgs e) {
             try {
                 // Clicking the front thumbnail makes it the active side, drops any selection and
                 // shows the front in the main preview with a border on it.
@@ -645,7 +645,7 @@ namespace MireRia
             }
         }
 
-        private void pbBackImage_Click(object sender, EventArgs e) {
+        private void pbImageBack_Click(object sender, EventArgs e) {
             try {
                 // Same switch for the back side.
                 cPB = pbBackImage;

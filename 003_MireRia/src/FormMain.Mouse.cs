@@ -17,7 +17,7 @@ namespace MireRia
 		/// </summary>
 		/// <param name="sender"></param>
 		/// <param name="e"></param>
-		private void pbImage_MouseDown(object sender, MouseEventArgs e)
+		private void pbMainImage_MouseDown(object sender, MouseEventArgs e)
 		{
 			// Every handler in this part shows a message dialog on any exception instead of
 			// letting it escape the mouse event, so a bad index stops only the current gesture.
@@ -303,7 +303,7 @@ namespace MireRia
 		/// </summary>
 		/// <param name="sender"></param>
 		/// <param name="e"></param>
-		private void pbImage_MouseMove(object sender, MouseEventArgs e)
+		private void pbMainImage_MouseMove(object sender, MouseEventArgs e)
 		{
 			try
 			{
@@ -700,7 +700,7 @@ namespace MireRia
 		/// </summary>
 		/// <param name="sender"></param>
 		/// <param name="e"></param>
-		private void pbImage_MouseUp(object sender, MouseEventArgs e)
+		private void pbMainImage_MouseUp(object sender, MouseEventArgs e)
 		{
 			try
 			{

@@ -350,9 +350,9 @@ namespace MireRia
             btnFntSizeDown.Click += new EventHandler(FontSizeChange_Click);
             btnDelete.Click += new EventHandler(btnDelete_Click);
 
-            pbMainImage.MouseDown += new MouseEventHandler(pbImage_MouseDown);
-            pbMainImage.MouseMove += new MouseEventHandler(pbImage_MouseMove);
-            pbMainImage.MouseUp += new MouseEventHandler(pbImage_MouseUp);
+            pbMainImage.MouseDown += new MouseEventHandler(pbMainImage_MouseDown);
+            pbMainImage.MouseMove += new MouseEventHandler(pbMainImage_MouseMove);
+            pbMainImage.MouseUp += new MouseEventHandler(pbMainImage_MouseUp);
 
             pnlLineColor.Click += new EventHandler(ColorPanel_Click);
             pnlInsideColor.Click += new EventHandler(ColorPanel_Click);
