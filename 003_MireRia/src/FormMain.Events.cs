@@ -31,7 +31,7 @@ namespace MireRia
             {
                 // Refuses to zoom in past five times the paper height. With paperHeight 400, a
                 // 1700 px preview stops because 1700 * 1.2 = 2040 > 2000.
-                if ((float)pbMainImage.Height * 1.2f > ((float)paperHeight * 5)) return;
+                if ((float)pbMainImage.Height * 1.2f > (paperHeight * 5)) return;
                 // The height changes first because the width below is always derived from it. For
                 // example 500 becomes 600.
                 pbMainImage.Height = Common.UtilNum.ConvI((float)pbMainImage.Height * 1.2f);
@@ -40,13 +40,13 @@ namespace MireRia
             {
                 // Refuses to zoom out below one fifth of the paper height. With paperHeight 400,
                 // an 85 px preview stops because 85 / 1.2 ≈ 70.8 < 80.
-                if ((float)pbMainImage.Height / 1.2f < ((float)paperHeight / 5)) return;
+                if ((float)pbMainImage.Height / 1.2f < (paperHeight / 5)) return;
                 pbMainImage.Height = Common.UtilNum.ConvI((float)pbMainImage.Height / 1.2f);
             }
 
             // Keeps the preview at the paper's millimetre aspect ratio. A 600 px height on 210 x
             // 297 mm paper gives a width of about 424 px.
-            pbMainImage.Width = Common.UtilNum.ConvI((float)pbMainImage.Height * ((float)paperWidthmm / paperHeightmm));
+            pbMainImage.Width = Common.UtilNum.ConvI((float)pbMainImage.Height * (paperWidthmm / paperHeightmm));
 
             // Redraws at the new size before centring, so the dpi and bitmap match the new
             // dimensions. The -1 means nothing is highlighted.
@@ -696,7 +696,7 @@ namespace MireRia
                         if (lstDraw[selItemL[i]].dType != DrawType.line) {
                             lstDraw[selItemL[i]].Angle = (lstDraw[selItemL[i]].Angle + 5.0f) % 360;
                             //mainformのpictureboxだけ更新
-                            bmp = (Bitmap)_draw.DrawItemsRect(lstDraw, selItemL, _dpi, _scale, isMain );
+                            bmp = _draw.DrawItemsRect(lstDraw, selItemL, _dpi, _scale, isMain );
                         }
                     }
                     // The composite bitmap replaces the main preview directly rather than going
@@ -805,7 +805,7 @@ namespace MireRia
             _draw.SetBitmapSize(pbMainImage.Width, pbMainImage.Height, _dpi);
             bmp = _draw.DrawItems(items, SelNo, _dpi, _scale, isMain);
             if (MainImageUp) {
-                pbMainImage.Image = (Image)bmp;
+                pbMainImage.Image = bmp;
                 pbMainImage.Refresh();
             }
             if (obj.Equals(pbImage)) {
@@ -1117,7 +1117,7 @@ namespace MireRia
                 return -1;
             }
             else if (itemA.Lock == itemB.Lock) {
-                return (int)(itemA.Layer - itemB.Layer);
+                return itemA.Layer - itemB.Layer;
             }
             else {
                 return 1;

@@ -67,7 +67,7 @@ namespace MireRia
 					System.Reflection.Assembly myAssembly = System.Reflection.Assembly.GetExecutingAssembly();
 					System.IO.Stream myStream = myAssembly.GetManifestResourceStream("MireRia.CursorHand.ico");
 					Cursor myCursor = new Cursor(new Icon(myStream).Handle);
-					pbMainImage.Cursor = myCursor as Cursor;
+					pbMainImage.Cursor = myCursor;
 
 					isMouseDrag = true;
 					_pos = new Point(pbMainImage.PointToClient(Cursor.Position).X, pbMainImage.PointToClient(Cursor.Position).Y);
@@ -147,7 +147,7 @@ namespace MireRia
 					}
 
 					//線を太くして選択中だということをわからせる
-					_bmp = (Bitmap)_draw.DrawItemsRect(lstDrawData, lstSelItem, _dpi, _scale, isFront, false);
+					_bmp = _draw.DrawItemsRect(lstDrawData, lstSelItem, _dpi, _scale, isFront, false);
 					pbMainImage.Image = _bmp;
 					pbMainImage.Refresh();
 
@@ -452,7 +452,7 @@ namespace MireRia
 					}
 
 					//選択図形のみ外枠表示
-					_bmp = (Bitmap)_draw.DrawItemsRect(lstDrawData, lstSelItem, _dpi, _scale, isFront, false);
+					_bmp = _draw.DrawItemsRect(lstDrawData, lstSelItem, _dpi, _scale, isFront, false);
 					pbMainImage.Image = _bmp;
 					pbMainImage.Refresh();
 
@@ -734,7 +734,7 @@ namespace MireRia
 					System.Reflection.Assembly myAssembly = System.Reflection.Assembly.GetExecutingAssembly();
 					System.IO.Stream myStream = myAssembly.GetManifestResourceStream("MireRia.CursorHand2.ico");
 					Cursor myCursor = new Cursor(new Icon(myStream).Handle);
-					pbMainImage.Cursor = myCursor as Cursor;
+					pbMainImage.Cursor = myCursor;
 
 					isMouseDrag = false;
 					return;
@@ -869,7 +869,7 @@ namespace MireRia
 						}
 
 						//選択図形のみ外枠表示
-						_bmp = (Bitmap)_draw.DrawItemsRect(lstDrawData, lstSelItem, _dpi, _scale, isFront, false);
+						_bmp = _draw.DrawItemsRect(lstDrawData, lstSelItem, _dpi, _scale, isFront, false);
 						pbMainImage.Image = _bmp;
 						pbMainImage.Refresh();
 

@@ -573,7 +573,7 @@ namespace MireRia.Common
                 {
                     g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
 
-                    Pen pen = new System.Drawing.Pen(lineColor, (float)lineSize);
+                    Pen pen = new System.Drawing.Pen(lineColor, lineSize);
                     pen.Alignment = System.Drawing.Drawing2D.PenAlignment.Inset;
                 
                     g.DrawLine(pen, fromX, fromY, toX, toY);
