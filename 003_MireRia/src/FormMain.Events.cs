@@ -589,8 +589,7 @@ namespace MireRia
                     // The new item goes on top, because its layer is the current item count.
                     draw.Layer = lstDraw == null ? 0 : lstDraw.Count;
                     draw.Img = img;
-                    Font sf = new Font(this.Font, FontStyle.Regular);
-                    draw.FontStyle = sf;
+                    draw.FontStyle = new Font(this.Font, FontStyle.Regular);
                     lstDraw.Add(draw);
                     // The added image becomes the selected item, so it is drawn highlighted.
                     _Selectedno = lstDraw.Count - 1;

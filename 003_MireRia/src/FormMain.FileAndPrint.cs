@@ -428,10 +428,7 @@ namespace MireRia
                     wItem.PenSize = item.PenSize;
                     wItem.Angle = item.Angle;
                     wItem.Layer = item.Layer;
-                    FontStyle fs = FontStyle.Regular;
-                    fs = (FontStyle)item.FontStyle;
-                    Font font = new Font(item.FontName, item.FontSize, fs);
-                    wItem.FontStyle = font;
+                    wItem.FontStyle = new Font(item.FontName, item.FontSize, (FontStyle)item.FontStyle);
                     if (item.Img != null)
                     {
                         // The image was stored as encoded bytes by ImageConverter and is rebuilt
@@ -551,8 +548,7 @@ namespace MireRia
                     if (wData.Img != null)
                     {
                         ImageConverter ic = new ImageConverter();
-                        byte[] b = (byte[])ic.ConvertTo(wData.Img, typeof(byte[]));
-                        item.Img = b;
+                        item.Img = (byte[])ic.ConvertTo(wData.Img, typeof(byte[]));
                     }
                     p.Items.Add(item);
                 }
@@ -648,8 +644,7 @@ namespace MireRia
         {
             cmbFontFamily.Items.Clear();
             InstalledFontCollection ifs = new InstalledFontCollection();
-            FontFamily[] ts = ifs.Families;
-            foreach (FontFamily f in ts)
+            foreach (FontFamily f in ifs.Families)
             {
                 // Only families that support the regular style are listed, since items are created
                 // with a regular font.
@@ -745,8 +740,7 @@ namespace MireRia
                 // stands.
                 fsize = UtilNum.StrToInt(cmbFontSize.Text);
             }
-            Font wFont = new Font(family, fsize, fs);
-            items[_Selectedno].FontStyle = wFont;
+            items[_Selectedno].FontStyle = new Font(family, fsize, fs);
             // The item's extent is recalculated because the new font changes the size of the text.
             items[_Selectedno] = SetTextRange(items[_Selectedno]);
             txtWidth.Text = convDotText(items[_Selectedno].Width);
