@@ -537,7 +537,7 @@ namespace Tests
             Assert.Equal(100f, UtilNum.PointToPixel(50, 0.5f, 300, 300));
             float dpi = UtilNum.GetDpi(910, 91, 0.5f);          // 10 canvas points a mm
             Assert.Equal(910, UtilNum.toPoint(91, dpi, dpi, 0.5f));
-            Assert.Equal(90, UtilNum.GetRadian(0, 0, 0, 10), 3);
+            Assert.Equal(90, UtilNum.GetDegrees(0, 0, 0, 10), 3);
             Assert.Equal(0, UtilNum.StrToInt("abc"));
             Assert.Equal(3f, UtilNum.ToFloat("x", 3));
             Assert.Equal(1.5m, UtilNum.ToDecimal("1.5", 0));

@@ -123,16 +123,16 @@ namespace MireRia
                         // between 45 and 135 or between 225 and 315 keep X fixed (vertical line);
                         // all others keep Y fixed (horizontal line). For example, an angle of 100
                         // moves only the Y end.
-                        double rad = Math.Abs(UtilNum.GetRadian(item.PosX, item.PosY, pw, ph));
-                        if (rad > 45 && rad < 135)
+                        double deg = Math.Abs(UtilNum.GetDegrees(item.PosX, item.PosY, pw, ph));
+                        if (deg > 45 && deg < 135)
                         {
                             pw = item.PosX;
                         }
-                        else if (rad >= 135 && rad < 225)
+                        else if (deg >= 135 && deg < 225)
                         {
                             ph = item.PosY;
                         }
-                        else if (rad >= 225 && rad < 315)
+                        else if (deg >= 225 && deg < 315)
                         {
                             pw = item.PosX;
                         }
@@ -147,16 +147,16 @@ namespace MireRia
                         py = UtilNum.ConvF(UtilNum.ToMM(UtilNum.PointToPixel(nowPos.Y, _scale, _dpi, _dpi), _dpi), 1);
                         pw = item.Width;
                         ph = item.Height;
-                        double rad = Math.Abs(UtilNum.GetRadian(item.Width, item.Height, px, py));
-                        if (rad > 45 && rad < 135)
+                        double deg = Math.Abs(UtilNum.GetDegrees(item.Width, item.Height, px, py));
+                        if (deg > 45 && deg < 135)
                         {
                             px = item.Width;
                         }
-                        else if (rad >= 135 && rad < 225)
+                        else if (deg >= 135 && deg < 225)
                         {
                             py = item.Height;
                         }
-                        else if (rad >= 225 && rad < 315)
+                        else if (deg >= 225 && deg < 315)
                         {
                             px = item.Width;
                         }
