@@ -30,25 +30,24 @@ namespace MireRia
 
 				List<pDrawItem> lstDrawData;
 				List<int> lstSelItem = new List<int>();
-				Bitmap _bmp;
+				Bitmap bmp;
 				bool isFront = true;
 
-				// cPB chooses the front or back sheet. The locals below hide the fields of the
-				// same name, so every later read and write goes to the chosen sheet's list,
-				// selection and bitmap.
+				// cPB chooses the front or back sheet. The locals below take that sheet's list,
+				// selection and bitmap, so every later read and write goes to the chosen sheet.
 				if (cPB.Equals(pbImage))
 				{
 					cPB = pbImage;
 					lstDrawData = _lstDrawData;
 					lstSelItem = selItem;
-					_bmp = this._bmp;
+					bmp = _bmp;
 				}
 				else
 				{
 					cPB = pbBackImage;
 					lstDrawData = _lstDrawData_back;
 					lstSelItem = selItem_back;
-					_bmp = this._bmp_back;
+					bmp = _bmp_back;
 					isFront = false;
 				}
 
@@ -147,8 +146,8 @@ namespace MireRia
 					}
 
 					//線を太くして選択中だということをわからせる
-					_bmp = _draw.DrawItemsRect(lstDrawData, lstSelItem, _dpi, _scale, isFront, false);
-					pbMainImage.Image = _bmp;
+					bmp = _draw.DrawItemsRect(lstDrawData, lstSelItem, _dpi, _scale, isFront, false);
+					pbMainImage.Image = bmp;
 					pbMainImage.Refresh();
 
 					if (lstSelItem.Count > 1)
@@ -364,20 +363,20 @@ namespace MireRia
 
 				List<pDrawItem> lstDrawData;
 				List<int> lstSelItem = new List<int>();
-				Bitmap _bmp;
+				Bitmap bmp;
 				bool isFront = true;
 
 				if (cPB.Equals(pbImage))
 				{
 					lstDrawData = _lstDrawData;
-					_bmp = this._bmp;
+					bmp = _bmp;
 					lstSelItem = selItem;
 				}
 				else
 				{
 					lstDrawData = _lstDrawData_back;
 					lstSelItem = selItem_back;
-					_bmp = this._bmp_back;
+					bmp = _bmp_back;
 					isFront = false;
 				}
 
@@ -452,8 +451,8 @@ namespace MireRia
 					}
 
 					//選択図形のみ外枠表示
-					_bmp = _draw.DrawItemsRect(lstDrawData, lstSelItem, _dpi, _scale, isFront, false);
-					pbMainImage.Image = _bmp;
+					bmp = _draw.DrawItemsRect(lstDrawData, lstSelItem, _dpi, _scale, isFront, false);
+					pbMainImage.Image = bmp;
 					pbMainImage.Refresh();
 
 					// Moving the anchor to the current point keeps the next delta incremental
@@ -705,19 +704,19 @@ namespace MireRia
 			try
 			{
 				List<pDrawItem> lstDrawData;
-				Bitmap _bmp;
+				Bitmap bmp;
 				List<int> lstSelItem=new List<int>();
 				bool isFront = true;
 
 				if (cPB.Equals(pbImage))
 				{
 					lstDrawData = _lstDrawData;
-					_bmp = this._bmp;
+					bmp = _bmp;
 				}
 				else
 				{
 					lstDrawData = _lstDrawData_back;
-					_bmp = this._bmp_back;
+					bmp = _bmp_back;
 					isFront = false;
 				}
 
@@ -869,8 +868,8 @@ namespace MireRia
 						}
 
 						//選択図形のみ外枠表示
-						_bmp = _draw.DrawItemsRect(lstDrawData, lstSelItem, _dpi, _scale, isFront, false);
-						pbMainImage.Image = _bmp;
+						bmp = _draw.DrawItemsRect(lstDrawData, lstSelItem, _dpi, _scale, isFront, false);
+						pbMainImage.Image = bmp;
 						pbMainImage.Refresh();
 
 
