@@ -280,7 +280,7 @@ namespace MireRia
         /// </summary>
         private void DalmeviaFile_Read(FileType ftype)
         {
-            string inifile = "";
+            string dataFile = "";
             OpenFileDialog fdlg = new OpenFileDialog();
             try
             {
@@ -308,15 +308,15 @@ namespace MireRia
                 // to the given list rather than replacing it.
                 FormInitialize(false);
 
-                inifile = fdlg.FileName;
+                dataFile = fdlg.FileName;
                 // 読み込みファイルのサイズにあせた図面データ領域サイズ
                 panel2_Resize(null, null);
 
                 // Each side loads only if its file exists, so a layout without a back file opens
                 // with an empty back side.
-                if (File.Exists(inifile))
+                if (File.Exists(dataFile))
                 {
-                    DeSerializeDalmeviaData(inifile, _lstDrawData);
+                    DeSerializeDalmeviaData(dataFile, _lstDrawData);
                     SetImages(pbImage, _lstDrawData, -1);
                 }
 
@@ -324,15 +324,15 @@ namespace MireRia
                 {
                     // The back side is kept in a companion file next to the front: ".prd" pairs
                     // with ".prb" and ".prt" with ".prtb", whatever the case of the extension.
-                    inifile = Path.ChangeExtension(inifile, ".prb");
+                    dataFile = Path.ChangeExtension(dataFile, ".prb");
                 }
                 else
                 {
-                    inifile = Path.ChangeExtension(inifile, ".prtb");
+                    dataFile = Path.ChangeExtension(dataFile, ".prtb");
                 }
-                if (File.Exists(inifile))
+                if (File.Exists(dataFile))
                 {
-                    DeSerializeDalmeviaData(inifile, _lstDrawData_back);
+                    DeSerializeDalmeviaData(dataFile, _lstDrawData_back);
                     SetImages(pbBackImage, _lstDrawData_back, -1, false);
                 }
 
