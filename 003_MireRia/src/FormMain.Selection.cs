@@ -22,9 +22,9 @@ namespace MireRia
             List<pDrawItem> lstData;
             Bitmap bmp;
             List<int> lstSelItem = new List<int>();
-            bool isFirst = true;
+            bool isFront = true;
 
-            // The side is chosen from the picture box in use. isFirst tells the redraw which side
+            // The side is chosen from the picture box in use. isFront tells the redraw which side
             // it is drawing.
             if (cPB.Equals(this.pbImage))
             {
@@ -37,7 +37,7 @@ namespace MireRia
                 lstData = _lstDrawData_back;
                 lstSelItem = this.selItem_back;
                 bmp = _bmp_back;
-                isFirst = false;
+                isFront = false;
             }
 
             // With nothing selected there is nothing to align and no redraw.
@@ -195,7 +195,7 @@ namespace MireRia
 
             // Redraw with the moved items and the same selection, so the selection marks follow
             // the items.
-            bmp = _draw.DrawItemsRect(lstData, lstSelItem, _dpi, _scale, isFirst, false);
+            bmp = _draw.DrawItemsRect(lstData, lstSelItem, _dpi, _scale, isFront, false);
             pbMainImage.Image = bmp;
             pbMainImage.Refresh();
         }
@@ -293,14 +293,14 @@ namespace MireRia
                     else
                     {
                         // 시작과 끝 위치 vs 선 위치 또는 객체 영역이 서로 겹치는지 체크
-                        RectangleF sSetter = new RectangleF(sp.X, sp.Y, ep.X - sp.X, ep.Y - sp.Y);
+                        RectangleF selRect = new RectangleF(sp.X, sp.Y, ep.X - sp.X, ep.Y - sp.Y);
 
                         // Each empty branch means the shape lies wholly right of, left of, below
                         // or above the box. Only when none applies is there an overlap.
-                        if (d.PosX > sSetter.X && d.PosX > sSetter.X + sSetter.Width) { }
-                        else if (d.PosX + d.Width < sSetter.X) { }
-                        else if (d.PosY > sSetter.Y + sSetter.Height) { }
-                        else if (d.PosY + d.Height < sSetter.Y) { }
+                        if (d.PosX > selRect.X && d.PosX > selRect.X + selRect.Width) { }
+                        else if (d.PosX + d.Width < selRect.X) { }
+                        else if (d.PosY > selRect.Y + selRect.Height) { }
+                        else if (d.PosY + d.Height < selRect.Y) { }
                         else { return true; }
                     }
                 }
