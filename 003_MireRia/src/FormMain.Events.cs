@@ -788,13 +788,13 @@ namespace MireRia
         /// Renders items into a new bitmap sized to the main preview. The bitmap becomes the stored
         /// image for the given side and, when MainImageUp is set, the main preview too.
         /// </summary>
-        private void SetImages(PictureBox obj, List<pDrawItem> items, int SelNo = -1, bool MainImageUp = true) {
+        private void SetImages(PictureBox pb, List<pDrawItem> items, int SelNo = -1, bool MainImageUp = true) {
             // A zero width would give a zero dpi, so nothing is drawn until the preview has been
             // laid out.
             if (pbMainImage.Width == 0)return;
             Bitmap bmp;
             bool isMain = true;
-            if (obj.Equals(pbBackImage) ) {
+            if (pb.Equals(pbBackImage) ) {
                 isMain = false;
             }
 
@@ -807,7 +807,7 @@ namespace MireRia
                 pbMainImage.Image = bmp;
                 pbMainImage.Refresh();
             }
-            if (obj.Equals(pbImage)) {
+            if (pb.Equals(pbImage)) {
                 _bmp = bmp;
                 pbImage.Image = _bmp;
             } else {
