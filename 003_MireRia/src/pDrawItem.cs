@@ -22,7 +22,7 @@ namespace MireRia
         private float _size;
         private float _angle;
         private int _layer;
-        private System.Drawing.Font _fontFam;
+        private System.Drawing.Font _font;
         private string _text;
         private System.Drawing.Image _img;  //picture
 
@@ -43,7 +43,7 @@ namespace MireRia
         /// <summary>
         /// This holds a whole Font, not just a family, so its size and style travel with the item.
         /// </summary>
-        public Font FontStyle { get { return _fontFam; } set { _fontFam = value; } }
+        public Font FontStyle { get { return _font; } set { _font = value; } }
         public System.Drawing.Image Img { get { return _img; } set { _img = value; } }  //picture
 
         public pDrawItem()
